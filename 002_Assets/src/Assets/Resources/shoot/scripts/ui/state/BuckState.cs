@@ -1,0 +1,36 @@
+using UnityEngine;
+using System.Collections;
+
+public class CashState:AbsShooterDialogCoroutineUIState
+{
+		public override bool IsShowFeatureView ()
+		{
+				return false;
+		}
+		
+		public override ShowType GetShowType ()
+		{
+				return ShowType.Immediately;
+		}
+	
+		public override IEnumerator Usurp (Jalrinor.UI.AbsUIState state, params object[] messages)
+		{
+				yield return base.Usurp (state, messages);
+				UIVideoAdapter adapter = GameObjectPool.Instance.FindComponent<UIVideoAdapter> ("shop_video_btn");
+				adapter.key = "bucks";
+				adapter.OnVideoAds (Cs.Singleton<ShooterVideoAds>.Instance);
+				GameObjectPool.Instance.FindComponent<BucksAdapter> ("_UI").Reset ();
+				
+				Cs.Singleton<FlurryLogger>.Instance.Bucks_Open(state.Key());
+		}
+	
+		public override string GoName ()
+		{
+				return "shop_01panel";
+		}
+	
+		public override string Key ()
+		{
+				return "STATE_CASH";
+		}
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class SlyderState:AbsShooterPanelCoroutineUIState
+{
+
+		public override void Reset (Jalrinor.UI.AbsUIState fromState, params object[] messages)
+		{
+				GameObjectPool.Instance.Find("slyder_black").SetActiveRecursively(false);
+		}
+		
+		public override string GoName ()
+		{
+				return "slyder_01panel";
+		}
+	
+		public override string Key ()
+		{
+				return "STATE_SLYDER";
+		}
+
+		public override bool IsAvailable {
+				get {
+						return base.IsAvailable && !GameObjectPool.Instance.FindComponent<SlyderAdapter>("UISlyder").isRunning;
+				}
+				set {
+						base.IsAvailable = value;
+				}
+		}
+}

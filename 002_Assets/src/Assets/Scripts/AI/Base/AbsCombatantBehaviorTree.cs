@@ -1,0 +1,6 @@
+using UnityEngine;
+using Jalrinor.Ai.BehaviorTree;
+
+public class AbsCombatantBehaviorTree : AbsItemBehaviorTree<CombatantStateType>
+{
+}

@@ -1,0 +1,397 @@
+using System;
+using UnityEngine;
+using Jalrinor.Cs;
+
+public class UIGuider : SingletonScript<UIGuider> {
+    public enum ArrowDirection {
+        BottomRight,
+        TopRight,
+        BottomLeft,
+        TopLeft,
+    }
+
+    [System.Serializable]
+    public class Arrow {
+        public UISprite arrowSprite;
+        public UIAnchor arrowAnchor;
+        public TweenAnchor arrowTween;
+        public TweenAlpha arrowAlpha;
+        public TweenScale arrowScale;
+
+        public bool enabled {
+            set {
+                if (arrowSprite != null) arrowSprite.enabled = value;
+                if (arrowAnchor != null) arrowAnchor.enabled = value;
+                if (arrowTween != null) {
+                    arrowTween.ResetToBeginning();
+                    arrowTween.enabled = value;
+                }
+                if (arrowScale != null) {
+                    arrowScale.ResetToBeginning();
+                    arrowScale.enabled = value;
+                }
+            }
+        }
+
+        public Transform parent {
+            set {
+                if (arrowSprite != null) arrowSprite.transform.parent = value;
+                if (arrowAnchor != null) arrowAnchor.transform.parent = value;
+                if (arrowTween != null) arrowTween.transform.parent = value;
+                if (arrowAlpha != null) arrowAlpha.transform.parent = value;
+                if (arrowScale != null) arrowScale.transform.parent = value;
+            }
+        }
+
+        public Camera camera {
+            set {
+                if (arrowSprite != null) {
+                    arrowSprite.GetComponent<UIAnchor>().uiCamera = value;
+                    arrowSprite.GetComponent<UIStretch>().uiCamera = value;
+                }
+            }
+        }
+
+        public Arrow Duplicate() {
+            Arrow arrow1 = new Arrow();
+            GameObject go = UnityEngine.Object.Instantiate(arrowSprite.gameObject) as GameObject;
+            arrow1.arrowSprite = go.GetComponent<UISprite>();
+            arrow1.arrowAnchor = go.GetComponent<UIAnchor>();
+            arrow1.arrowTween = go.GetComponent<TweenAnchor>();
+            arrow1.arrowAlpha = go.GetComponent<TweenAlpha>();
+            arrow1.arrowScale = go.GetComponent<TweenScale>();
+            return arrow1;
+        }
+    }
+
+    [System.Serializable]
+    public class Point {
+        public UISprite point;
+        public UISprite frame1;
+        public UISprite frame2;
+        public UISprite frame3;
+
+        public bool enabled {
+            set {
+                if (point != null) point.enabled = value;
+                if (frame1 != null) frame1.enabled = value;
+                if (frame2 != null) frame2.enabled = value;
+                if (frame3 != null) frame3.enabled = value;
+            }
+        }
+
+        public int depth {
+            set {
+                if (point != null) point.depth = value;
+                if (frame1 != null) frame1.depth = value;
+                if (frame2 != null) frame2.depth = value;
+                if (frame3 != null) frame3.depth = value;
+            }
+        }
+
+        public GameObject container {
+            set {
+                if (point != null) point.GetComponent<UIAnchor>().container = value;
+                if (frame1 != null) frame1.GetComponent<UIAnchor>().container = value;
+                if (frame2 != null) frame2.GetComponent<UIAnchor>().container = value;
+                if (frame3 != null) frame3.GetComponent<UIAnchor>().container = value;
+            }
+        }
+
+        public Vector2 relativeOffset {
+            set {
+                if (point != null) point.GetComponent<UIAnchor>().relativeOffset = value;
+                if (frame1 != null) frame1.GetComponent<UIAnchor>().relativeOffset = value;
+                if (frame2 != null) frame2.GetComponent<UIAnchor>().relativeOffset = value;
+                if (frame3 != null) frame3.GetComponent<UIAnchor>().relativeOffset = value;
+            }
+        }
+
+        public Transform parent {
+            set {
+                if (point != null) point.transform.parent = value;
+                if (frame1 != null) frame1.transform.parent = value;
+                if (frame2 != null) frame2.transform.parent = value;
+                if (frame3 != null) frame3.transform.parent = value;
+            }
+        }
+
+        public Camera camera {
+            set {
+                if (point != null) {
+                    point.GetComponent<UIAnchor>().uiCamera = value;
+                    point.GetComponent<UIStretch>().uiCamera = value;
+                }
+                if (frame1 != null) {
+                    frame1.GetComponent<UIAnchor>().uiCamera = value;
+                    frame1.GetComponent<UIStretch>().uiCamera = value;
+                }
+                if (frame2 != null) {
+                    frame2.GetComponent<UIAnchor>().uiCamera = value;
+                    frame2.GetComponent<UIStretch>().uiCamera = value;
+                }
+                if (frame3 != null) {
+                    frame3.GetComponent<UIAnchor>().uiCamera = value;
+                    frame3.GetComponent<UIStretch>().uiCamera = value;
+                }
+            }
+        }
+
+        public Point Duplicate() {
+            Point point1 = new Point();
+            point1.point = UnityEngine.Object.Instantiate(point) as UISprite;
+            point1.frame1 = UnityEngine.Object.Instantiate(frame1) as UISprite;
+            point1.frame2 = UnityEngine.Object.Instantiate(frame2) as UISprite;
+            point1.frame3 = UnityEngine.Object.Instantiate(frame3) as UISprite;
+            return point1;
+        }
+    }
+
+    public Camera uiCamera;
+    public GameObject panelGo;
+    public GameObject blackBg;
+    public Arrow arrowBottomRight;
+    public Arrow arrowTopRight;
+    public Arrow arrowBottomLeft;
+    public Arrow arrowTopLeft;
+
+    public Arrow currentArrow;
+    public Point point;
+    public GameObject currentGuide;
+    public UILabel guideContent;
+    public UISprite guideContentFrame;
+
+    static UIGuider _instance;
+    public static UIGuider Intsance {
+        get {
+            if (_instance == null) {
+                GameObject go = new GameObject();
+                _instance = go.AddComponent<UIGuider>();
+            }
+
+            return _instance;
+        }
+    }
+
+    void Awake() {
+        _instance = this;
+
+        HideAll();
+    }
+
+    public void ShowContent(string content) {
+        guideContent.text = content;
+        guideContent.enabled = true;
+        guideContentFrame.enabled = true;
+        blackBg.SetActiveRecursively(true);
+    }
+
+    public void ShowArrow(string name, ArrowDirection arrowDirection = ArrowDirection.TopRight) {
+        ShowArrow(GameObjectPool.Instance.Find(name), arrowDirection);
+    }
+
+    public void ShowArrow(GameObject go, ArrowDirection arrowDirection = ArrowDirection.TopRight) {
+
+        if (currentArrow != null) currentArrow.enabled = false;
+
+        UIAnchor anchor = go.GetComponent<UIAnchor>();
+        UIStretch stretch = go.GetComponent<UIStretch>();
+        UIWidget widget = go.GetComponent<UIWidget>();
+        UIWidget[] guideWidgets = currentGuide.GetComponentsInChildren<UIWidget>();
+        UIWidget[] widgets = go.GetComponentsInChildren<UIWidget>();
+        int maxDepth = widget.depth;
+        foreach (UIWidget font in widgets) {
+            maxDepth = Mathf.Max(maxDepth, font.depth);
+        }
+        foreach (UIWidget guideWidget in guideWidgets) {
+            maxDepth = Mathf.Max(maxDepth, guideWidget.depth);
+        }
+
+        switch (arrowDirection) {
+            case ArrowDirection.BottomRight:
+                currentArrow = arrowBottomRight;
+                if (anchor != null) {
+                    currentArrow.arrowSprite.depth = maxDepth + 10;
+                    currentArrow.arrowAnchor.container = anchor.container;
+                    currentArrow.arrowAnchor.relativeOffset = anchor.relativeOffset;
+                    currentArrow.arrowTween.to = currentArrow.arrowAnchor.relativeOffset;
+                }
+                currentArrow.arrowTween.from = currentArrow.arrowAnchor.relativeOffset + new Vector2(0.05f, -0.05f);
+                break;
+            case ArrowDirection.TopRight:
+                currentArrow = arrowTopRight;
+                
+                if (anchor != null) {
+                    currentArrow.arrowSprite.depth = maxDepth + 10;
+                    currentArrow.arrowAnchor.container = anchor.container;
+                    currentArrow.arrowAnchor.relativeOffset = anchor.relativeOffset;
+                    currentArrow.arrowTween.to = currentArrow.arrowAnchor.relativeOffset;
+                }
+                currentArrow.arrowTween.from = currentArrow.arrowAnchor.relativeOffset + new Vector2(0.05f, 0.05f);
+                break;
+            case ArrowDirection.BottomLeft:
+                currentArrow = arrowBottomLeft;
+                if (anchor != null) {
+                    currentArrow.arrowSprite.depth = maxDepth + 10;
+                    currentArrow.arrowAnchor.container = anchor.container;
+                    currentArrow.arrowAnchor.relativeOffset = anchor.relativeOffset;
+                    currentArrow.arrowTween.to = currentArrow.arrowAnchor.relativeOffset;
+                }
+                currentArrow.arrowTween.from = currentArrow.arrowAnchor.relativeOffset + new Vector2(-0.05f, -0.05f);
+                break;
+            case ArrowDirection.TopLeft:
+                currentArrow = arrowTopLeft;
+                if (anchor != null) {
+                    currentArrow.arrowSprite.depth = maxDepth + 10;
+                    currentArrow.arrowAnchor.container = anchor.container;
+                    currentArrow.arrowAnchor.relativeOffset = anchor.relativeOffset;
+                    currentArrow.arrowTween.to = currentArrow.arrowAnchor.relativeOffset;
+                }
+                currentArrow.arrowTween.from = currentArrow.arrowAnchor.relativeOffset + new Vector2(-0.05f, 0.05f);
+                break;
+        }
+        point.depth = maxDepth + 1;
+        point.container = anchor.container;
+        point.relativeOffset = anchor.relativeOffset;
+        point.enabled = true;
+        currentArrow.enabled = true;
+        blackBg.SetActiveRecursively(true);
+    }
+
+    public void ShowArrowDuplicate(string name, ArrowDirection arrowDirection = ArrowDirection.TopRight) {
+        try {
+            ShowArrowDuplicate(GameObjectPool.Instance.Find(name), arrowDirection);
+        } catch (Exception e) {
+            Dev.Log.E(e);
+        }
+    }
+
+    public void ShowArrowDuplicate(GameObject go, ArrowDirection arrowDirection = ArrowDirection.TopRight) {
+        UIAnchor anchor = go.GetComponent<UIAnchor>();
+        UIStretch stretch = go.GetComponent<UIStretch>();
+        UIWidget widget = go.GetComponent<UIWidget>();
+        UIWidget[] widgets = go.GetComponentsInChildren<UIWidget>();
+        int maxDepth = widget.depth;
+        foreach (UIWidget font in widgets) {
+            maxDepth = Mathf.Max(maxDepth, font.depth);
+        }
+
+        Arrow arrow = null;
+        Point point = this.point.Duplicate();
+
+
+        switch (arrowDirection) {
+            case ArrowDirection.BottomRight:
+                arrow = arrowBottomRight.Duplicate();
+                if (anchor != null) {
+                    arrow.arrowSprite.depth = maxDepth + 10;
+                    arrow.arrowAnchor.container = anchor.container;
+                    arrow.arrowAnchor.relativeOffset = anchor.relativeOffset;
+                    arrow.arrowTween.to = arrow.arrowAnchor.relativeOffset;
+                }
+                arrow.arrowTween.from = arrow.arrowAnchor.relativeOffset + new Vector2(0.05f, -0.05f);
+                break;
+            case ArrowDirection.TopRight:
+                arrow = arrowTopRight.Duplicate();
+                if (anchor != null) {
+                    arrow.arrowSprite.depth = maxDepth + 10;
+                    arrow.arrowAnchor.container = anchor.container;
+                    arrow.arrowAnchor.relativeOffset = anchor.relativeOffset;
+                    arrow.arrowTween.to = arrow.arrowAnchor.relativeOffset;
+                }
+                arrow.arrowTween.from = arrow.arrowAnchor.relativeOffset + new Vector2(0.05f, 0.05f);
+                break;
+            case ArrowDirection.BottomLeft:
+                arrow = arrowBottomLeft.Duplicate();
+                if (anchor != null) {
+                    arrow.arrowSprite.depth = maxDepth + 10;
+                    arrow.arrowAnchor.container = anchor.container;
+                    arrow.arrowAnchor.relativeOffset = anchor.relativeOffset;
+                    arrow.arrowTween.to = arrow.arrowAnchor.relativeOffset;
+                }
+                arrow.arrowTween.from = arrow.arrowAnchor.relativeOffset + new Vector2(-0.05f, -0.05f);
+                break;
+            case ArrowDirection.TopLeft:
+                arrow = arrowTopLeft.Duplicate();
+                if (anchor != null) {
+                    arrow.arrowSprite.depth = maxDepth + 10;
+                    arrow.arrowAnchor.container = anchor.container;
+                    arrow.arrowAnchor.relativeOffset = anchor.relativeOffset;
+                    arrow.arrowTween.to = arrow.arrowAnchor.relativeOffset;
+                }
+                arrow.arrowTween.from = arrow.arrowAnchor.relativeOffset + new Vector2(-0.05f, 0.05f);
+                break;
+        }
+
+        point.depth = maxDepth + 1;
+        point.container = anchor.container;
+        point.relativeOffset = anchor.relativeOffset;
+        point.enabled = true;
+        arrow.enabled = true;
+        arrow.parent = go.transform;
+        point.parent = go.transform;
+        arrow.camera = anchor.uiCamera;
+        point.camera = anchor.uiCamera;
+    }
+
+    public void Show(string name, string newName = "") {
+        Show(GameObjectPool.Instance.Find(name), newName);
+    }
+
+    public void Show(GameObject go, string newName = "") {
+        GameObject newGo = UnityEngine.Object.Instantiate(go) as GameObject;
+        newGo.SetActiveRecursively(true);
+        if (!string.IsNullOrEmpty(newName)) {
+            newGo.name = newName;
+        }
+        Set(newGo);
+    }
+
+    public void HideAll() {
+        HideGuide();
+        HideArrow();
+        HideContent();
+        blackBg.SetActiveRecursively(false);
+    }
+
+    public void HideGuide() {
+        if (currentGuide != null) Destroy(currentGuide);
+    }
+
+    public void HideContent() {
+        guideContent.enabled = false;
+        guideContentFrame.enabled = false;
+    }
+
+    public void HideArrow() {
+        if (currentArrow != null) {
+            currentArrow.enabled = false;
+            currentArrow = null;
+        }
+        if (point != null) {
+            point.enabled = false;
+        }
+    }
+
+    void Set(GameObject go) {
+        Set(go, go.GetComponent<UIAnchor>().uiCamera.gameObject);
+    }
+
+    void Set(GameObject go, GameObject origCamera) {
+        if (currentGuide != null) Destroy(currentGuide);
+        currentGuide = go;
+
+        blackBg.SetActiveRecursively(true);
+        uiCamera.transform.position = origCamera.transform.position;
+        uiCamera.transform.rotation = origCamera.transform.rotation;
+        go.transform.parent = panelGo.transform;
+        go.transform.localScale = Vector3.one;
+
+        UIAnchor[] uiAnchors = go.GetComponentsInChildren<UIAnchor>();
+        foreach (UIAnchor uiAnchor in uiAnchors) {
+            uiAnchor.enabled = true;
+        }
+
+        LayerHelper.SetLayer(go, panelGo.layer);
+    }
+}

@@ -1,0 +1,50 @@
+using System.Linq;
+using System.IO;
+using jalriNor.Net.Protocol;
+using Google.ProtocolBuffers;
+
+namespace jalriNor.Net.Protobuf {
+    public abstract class ProtobufSocketProtocol : MultiProtocol{
+        public ProtobufSocketProtocol() {
+
+        }
+    }
+    public class ProtobufNetSocketEncoder<T> : AbsEncoder {
+
+        public ProtobufNetSocketEncoder() {
+
+        }
+        public override byte[] Encode(object obj) {
+
+            return null;
+        }
+    }
+
+    public class ProtobufNetSocketDecoder<T> : AbsDecoder {
+        public ProtobufNetSocketDecoder() {
+        }
+        public override object Decode(byte[] bytes) {
+            using (MemoryStream ms = new MemoryStream(bytes)) {
+                return null;
+            }
+        }
+    }
+
+    public abstract class yXProtobufSocketProtocol : ProtobufSocketProtocol {
+        public abstract byte[] GetHeader(object obj);
+
+        public yXProtobufSocketProtocol() {
+        }
+        public override byte[] Encode(object obj) {
+            var arrayHeader = GetHeader(obj);
+            var arrayContent = FindEncoder(obj).Encode(obj);
+            var array= arrayHeader.Concat(arrayContent).ToArray();
+            return GetHeader(obj).Concat(FindEncoder(obj).Encode(obj)).ToArray();
+        }
+
+        public override object Decode(byte[] bytes) {
+            var totalLength= AbsEncoder.LittleEndian(bytes.Take(4).ToArray())& 0x00ffffff;
+            return FindDecoder(bytes).Decode(bytes.Skip(4).Take(totalLength).ToArray());
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using UnityEngine;
+using Jalrinor.Cs;
+
+public class SpecialSaleTime : MonoBehaviour
+{
+	public UISprite us;
+
+	public UILabel ul;
+
+	private BgTimer.BgTimerItem item;
+
+	private TimeSpan ts;
+
+	public void Reset()
+	{
+		item = SingletonScript<WeaponAssembler>.Instance.GetSpecialSale();
+		if (item != null)
+		{
+			us.gameObject.SetActiveRecursively(state: true);
+			ul.gameObject.SetActiveRecursively(state: true);
+		}
+		else
+		{
+			us.gameObject.SetActiveRecursively(state: false);
+			ul.gameObject.SetActiveRecursively(state: false);
+		}
+	}
+
+	private void Update()
+	{
+		if (item != null)
+		{
+			ts = item.time - DateTime.UtcNow;
+			ts = new TimeSpan(ts.Hours, ts.Minutes, ts.Seconds);
+			ul.text = ts.ToString();
+		}
+	}
+}

@@ -1,0 +1,45 @@
+using System.Collections;
+using UnityEngine;
+using Jalrinor.Cs;
+
+public class UIBallon : SingletonScript<UIBallon>
+{
+	public GameObject go;
+
+	public UISprite iconSprite;
+
+	public UILabel contentLabel;
+
+	public UIAnchor anchor;
+
+	public TweenAnchor tweenAnchor;
+
+	public void Show(UIAnchor origAnchor, string iconRes, string content, Vector2 moveOffset, Vector2 initOffset, float time = 2f)
+	{
+		StartCoroutine(ShowC(origAnchor, iconRes, content, moveOffset, initOffset, time));
+	}
+
+	public IEnumerator ShowC(UIAnchor origAnchor, string iconRes, string content, Vector2 moveOffset, Vector2 initOffset, float time = 2f)
+	{
+		NGUIRes.SetIcon(iconSprite, iconRes);
+		NGUIRes.SetText(contentLabel, content);
+		go.SetActiveRecursively(state: true);
+		TweenAlpha tweenIconAlpha = iconSprite.GetComponent<TweenAlpha>();
+		TweenAlpha tweenLabelAlpha = contentLabel.GetComponent<TweenAlpha>();
+		tweenIconAlpha.ResetToBeginning();
+		tweenIconAlpha.enabled = true;
+		tweenLabelAlpha.ResetToBeginning();
+		tweenLabelAlpha.enabled = true;
+		anchor.container = origAnchor.container;
+		anchor.side = origAnchor.side;
+		anchor.relativeOffset = origAnchor.relativeOffset + initOffset;
+		tweenAnchor.from = origAnchor.relativeOffset + initOffset;
+		tweenAnchor.to = anchor.relativeOffset + moveOffset;
+		tweenAnchor.duration = time;
+		tweenAnchor.ResetToBeginning();
+		tweenAnchor.enabled = true;
+		yield return new WaitForSeconds(time);
+		go.SetActiveRecursively(state: false);
+		tweenAnchor.enabled = false;
+	}
+}

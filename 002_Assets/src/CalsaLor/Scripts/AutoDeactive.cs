@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AutoDeactive : MonoBehaviour {
+	
+	void Awake()
+	{
+		gameObject.SetActiveRecursively(false);
+	}
+}

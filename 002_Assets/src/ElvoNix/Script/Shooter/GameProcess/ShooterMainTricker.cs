@@ -1,0 +1,10 @@
+using UnityEngine;
+
+using Yx;
+using Yx.Cs;
+
+using Dev;
+
+public class ShooterMainTricker : AbsGameTricker<ShooterMainTricker>
+{
+}

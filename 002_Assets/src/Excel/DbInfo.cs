@@ -1,0 +1,18 @@
+using System;
+using Jalrinor.Datas.Sqlites.Orm.Attributes;
+
+namespace Jalrinor.Excel
+{
+    [Serializable]
+    public class DbInfo
+    {
+        [Column(IsPrimaryKey = true)]
+        public string key;
+        public string value;
+
+        public override bool Equals(object obj)
+        {
+            return obj != null && (obj is DbInfo) && this.key.Equals((obj as DbInfo).key);
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using Jalrinor.Ih;
+using Jalrinor.NGUI;
+using Jalrinor.NGUI.Tools;
+using Jalrinor.Res;
+using Jalrinor.UI;
+using UnityEngine;
+
+public class EnergyState : AbsShooterDialogCoroutineUIState
+{
+    public override bool IsShowFeatureView()
+    {
+        return true;
+    }
+    public override ShowType GetShowType()
+    {
+        return ShowType.Immediately;
+    }
+    public override string GoName()
+    {
+        return "energy_01panel";
+    }
+
+    public override string Key()
+    {
+        return "STATE_ENERGY";
+    }
+
+}

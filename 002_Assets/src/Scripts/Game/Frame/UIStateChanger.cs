@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class UIStateChanger : MonoBehaviour {
+
+    public string stateName;
+
+	void Start () {
+        Jalrinor.Cs.SingletonScript<ShooterUIManager>.Instance.Next(stateName);
+	}
+}

@@ -1,0 +1,30 @@
+using System.Net.Sockets;
+using System.Text;
+using UnityEngine;
+using jalriNor.Net;
+using jalriNor.Net.Protocol;
+
+
+public class yXClientTest : MonoBehaviour {
+
+    // Use this for initialization
+    void Start() {
+        ProtocolSocketClient client = new ProtocolSocketClient("key", "172.16.8.40", 8000);
+        client.onNetWorkStateChange += (jalriNor.Net.SocketClient arg1, jalriNor.Net.NetworkState arg2) => {
+            Debug.Log("state:" + arg2);
+        };
+
+
+        client.postEncode += (arg1, arg2) => {
+            Debug.Log("bytes:" + UTF8Encoding.UTF8.GetString(arg2));
+        };
+
+        client.postDecode += (arg1, arg2) => {
+            Debug.Log("obj:" + arg2);
+        };
+        client.Connect();
+
+        client.SendMessage("GET /register?id=application/vnd-fullphat.test&title=My%20Test%20App HTTP/1.1\r\nHost: 172.16.8.40:8000\r\nContent-Length: 0\r\n\r\n");
+    }
+
+}

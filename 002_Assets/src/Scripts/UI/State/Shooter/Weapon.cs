@@ -1,0 +1,25 @@
+using UnityEngine;
+using Jalrinor.UI;
+
+public class WeaponState : AbsShooterMainCoroutineUIState {
+	public object[] msgs;
+	
+	public override void Reset(AbsUIState fromState, params object[] messages){
+		if (messages != null && messages.Length > 0) {
+			msgs = messages;
+			Jalrinor.Excel.WeaponInfo weapon = (Jalrinor.Excel.WeaponInfo)messages[0];
+			GameObjectPool.Instance.FindComponent<WeaponGoList>("_UI").Reset(weapon);
+		} else {
+			Jalrinor.Excel.WeaponInfo weapon = (Jalrinor.Excel.WeaponInfo)msgs[0];
+			GameObjectPool.Instance.FindComponent<WeaponGoList>("_UI").Reset(weapon);
+		}
+	}
+
+	public override string Key() {
+		return "STATE_WEAPON";
+	}
+
+	public override string GoName() {
+		return "weapon_01panel";
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+namespace Jalrinor.Shooter.Skills
+{
+    /// <summary>
+    /// 技能里的抽象类
+    /// </summary>
+    public abstract class AbsExtraSkill : AbsSkill
+    {
+        protected AbsExtraSkill()
+        {
+        }
+    }
+}

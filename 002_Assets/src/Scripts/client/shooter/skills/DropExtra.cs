@@ -1,0 +1,21 @@
+using UnityEngine;
+using Jalrinor.Cs;
+namespace Jalrinor.Shooter.Skills
+{
+	public class DropExtra : AbsPassiveSkill
+	{
+		public DropExtra(){
+		}
+		
+		public override void Start(){
+			base.Start();
+			Singleton<GameContext>.Instance.tmp_game_drop = 1 + skillInfo.num;
+		}
+		
+		public override void Stop(){
+			base.Stop();
+			
+			Singleton<GameContext>.Instance.tmp_game_drop = 1;
+		}
+	}
+}

@@ -1,0 +1,23 @@
+using Jalrinor.Ai.BehaviorTree.Evaluaters;
+
+namespace Jalrinor.Ai.BehaviorTree.Nodes
+{
+    public class LoopEvaluater<TInput> : AbsEvaluater<TInput>
+    {
+
+        public LoopEvaluater()
+        {
+        }
+
+        public override bool Evaluate(TInput input)
+        {
+            LoopNode<TInput> loopNode = Node as LoopNode<TInput>;
+            bool flag = false;
+            if (loopNode.NeedLoop() && loopNode.IsValid(0))
+            {
+                flag = loopNode.Children[0].Evaluate(input);
+            }
+            return flag;
+        }
+    }
+}

@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using Jalrinor.Ai.BehaviorTree.Evaluaters;
+using UnityEngine;
+
+namespace Jalrinor.Ai.BehaviorTree.Nodes
+{
+    /// <summary>
+    /// 随机选取1个节点运行,根据每个节点权重来计算.
+    /// </summary>
+    public class RandomSelectorNode<TInput> : SelectorNode<TInput>
+    {
+        public RandomSelectorNode() { }
+        public RandomSelectorNode(params AbsNode<TInput>[] children) : base(children) { }
+        public RandomSelectorNode(List<AbsNode<TInput>> children) : base(children) { }
+        protected override void Init()
+        {
+            this.Evaluater = new RandomSelectorEvaluater<TInput>();
+            this.Ticker = new SelectorTicker<TInput>();
+        }
+
+        public int RandomNode()
+        {
+            int index = 0;
+
+            // 加和元素的总权重
+            float num = 0f;
+            float[] array = new float[ChildrenCount];
+            for (int i = 0; i < ChildrenCount; i++)
+            {
+                AbsNode<TInput> child = GetChild(i);
+                num += child.Weight;
+                array[index] = child.Weight;
+                if (index > 0)
+                {
+                    array[index] += array[index - 1];
+                }
+                index++;
+            }
+            index = 0;
+            float randomWeight = UnityEngine.Random.Range(0f, num);
+
+            return MapWeight(randomWeight, array);
+        }
+
+        protected int MapWeight(float randomWeight, float[] weightMap)
+        {
+            for (int i = 0; i < weightMap.Length; i++)
+            {
+                if (weightMap[i] > randomWeight)
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
+    }
+}

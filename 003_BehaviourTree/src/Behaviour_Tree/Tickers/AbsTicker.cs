@@ -1,0 +1,17 @@
+using System.Collections;
+using Jalrinor.Ai.BehaviorTree.Nodes;
+
+namespace Jalrinor.Ai.BehaviorTree.Tickers
+{
+    public abstract class AbsTicker<TInput>
+    {
+
+        private AbsNode<TInput> node;
+        protected AbsTicker() { }
+        public AbsNode<TInput> Node { get { return this.node; } set { this.node = value; } }
+
+        public abstract IEnumerator Tick(TInput input);
+        public abstract IEnumerator Transition(TInput input);
+
+    }
+}
