@@ -25,7 +25,7 @@ public class TestBehaviorTree : AbsBehaviorTree<TestInput>
 
 
         ActionNode<TestInput> actionNode3 = NewActionNode(KeyCode.Alpha3.ToString());
-        ActionNode<TestInput> actionNode4 = NewActionNode(KeyCode.Alpha3.ToString());
+        ActionNode<TestInput> actionNode4 = NewActionNode(KeyCode.Alpha4.ToString());
 
         AbsGroupNode<TestInput> s1 = new SelectorNode<TestInput>();
         AbsGroupNode<TestInput> s2 = new SelectorNode<TestInput>();

@@ -13,7 +13,7 @@ namespace Jalrinor.Ai.BehaviorTree.Nodes
         public override IEnumerator Tick(TInput input)
         {
             LoopNode<TInput> loopNode = Node as LoopNode<TInput>;
-            while (loopNode.CurrentLoopCount < loopNode.LoopCount)
+            while (loopNode.NeedLoop())
             {
                 for (int i = 0; i < loopNode.Children.Count; i++)
                 {
@@ -30,7 +30,7 @@ namespace Jalrinor.Ai.BehaviorTree.Nodes
         public override IEnumerator Transition(TInput input)
         {
             LoopNode<TInput> loopNode = Node as LoopNode<TInput>;
-            IEnumerator e = loopNode.Transition(input);
+            IEnumerator e = loopNode.GetChild(0).Transition(input);
             while (e.MoveNext())
                 yield return e.Current;
             loopNode.CurrentLoopCount = 0;

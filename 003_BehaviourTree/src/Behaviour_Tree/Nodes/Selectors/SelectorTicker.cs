@@ -15,6 +15,7 @@ namespace Jalrinor.Ai.BehaviorTree.Nodes
         public override IEnumerator Tick(TInput input)
         {
             SelectorNode<TInput> selectorNode = Node as SelectorNode<TInput>;
+            selectorNode.LastRunningNode = selectorNode.CurrentSelectNode;
             if (selectorNode.IsValid(selectorNode.LastRunningNode))
             {
                 AbsNode<TInput> child = selectorNode.GetChild(selectorNode.LastRunningNode);
