@@ -10,7 +10,7 @@ namespace UnityEngine
     public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor = 7, IPhonePlayer, Android = 11, LinuxPlayer = 13 }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
-    public static class Application
+    public static partial class Application
     {
         public static string loadedLevelName { get; private set; } = "";
         public static int loadedLevel { get; private set; }

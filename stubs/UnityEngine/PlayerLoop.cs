@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public static class PlayerLoop
+    public static partial class PlayerLoop
     {
         private static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Object> destroyQueue = new List<Object>();
@@ -83,7 +83,7 @@ namespace UnityEngine
         }
     }
 
-    public static class Time
+    public static partial class Time
     {
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
@@ -119,7 +119,7 @@ namespace UnityEngine
         Menu = 319, Mouse0 = 323, Mouse1, Mouse2
     }
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public struct Touch
+    public partial struct Touch
     {
         public int fingerId;
         public Vector2 position;
@@ -129,7 +129,7 @@ namespace UnityEngine
         public TouchPhase phase;
     }
 
-    public static class Input
+    public static partial class Input
     {
         private static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
@@ -177,7 +177,7 @@ namespace UnityEngine
 
     public enum LogType { Error, Assert, Warning, Log, Exception }
 
-    public static class Debug
+    public static partial class Debug
     {
         /// <summary>Every line logged goes to standard output and to this event.</summary>
         public static event Action<string, LogType> onLog;
@@ -206,7 +206,7 @@ namespace UnityEngine
         }
     }
 
-    public static class Random
+    public static partial class Random
     {
         private static System.Random rng = new System.Random();
         public static int seed { set { rng = new System.Random(value); } }
@@ -228,7 +228,7 @@ namespace UnityEngine
     }
 
     /// <summary>PlayerPrefs kept in a file under Application.persistentDataPath (the UNITY_DATA_PATH setting).</summary>
-    public static class PlayerPrefs
+    public static partial class PlayerPrefs
     {
         private static Dictionary<string, string> values;
         private static string loadedFrom;

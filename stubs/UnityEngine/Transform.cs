@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public enum Space { World, Self }
 
-    public class Transform : Component, IEnumerable
+    public partial class Transform : Component, IEnumerable
     {
         private Transform parentValue;
         private readonly List<Transform> children = new List<Transform>();
@@ -137,5 +137,5 @@ namespace UnityEngine
         }
     }
 
-    public class RectTransform : Transform { }
+    public partial class RectTransform : Transform { }
 }
