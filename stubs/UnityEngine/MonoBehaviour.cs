@@ -85,9 +85,9 @@ namespace UnityEngine
         }
         internal bool Invoke(string methodName, object value)
         {
-            MethodInfo m = FindMethod(GetType(), methodName, 1);
-            object[] args = new[] { value };
-            if (m == null) { m = FindMethod(GetType(), methodName, 0); args = null; }
+            MethodInfo m = FindMethod(GetType(), methodName, value == null ? 0 : 1);
+            object[] args = value == null ? null : new[] { value };
+            if (m == null) { m = FindMethod(GetType(), methodName, value == null ? 1 : 0); args = value == null ? new object[1] : null; }
             if (m == null) return false;
             try
             {

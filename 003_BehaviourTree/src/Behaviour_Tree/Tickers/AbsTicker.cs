@@ -10,6 +10,8 @@ namespace Jalrinor.Ai.BehaviorTree.Tickers
         protected AbsTicker() { }
         public AbsNode<TInput> Node { get { return this.node; } set { this.node = value; } }
 
+        protected UnityEngine.Coroutine StartCoroutine(IEnumerator routine) { return Jalrinor.Cs.SingletonScript<Handler>.Instance.StartCoroutine(routine); }
+
         public abstract IEnumerator Tick(TInput input);
         public abstract IEnumerator Transition(TInput input);
 

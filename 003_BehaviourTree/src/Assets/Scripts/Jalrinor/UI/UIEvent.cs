@@ -23,5 +23,15 @@ namespace Jalrinor.UI
 		{
 			UIActionHandler.Instance.HandleAction(uiAction, actionValue, this);
 		}
+
+		void OnClick()
+		{
+			DoAction();
+		}
+
+		void OnPress(bool pressed)
+		{
+			UIActionHandler.Instance.HandlePressed(gameObject, pressed);
+		}
 	}
 }

@@ -454,6 +454,8 @@ namespace Jalrinor.UI
 	/// </summary>
 	public abstract class AbsCoroutineUIState : AbsUIState
 	{
+		protected Coroutine StartCoroutine(IEnumerator routine) { return SingletonScript<Handler>.Instance.StartCoroutine(routine); }
+
 		/// <summary>
 		/// 开始一个协程进行切换
 		/// </summary>

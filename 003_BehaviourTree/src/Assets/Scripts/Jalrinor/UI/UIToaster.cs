@@ -136,6 +136,15 @@ namespace Jalrinor.UI
 		public abstract void OnHide(UIToastEvent uiToastEvent);
 		#endregion
 
+		/// <summary>
+		/// 提示一条消息, 排队显示
+		/// </summary>
+		/// <param name="msg">消息</param>
+		public void Toast(string msg)
+		{
+			OnToastEvent(new UIToastEvent { content = msg });
+		}
+
 		#region 事件接收
 		/// <summary>
 		/// 事件接收
