@@ -50,7 +50,7 @@ public partial class UIStretch : MonoBehaviour
 }
 
 /// <summary>A value 0..1; setting a new value runs the onChange delegates.</summary>
-public partial class UIProgressBar : UIWidget
+public partial class UIProgressBar : MonoBehaviour
 {
     public List<EventDelegate> onChange = new List<EventDelegate>();
     private float mValue = 1f;
