@@ -36,7 +36,7 @@ public abstract partial class UITweener : MonoBehaviour
             else if (mFactor < 0f) { mFactor = -mFactor; mFactor -= Mathf.Floor(mFactor); mDirection = -mDirection; }
         }
 
-        if (style == Style.Once && (mFactor >= 1f || mFactor <= 0f))
+        if (style == Style.Once && (mDirection > 0f ? mFactor >= 1f : mFactor <= 0f))
         {
             mFactor = Mathf.Clamp01(mFactor);
             Sample(mFactor, true);
