@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Jalrinor.Cs;
 using Jalrinor.UI;
-using Adunion4Unity;
+using static Adunion4Unity;
 using AdUnionPlugin;
 using Jalrinor;
 using Jalrinor.Excel;
@@ -37,7 +37,7 @@ public class PauseState : AbsShooterCoroutineUIState
 {
 	public override IEnumerator Usurp (AbsUIState state, params object[] messages)
 	{
-		Adunion4Unity.Adunion4Unity.Instance.ShowFullScreenAd ("14");
+		Adunion4Unity.Instance.ShowFullScreenAd ("14");
 		
 		GameObjectPool.Instance.Find ("pause_01panel").SetActiveRecursively (true);
 		

@@ -1,6 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using Adunion4Unity;
+using static Adunion4Unity;
 using UnityEngine;
 using Jalrinor.Cs;
 using Jalrinor.UI;

@@ -1,5 +1,5 @@
 using System.Collections;
-using Adunion4Unity;
+using static Adunion4Unity;
 using UnityEngine;
 using Jalrinor.UI;
 using Game;
