@@ -7,13 +7,10 @@ using pbd = global::Google.ProtocolBuffers.Descriptors;
 using scg = global::System.Collections.Generic;
 namespace com.veltevia.gameserver.shooter {
   #region Messages
-  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   public sealed partial class ShooterResponse : pb::GeneratedMessageLite<ShooterResponse, ShooterResponse.Builder> {
 
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     public static partial class Types {
 
-      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
       public sealed partial class RewardInfo : pb::GeneratedMessageLite<RewardInfo, RewardInfo.Builder> {
         public override int GetHashCode() {
           int hash = GetType().GetHashCode();

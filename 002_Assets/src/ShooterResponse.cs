@@ -7,7 +7,6 @@ using pbd = global::Google.ProtocolBuffers.Descriptors;
 using scg = global::System.Collections.Generic;
 namespace com.veltevia.gameserver.shooter {
   #region Messages
-  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   public sealed partial class ShooterResponse : pb::GeneratedMessageLite<ShooterResponse, ShooterResponse.Builder> {
     private static readonly ShooterResponse defaultInstance = new ShooterResponse().MakeReadOnly();
     private static readonly string[] _shooterResponseFieldNames = new string[] { "code", "consume", "enemies", "player", "rewardInfos", "rewardRank", "rewards", "session", "shopItems" };
@@ -320,9 +319,7 @@ namespace com.veltevia.gameserver.shooter {
     }
 
     #region Nested types
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     public static partial class Types {
-      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
       public sealed partial class ShooterUser : pb::GeneratedMessageLite<ShooterUser, ShooterUser.Builder> {
         private static readonly ShooterUser defaultInstance = new ShooterUser().MakeReadOnly();
         private static readonly string[] _shooterUserFieldNames = new string[] { "challengers", "level", "medal", "medal_reward", "name", "public_id", "rank", "rewards", "score", "weapon1", "weapon1_levels", "weapon2", "weapon2_levels" };

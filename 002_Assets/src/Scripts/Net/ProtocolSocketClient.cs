@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net.Sockets;
 using jalriNor.Net.Protocol;
 
@@ -62,8 +63,8 @@ namespace jalriNor.Net {
                 else {
                     Disconnect();
                     var s = (StateObject)asyncRecv.AsyncState;
+                    var obj = this.Decode(s.totalBuffer.Take(s.currentOffset).ToArray());
                     s.currentOffset = 0;
-                    var obj = this.Decode(s.totalBuffer);
                     try {
                         if (postDecode != null)
                             postDecode(s.totalBuffer, obj);

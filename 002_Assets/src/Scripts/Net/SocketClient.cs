@@ -101,7 +101,7 @@ namespace jalriNor.Net {
                     }
                 }, socket);
 
-                if (timeoutEvent.WaitOne(timeoutMSec, false)) {
+                if (!timeoutEvent.WaitOne(timeoutMSec * 1000, false)) {
                     if (netWorkState != NetworkState.CONNECTED && netWorkState != NetworkState.ERROR) {
                         NetWorkChanged(NetworkState.TIMEOUT);
                         Dispose();

@@ -16,7 +16,7 @@ namespace jalriNor.Net.Protobuf {
         }
         public override byte[] Encode(object obj) {
 
-            return null;
+            return ((IMessageLite)obj).ToByteArray();
         }
     }
 
@@ -25,7 +25,7 @@ namespace jalriNor.Net.Protobuf {
         }
         public override object Decode(byte[] bytes) {
             using (MemoryStream ms = new MemoryStream(bytes)) {
-                return null;
+                return typeof(T).GetMethod("ParseFrom", new[] { typeof(Stream) }).Invoke(null, new object[] { ms });
             }
         }
     }

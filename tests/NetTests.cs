@@ -1,0 +1,137 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using com.veltevia.gameserver.shooter;
+using Google.ProtocolBuffers;
+using jalriNor.Net;
+using jalriNor.Net.Protobuf;
+using jalriNor.Net.Protocol;
+using Xunit;
+
+public class NetTests
+{
+    static readonly string Host = ShooterGameServer.Setting("GAME_SERVER_HOST", "127.0.0.1");
+
+    static ShooterRequest Request(uint code, string privateId, string session)
+    {
+        return new ShooterRequest.Builder { Session = session, Code = code, Player = new ShooterRequest.Types.ShooterPlayer.Builder {
+            PrivateId = privateId, Name = "Ann", Level = 7, Weapon1 = "WeaponInfo_01", Weapon1Levels = "2,1,1,1",
+            Weapon2 = "WeaponInfo_03", Weapon2Levels = "1,1,1,1" }.Build() }.Build();
+    }
+
+    static ShooterRequest WithConsume(ShooterRequest request, string itemId)
+    {
+        return request.ToBuilder().SetConsume(new ShooterRequest.Types.Consume.Builder { ItemId = itemId, ItemCount = 1 }).Build();
+    }
+
+    static object Exchange(AbsProtocol protocol, int port, object message)
+    {
+        var client = new ProtocolSocketClient("test", Host, port, protocol);
+        var got = new ManualResetEvent(false);
+        object reply = null;
+        client.postDecode += (bytes, obj) => { reply = obj; got.Set(); };
+        client.Connect(() => client.SendMessage(message));
+        Assert.True(got.WaitOne(5000));
+        return reply;
+    }
+
+    [Fact]
+    public void EveryMessageType_RoundTrips_AndUnknownFieldsAreSkipped()
+    {
+        using (var server = new ShooterGameServer(Host, 0, TimeSpan.Zero))
+        {
+            var request = Request(258, "ann", "s1").ToBuilder()
+                .SetFight(new ShooterRequest.Types.Fight.Builder { EnemyId = "P1", Result = "win" }).Build();
+            server.Answer(request);
+            var full = server.Answer(request);
+            var consume = server.Answer(WithConsume(Request(769, "ann", "s2"), "WeaponInfo_01"));
+            Assert.True(full.HasRewards && full.Enemies.EnemiesCount == 3 && full.ShopItems.ShopItemCount == 4 && consume.HasConsume);
+            Assert.Equal(request, ShooterRequest.ParseFrom(WithConsume(request, "x").ToByteArray()).ToBuilder().ClearConsume().Build());
+            foreach (var message in new[] { full, consume })
+            {
+                byte[] unknown = { 10 << 3, 0x96, 0x01, 11 << 3 | 1, 1, 2, 3, 4, 5, 6, 7, 8, 12 << 3 | 5, 1, 2, 3, 4, 13 << 3 | 2, 1, 9,
+                    14 << 3 | 3, 10 << 3, 1, 14 << 3 | 4 };
+                Assert.Equal(message, ShooterResponse.ParseFrom(message.ToByteArray().Concat(unknown).ToArray()));
+            }
+            var negative = full.Player.ToBuilder().SetLevel(-3).Build();
+            Assert.Equal(-3, ShooterResponse.Types.ShooterUser.ParseFrom(negative.ToByteArray()).Level);
+        }
+    }
+
+    [Fact]
+    public void MissingRequiredField_BuildAndParseThrow()
+    {
+        Assert.Throws<UninitializedMessageException>(() => new ShooterRequest.Types.ShooterPlayer.Builder { PrivateId = "x" }.Build());
+        var noCode = new ShooterResponse.Builder { Session = "s" }.BuildPartial();
+        Assert.Throws<InvalidProtocolBufferException>(() => ShooterResponse.ParseFrom(noCode.ToByteArray()));
+    }
+
+    [Fact]
+    public void DefaultProtocol_StringComesBackWhole()
+    {
+        var listener = new TcpListener(IPAddress.Parse(Host), 0);
+        listener.Start();
+        var peer = Task.Run(() =>
+        {
+            using (var c = listener.AcceptTcpClient())
+            {
+                var buffer = new byte[64];
+                int n = c.GetStream().Read(buffer, 0, buffer.Length);
+                var echo = Encoding.UTF8.GetBytes("echo:" + Encoding.UTF8.GetString(buffer, 0, n));
+                c.GetStream().Write(echo, 0, echo.Length);
+            }
+        });
+        Assert.Equal("echo:hello", Exchange(new DefaultProtocol(), ((IPEndPoint)listener.LocalEndpoint).Port, "hello"));
+        peer.Wait();
+        listener.Stop();
+    }
+
+    [Fact]
+    public void Connect_ToClosedPort_ReportsError()
+    {
+        var listener = new TcpListener(IPAddress.Parse(Host), 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        var client = new SocketClient("test", Host, port);
+        client.Connect();
+        Assert.Equal(NetworkState.ERROR, client.netWorkState);
+    }
+
+    [Fact]
+    public void ServerRequest_OverProtobufProtocol_RepliesWithSameSession()
+    {
+        using (var server = new ShooterGameServer(Host, 0, TimeSpan.FromDays(7)))
+        {
+            var reply = (ShooterResponse)Exchange(new ProtobufMessageProtocol<ShooterRequest, ShooterResponse>(), server.Port,
+                WithConsume(Request(ShooterGameServer.CONSUME, "ann", "s7"), "WeaponInfo_01"));
+            Assert.Equal("s7", reply.Session);
+            Assert.True(reply.Consume.Done);
+            Assert.Equal(ShooterGameServer.START_MEDAL - 50, reply.Player.Medal);
+        }
+    }
+
+    [Fact]
+    public void Server_WeekCloseRewardsRank_RewardedPays_ConsumeNeedsMedals_FightWinPays()
+    {
+        using (var server = new ShooterGameServer(Host, 0, TimeSpan.FromSeconds(1)))
+        {
+            server.Answer(Request(257, "ann", "a"));
+            Thread.Sleep(1100);
+            var ranked = server.Answer(Request(258, "ann", "b"));
+            Assert.Equal(3, ranked.RewardRank);
+            Assert.Equal(300, ranked.Rewards.GetReward(0).ItemCount);
+            Assert.Equal(400, server.Answer(Request(ShooterGameServer.REWARDED, "ann", "c")).Player.Medal);
+            Assert.False(server.Answer(WithConsume(Request(769, "bob", "d"), "WeaponInfo_04")).Consume.Done);
+            var bot = ranked.Enemies.EnemiesList.First(e => e.Name == "Bot3");
+            var won = server.Answer(Request(259, "bob", "e").ToBuilder()
+                .SetFight(new ShooterRequest.Types.Fight.Builder { EnemyId = bot.PublicId, Result = "win" }).Build());
+            Assert.Equal(ShooterGameServer.START_MEDAL + bot.MedalReward, won.Player.Medal);
+            Assert.Contains(won.Player.PublicId, won.Enemies.EnemiesList.First(e => e.Name == "Bot3").Challengers);
+        }
+    }
+}
