@@ -95,3 +95,9 @@ namespace RobotManager
         public void VideoFetchFailed(string id) { if (onVideoFetchFailed != null) onVideoFetchFailed(id); }
     }
 }
+
+namespace P4Client
+{
+    /// <summary>The push SDK's message type; files only alias it.</summary>
+    public class Message { }
+}
