@@ -142,9 +142,9 @@ namespace UnityEngine
             bool after = activeInHierarchy;
             if (before != after) transform.HierarchyActivationChanged(after);
         }
-        public void SetActiveRecursively(bool value)
+        public void SetActiveRecursively(bool state)
         {
-            foreach (Transform t in transform.SelfAndDescendants().ToList()) t.gameObject.SetActive(value);
+            foreach (Transform t in transform.SelfAndDescendants().ToList()) t.gameObject.SetActive(state);
         }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
