@@ -2,7 +2,8 @@
 // on the command line, runs the stand-in's frame loop, feeds typed input lines and prints the log.
 //   mono host/bin/Debug/net48/Host.exe [--fps N] [--seconds S] Component [Component ...]
 // Input lines: a key name ("1", "Alpha1", "Escape") presses that key for a frame;
-// "wait SECONDS" lets that much game time pass; "quit" ends the run.
+// "wait SECONDS" lets that much game time pass; "quit" ends the run; "click NAME" taps the named
+// object and "drag NAME DX DY" presses it, drags it by (DX, DY) pixels and lets go (NGUI's camera).
 // Typed at a terminal the loop runs in real time; piped input runs frames as fast as they go,
 // and the run ends when the input ends (after --seconds more, default 0).
 using System;
@@ -79,7 +80,7 @@ public static class Program
         return 0;
     }
 
-    private static bool Feed(string line, ref float waitUntil)
+    public static bool Feed(string line, ref float waitUntil)
     {
         if (line.Length == 0) return true;
         string[] words = line.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
@@ -89,6 +90,19 @@ public static class Program
                 return false;
             case "wait":
                 waitUntil = Time.realtimeSinceStartup + float.Parse(words[1], CultureInfo.InvariantCulture);
+                return true;
+            case "click":
+            case "drag":
+                string[] parts = words.Length > 1 ? words[1].Split(' ') : new string[0];
+                GameObject go = parts.Length > 0 ? GameObjectPool.Instance.Find(parts[0]) : null;
+                if (go == null) Console.Error.WriteLine("no object named in: " + line);
+                else if (words[0] == "click") UICamera.Click(go);
+                else
+                {
+                    UICamera.Press(go, true);
+                    UICamera.Drag(go, new Vector2(float.Parse(parts[1], CultureInfo.InvariantCulture), float.Parse(parts[2], CultureInfo.InvariantCulture)));
+                    UICamera.Press(go, false);
+                }
                 return true;
         }
         KeyCode key;

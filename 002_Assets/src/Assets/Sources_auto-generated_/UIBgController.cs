@@ -30,11 +30,13 @@ public class UIBgController : MonoBehaviour
 	private void BgTweenProgress()
 	{
 		bgTweenProgress.GetComponent<UIWidget>().alpha = 1f;
-		bgTweenAnchor.ResetToBeginning();
-		bgTweenAnchor.enabled = true;
+		bgTweenProgress.ResetToBeginning();
+		bgTweenProgress.enabled = true;
 	}
 
 	private void BgTweenAlpha()
 	{
+		bgTweenAlpha.ResetToBeginning();
+		bgTweenAlpha.enabled = true;
 	}
 }

@@ -73,6 +73,7 @@ public class MissionInfoGalleryItem : AbsUIGalleryItem {
 		public UIStretch uiStretch;
 
 		public void Scale(float scale) {
+			uiStretch.relativeSize = origSize * scale;
 		}
 	}
 }

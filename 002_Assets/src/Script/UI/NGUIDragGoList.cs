@@ -20,7 +20,7 @@ public class NGUIDragGoList : MonoBehaviour {
 	private void OnWidgetDrag(GameObject go, Vector2 delta) {
 		if (target != null) {
 			delta.Scale (dragScale);
-			Vector2 angle = target.eulerOffset;
+			Vector3 angle = target.eulerOffset;
 			angle.y -= delta.x;
 			angle.x -= delta.y;
 			target.eulerOffset = angle;

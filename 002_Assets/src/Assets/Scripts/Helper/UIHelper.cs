@@ -1,6 +1,8 @@
 using UnityEngine;
 
 public class UIHelper {
+    public static void Begin(TweenAnchor tween, Vector2 from, Vector2 to) { Begin(tween, from, to, 0.3f); }
+    public static void Begin(TweenAlpha tween, float from, float to) { Begin(tween, from, to, 0.15f); }
     public static void Begin(TweenAnchor tween, Vector2 from, Vector2 to, float duration, UITweener.Style style = UITweener.Style.Once, System.Action onFinished = null) {
         tween.from = from;
         tween.to = to;
