@@ -37,6 +37,20 @@ public class StartTests : Scene
     }
 
     [Fact]
+    public void LoadByStepFromADownloadedBundleParentsTheInstance()
+    {
+        Directory.CreateDirectory(DownloadManager.DIR);
+        File.WriteAllBytes(DownloadManager.DIR + "crate.unity3d", new byte[1]);
+        var go = Inactive("props");
+        var step = go.AddComponent<LoadByStep>();
+        step.loadInAssetBundle = true;
+        step.paths = new List<string> { "Props/Crate" };
+        go.SetActive(true);
+        for (int i = 0; i < 300 && go.transform.childCount == 0; i++) { Frames(1); Thread.Sleep(5); }
+        Assert.Equal("Crate(Clone)", go.transform.GetChild(0).name);
+    }
+
+    [Fact]
     public void MissionPackDownloadReportsProgressAndFinishThenExistsAndAMissingPackFails()
     {
         string source = Path.Combine(Application.persistentDataPath, "server");

@@ -674,7 +674,7 @@ public class WeaponGoList : AbsGameObjectList<WeaponInfo> {
 
 		if(SysInfoManager.IsSysLevelHigh && !string.IsNullOrEmpty(weaponInfo.download_url)
 		   && !DownloadManager.Exists(weaponInfo.download_url)) {
-			DownloadManager.Instance.Download(weaponInfo.ID, "http://downloads.example/EliteKiller/V2/" + weaponInfo.download_url,
+			DownloadManager.Instance.Download(weaponInfo.ID, weaponInfo.download_url,
 				string.Empty, string.Empty, false);
 			Reset(weaponInfo);
 		}
