@@ -1,6 +1,6 @@
 // Stand-in for Unity's camera, screen and rendering types (Camera members, Screen, Texture members,
 // RenderTexture, Material, Shader, Projector, renderers, ParticleSystem/ParticleEmitter, Graphics, GL,
-// Gizmos, Matrix4x4, StaticBatchingUtility). Nothing is drawn: cameras do the real projection math
+// Gizmos, Matrix4x4). Nothing is drawn: cameras do the real projection math
 // over the screen size, the rest keeps the state the game sets.
 using System;
 using System.Collections.Generic;
@@ -176,11 +176,6 @@ namespace UnityEngine
         public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
         public static void DrawLine(Vector3 from, Vector3 to) { }
         public static void DrawSphere(Vector3 center, float radius) { }
-    }
-    public static partial class StaticBatchingUtility
-    {
-        /// <summary>Batching only saves draw calls: nothing to do.</summary>
-        public static void Combine(GameObject staticBatchRoot) { }
     }
 
     public partial struct Matrix4x4
