@@ -55,7 +55,7 @@ public class EnergyManager : SingletonScript<EnergyManager>
         if (ENERGY.Equals(bgTimerItem.session))
         {
             TimeSpan ts = DateTime.UtcNow - bgTimerItem.time;
-            int count = (int)(ts.TotalMinutes / 10);
+            int count = (int)(ts.TotalMinutes / 10) + 1;
             count = Mathf.Max(1, count);
             ItemInfo itemInfo = ShooterData.Instance.GetEnergyInfo();
             if (itemInfo.count + count < itemInfo.count_limit)
@@ -69,7 +69,7 @@ public class EnergyManager : SingletonScript<EnergyManager>
             }
             else
             {
-                ShooterData.Instance.UpdateItemInfo("Inner", itemInfo, count);
+                ShooterData.Instance.UpdateItemInfo("Inner", itemInfo, itemInfo.count_limit - itemInfo.count);
                 BgTimer.Instance.Remove(bgTimerItem);
             }
             Platform.ClearNotification();

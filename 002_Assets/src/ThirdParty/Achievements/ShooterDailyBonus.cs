@@ -169,12 +169,12 @@ public class ShooterDailyBonus : AbsDailyBonusEvent
         {
             List<RewardInfo> ris = ShooterData.Instance.Reward(info.reward_id, 1, true);
             var itemInfo = ShooterData.Instance.GetItemInfo(ris[0].ItemInfo_ID);
-            Singleton<UIBallon>.Instance.Show(GameObjectPool.Instance.FindComponent<DailyRewardAdapter>("_UI").btnGo.GetComponent<UIAnchor>(), itemInfo.icon, "x" + ris[0].rewardCount, new Vector2(0, 0.1f), new Vector2(0, 0), 3);
+            SingletonScript<UIBallon>.Instance.Show(GameObjectPool.Instance.FindComponent<DailyRewardAdapter>("_UI").btnGo.GetComponent<UIAnchor>(), itemInfo.icon, "x" + ris[0].rewardCount, new Vector2(0, 0.1f), new Vector2(0, 0), 3);
         }
         else
         {
             ShooterData.Instance.UpdateItemInfo("DailyReward", info.reward_id, info.reward_count);
-            Singleton<UIBallon>.Instance.Show(GameObjectPool.Instance.FindComponent<DailyRewardAdapter>("_UI").btnGo.GetComponent<UIAnchor>(), info.icon, "x" + info.reward_count, new Vector2(0, 0.1f), new Vector2(0, 0), 3);
+            SingletonScript<UIBallon>.Instance.Show(GameObjectPool.Instance.FindComponent<DailyRewardAdapter>("_UI").btnGo.GetComponent<UIAnchor>(), info.icon, "x" + info.reward_count, new Vector2(0, 0.1f), new Vector2(0, 0), 3);
         }
         EventManager.Instance.Post(info);
     }

@@ -119,7 +119,7 @@ public class DailyChallengeManager : Jalrinor.Cs.Singleton<DailyChallengeManager
                     {
                         groupIds.Add(info.group_id);
                         count++;
-                        info.Reset();
+                        info.Reset(); info.Register();
                         chanllenges.Add(info);
                     }
 

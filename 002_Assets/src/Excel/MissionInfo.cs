@@ -1,0 +1,241 @@
+using System;
+using System.Collections.Generic;
+using Jalrinor.Cs;
+using Jalrinor.Datas.Sqlites.Orm.Attributes;
+
+namespace Jalrinor.Excel
+{
+    /// <summary>
+    /// 关卡: 三个任务(tasks), 掉落道具drop_item1..3(概率drop_rate), 完成的任务数即星数.
+    /// </summary>
+    [Serializable]
+    public class MissionInfo
+    {
+        [Column(IsPrimaryKey = true)]
+        public string ID;
+        public string name;
+        public string mission_code;
+        public int mission_group;
+        public string mission_info;
+        public string mission_scene;
+        public int type;
+        public bool night_vision;
+        public int time;
+        public int energy_cost;
+        public int machine_gun_power;
+        public int sniper_power;
+        public int star_limit;
+        public bool is_locked;
+        public string drop_item1;
+        public string drop_item2;
+        public string drop_item3;
+        public float drop_rate;
+        public string tasks;
+        public string support;
+        public string win_trigger;
+        public string lose_trigger;
+        public string win_settlement;
+        public bool isTried;
+        public bool isTask1Complete;
+        public bool isTask2Complete;
+        public bool isTask3Complete;
+        [NonSerialized]
+        public List<TaskInfo> taskInfos;
+
+        public void Init()
+        {
+            taskInfos = new List<TaskInfo>();
+            foreach (string id in tasks.Split(','))
+            {
+                TaskInfo taskInfo = ShooterData.Instance.GetDataItem<TaskInfo>(id);
+                taskInfo.Init();
+                taskInfos.Add(taskInfo);
+            }
+        }
+
+        public bool IsAvailable()
+        {
+            return !is_locked;
+        }
+
+        public int GetFinishedTaskCount()
+        {
+            return (isTask1Complete ? 1 : 0) + (isTask2Complete ? 1 : 0) + (isTask3Complete ? 1 : 0);
+        }
+
+        /// <summary>
+        /// 敌人死亡时的掉落: 道具ID, 不掉落时为空.
+        /// </summary>
+        public string Drop()
+        {
+            List<string> items = new List<string>();
+            foreach (string item in new string[] { drop_item1, drop_item2, drop_item3 })
+            {
+                if (!string.IsNullOrEmpty(item))
+                {
+                    items.Add(item);
+                }
+            }
+            if (items.Count == 0 || UnityEngine.Random.value >= drop_rate * Singleton<GameContext>.Instance.tmp_game_drop)
+            {
+                return string.Empty;
+            }
+            return items[UnityEngine.Random.Range(0, items.Count)];
+        }
+    }
+
+    /// <summary>
+    /// 关卡任务: condition为"键值[:最小值]", 本局键值达到即完成.
+    /// </summary>
+    [Serializable]
+    public class TaskInfo
+    {
+        [Column(IsPrimaryKey = true)]
+        public string ID;
+        public string name;
+        public string condition;
+        private string key;
+        private float min;
+
+        public void Init()
+        {
+            string[] parts = condition.Split(':');
+            key = parts[0];
+            min = parts.Length > 1 ? float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture) : 1;
+        }
+
+        public bool IsFinished()
+        {
+            return Convert.ToSingle(Singleton<GameContext>.Instance.GetKv<object>(key)) >= min;
+        }
+    }
+
+    [Serializable]
+    public class MissionGroup
+    {
+        [Column(IsPrimaryKey = true)]
+        public string ID;
+        public string group_icon;
+        public string group_title;
+        public string group_info;
+        public string group_size;
+        public string download_urls;
+    }
+
+    [Serializable]
+    public class CharacterInfo
+    {
+        [Column(IsPrimaryKey = true)]
+        public string ID;
+        public string name;
+        public string icon;
+        public string type;
+        public string path;
+        public int hp;
+        public int atk;
+        public int power;
+        public int exp;
+        public int money;
+        public int level;
+        public float rage;
+        public string weapon1;
+        public string weapon2;
+        public string SkillInfo_ID_1;
+        public string SkillInfo_ID_2;
+        public string SkillInfo_ID_3;
+        public string mask_list;
+        [NonSerialized]
+        public int currentHp;
+
+        public CharacterInfo DeepClone()
+        {
+            return (CharacterInfo)MemberwiseClone();
+        }
+    }
+
+    /// <summary>
+    /// 关卡中一个敌人的出场与行动: ai为"秒数:动作"列表, 以w开头的秒数从被警觉起计.
+    /// </summary>
+    [Serializable]
+    public class AIInfo
+    {
+        public abstract class AbsAITrigger
+        {
+            public string actionName;
+            public bool triggered;
+            public float time;
+
+            public abstract bool IsReady(AIInfo aiInfo);
+        }
+
+        public class TimeTrigger : AbsAITrigger
+        {
+            public override bool IsReady(AIInfo aiInfo)
+            {
+                return aiInfo.generateTime >= time;
+            }
+        }
+
+        public class WarnTrigger : AbsAITrigger
+        {
+            public override bool IsReady(AIInfo aiInfo)
+            {
+                return aiInfo.isWarned && aiInfo.warningTime >= time;
+            }
+        }
+
+        [Column(IsPrimaryKey = true)]
+        public string ID;
+        public string mission_id;
+        public string character_id;
+        public string group_id;
+        public string spawn_id;
+        public string gen_condition;
+        public string tag;
+        public string ai;
+        [NonSerialized]
+        public CharacterInfo characterInfo;
+        [NonSerialized]
+        public bool generated;
+        [NonSerialized]
+        public bool isWarned;
+        [NonSerialized]
+        public float generateTime;
+        [NonSerialized]
+        public float warningTime;
+        private List<AbsAITrigger> triggers = new List<AbsAITrigger>();
+
+        public void CalcAI()
+        {
+            triggers.Clear();
+            foreach (string step in ai.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] parts = step.Split(':');
+                AbsAITrigger trigger = parts[0].StartsWith("w") ? (AbsAITrigger)new WarnTrigger() : new TimeTrigger();
+                trigger.time = float.Parse(parts[0].TrimStart('w'), System.Globalization.CultureInfo.InvariantCulture);
+                trigger.actionName = parts[1];
+                triggers.Add(trigger);
+            }
+        }
+
+        /// <summary>
+        /// 下一个未执行的动作, 时机未到时为null.
+        /// </summary>
+        public AbsAITrigger NextTrigger()
+        {
+            foreach (AbsAITrigger trigger in triggers)
+            {
+                if (!trigger.triggered)
+                {
+                    return trigger.IsReady(this) ? trigger : null;
+                }
+            }
+            return null;
+        }
+
+        public bool IsAllTriggered()
+        {
+            return triggers.TrueForAll(t => t.triggered);
+        }
+    }
+}
