@@ -1,11 +1,11 @@
 // The start: does Unity's part and no more. It creates a GameObject for each start component named
 // on the command line, runs the stand-in's frame loop, feeds typed input lines and prints the log.
-//   mono host/bin/Debug/net48/Host.exe [--fps N] [--seconds S] Component [Component ...]
+//   mono host/bin/Debug/net48/Host.exe [--fps N] [--seconds S] [--fast] Component [Component ...]
 // Input lines: a key name ("1", "Alpha1", "Escape") presses that key for a frame;
 // "wait SECONDS" lets that much game time pass; "quit" ends the run; "click NAME" taps the named
 // object and "drag NAME DX DY" presses it, drags it by (DX, DY) pixels and lets go (NGUI's camera).
-// Typed at a terminal the loop runs in real time; piped input runs frames as fast as they go,
-// and the run ends when the input ends (after --seconds more, default 0).
+// The loop runs in real time (--fast: as fast as frames go); the run ends --seconds (default 0)
+// after the input ends.
 using System;
 using System.Collections.Concurrent;
 using System.Globalization;
@@ -18,16 +18,18 @@ public static class Program
     public static int Main(string[] args)
     {
         float fps = 30f, linger = 0f;
+        bool fast = false;
         var starts = new System.Collections.Generic.List<string>();
         for (int i = 0; i < args.Length; i++)
         {
             if (args[i] == "--fps") fps = float.Parse(args[++i], CultureInfo.InvariantCulture);
             else if (args[i] == "--seconds") linger = float.Parse(args[++i], CultureInfo.InvariantCulture);
+            else if (args[i] == "--fast") fast = true;
             else starts.Add(args[i]);
         }
         if (starts.Count == 0)
         {
-            Console.Error.WriteLine("usage: Host.exe [--fps N] [--seconds S] StartComponent [...]");
+            Console.Error.WriteLine("usage: Host.exe [--fps N] [--seconds S] [--fast] StartComponent [...]");
             return 2;
         }
         Debug.timestamps = true;
@@ -43,7 +45,6 @@ public static class Program
             new GameObject(type.Name).AddComponent(type);
         }
 
-        bool realTime = !Console.IsInputRedirected;
         var lines = new BlockingCollection<string>();
         new Thread(() =>
         {
@@ -53,6 +54,7 @@ public static class Program
         }) { IsBackground = true }.Start();
 
         float dt = 1f / fps, waitUntil = 0f;
+        bool ending = false;
         var clock = System.Diagnostics.Stopwatch.StartNew();
         long frame = 0;
         while (true)
@@ -60,22 +62,18 @@ public static class Program
             if (Time.realtimeSinceStartup >= waitUntil)
             {
                 string line;
+                if (ending) break;
                 if (lines.IsCompleted)
                 {
-                    if (waitUntil < 0 || realTime) break;
-                    waitUntil = -1;
-                    PlayerLoop.Run(linger, dt);
-                    break;
+                    ending = true;
+                    waitUntil = Time.realtimeSinceStartup + linger;
                 }
-                if (lines.TryTake(out line, realTime ? 0 : Timeout.Infinite) && !Feed(line.Trim(), ref waitUntil)) break;
+                else if (lines.TryTake(out line, fast ? Timeout.Infinite : 0) && !Feed(line.Trim(), ref waitUntil)) break;
             }
             PlayerLoop.RunFrame(dt);
             frame++;
-            if (realTime)
-            {
-                int sleep = (int)(frame * dt * 1000 - clock.ElapsedMilliseconds);
-                if (sleep > 0) Thread.Sleep(sleep);
-            }
+            int sleep = (int)(frame * dt * 1000 - clock.ElapsedMilliseconds);
+            if (!fast && sleep > 0) Thread.Sleep(sleep);
         }
         return 0;
     }
