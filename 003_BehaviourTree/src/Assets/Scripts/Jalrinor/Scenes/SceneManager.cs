@@ -18,14 +18,11 @@ namespace Jalrinor.Scenes
 	public class SceneManager : Singleton<SceneManager>
 	{
 		private readonly Dictionary<string, SceneParam> sceneParams = new Dictionary<string, SceneParam>();
-		private int loading;
 
 		/// <summary>
 		/// 加载场景(Loading)之后要进入的场景.
 		/// </summary>
 		public string targetLevelName { get; set; }
-
-		public bool IsLoading { get { return loading > 0; } }
 
 		public SceneParam GetSceneParam(string scene)
 		{
@@ -67,18 +64,10 @@ namespace Jalrinor.Scenes
 
 		private IEnumerator LoadC(string levelName, SceneLoading listener)
 		{
-			loading++;
 			AsyncOperation op = Application.LoadLevelAsync(levelName);
-			try
+			while (!op.isDone)
 			{
-				while (!op.isDone)
-				{
-					yield return null;
-				}
-			}
-			finally
-			{
-				loading--;
+				yield return null;
 			}
 			if (listener != null)
 			{
@@ -99,12 +88,16 @@ public class SceneLoading : MonoBehaviour
 	{
 	}
 
+	private bool loadingHandled;
+
 	/// <summary>
-	/// 是否已有场景在加载.
+	/// 本加载场景是否已经开始加载(第一次调用返回false并记下).
 	/// </summary>
 	public bool LoadingHandled()
 	{
-		return Jalrinor.Scenes.SceneManager.Instance.IsLoading;
+		bool handled = loadingHandled;
+		loadingHandled = true;
+		return handled;
 	}
 
 	/// <summary>
