@@ -281,7 +281,7 @@ public class SlyderAdapter : MonoBehaviour
 					for (int l = 0; l < rewardInfos.Count; l++)
 					{
 						RewardInfo candidate = rewardInfos[l];
-						if (candidate.weight >= roll)
+						if (candidate.weight > roll)
 						{
 							result = l;
 							rewardInfo = candidate;
@@ -304,7 +304,7 @@ public class SlyderAdapter : MonoBehaviour
 					for (int index = rewardInfos.Count - 1; index >= 0; index--)
 					{
 						RewardInfo candidate = rewardInfos[index];
-						if (candidate.weight >= roll)
+						if (candidate.weight > roll)
 						{
 							result = index;
 							rewardInfo = candidate;
@@ -321,7 +321,7 @@ public class SlyderAdapter : MonoBehaviour
 		for (int n = 0; n < picked.Count; n++)
 		{
 			RewardInfo reward = picked[n];
-			int amount = UnityEngine.Random.Range(reward.min, reward.max);
+			int amount = reward.min;
 			ShooterData.Instance.UpdateItemInfo("Lottery", reward.ItemInfo_ID, amount, logFlurry: true, !reward.ItemInfo_ID.Equals("item03"));
 		}
 		return result;

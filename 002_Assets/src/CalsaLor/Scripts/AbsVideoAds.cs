@@ -1,6 +1,6 @@
 using Jalrinor.Cs;
 
-public abstract class AbsVideoAds<T> : Singleton<T> where T : AbsVideoAds<T> {
+public abstract class AbsVideoAds<T> : Singleton<T> where T : AbsVideoAds<T>, new() {
 	
 	public string currentId = null;
 	

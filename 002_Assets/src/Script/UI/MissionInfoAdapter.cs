@@ -305,8 +305,8 @@ public class MissionInfoAdapter : AbsListAdapter<Jalrinor.Excel.MissionInfo> {
 
 			if (missionInfo.star_limit > Singleton<GameContext>.Instance.player_level && missionInfo.is_locked) {
 				GetChild<UILabel> (view, "missioninfo_01_panelbtn01/missioninfo_01_nub102").text = missionInfo.star_limit.ToString ();
-				GetChild<UILabel> (view, "missioninfo_01_panelbtn01/missioninfo_01_nub102").enabled = false;
-				GetChild<UISprite> (view, "missioninfo_01_panelbtn01/missioninfo_01_star104").enabled = false;
+				GetChild<UILabel> (view, "missioninfo_01_panelbtn01/missioninfo_01_nub102").enabled = true;
+				GetChild<UISprite> (view, "missioninfo_01_panelbtn01/missioninfo_01_star104").enabled = true;
 				GetChild<UISprite> (view, "missioninfo_01_panelbtn01/missioninfo_01_star104").color = sColorAvailable;
 			} else {
 				GetChild<UILabel> (view, "missioninfo_01_panelbtn01/missioninfo_01_nub102").enabled = false;

@@ -9,7 +9,7 @@ public class yXClientTest : MonoBehaviour {
 
     // Use this for initialization
     void Start() {
-        ProtocolSocketClient client = new ProtocolSocketClient("key", "172.16.8.40", 8000);
+        ProtocolSocketClient client = new ProtocolSocketClient("key", GameServerSetting.HOST, GameServerSetting.PORT);
         client.onNetWorkStateChange += (jalriNor.Net.SocketClient arg1, jalriNor.Net.NetworkState arg2) => {
             Debug.Log("state:" + arg2);
         };
@@ -24,7 +24,7 @@ public class yXClientTest : MonoBehaviour {
         };
         client.Connect();
 
-        client.SendMessage("GET /register?id=application/vnd-fullphat.test&title=My%20Test%20App HTTP/1.1\r\nHost: 172.16.8.40:8000\r\nContent-Length: 0\r\n\r\n");
+        client.SendMessage("GET /register?id=application/vnd-fullphat.test&title=My%20Test%20App HTTP/1.1\r\nHost: " + GameServerSetting.HOST + ":" + GameServerSetting.PORT + "\r\nContent-Length: 0\r\n\r\n");
     }
 
 }

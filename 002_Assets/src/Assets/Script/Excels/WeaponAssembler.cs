@@ -132,7 +132,7 @@ public class WeaponAssembler : AbsBgTimerTask<WeaponAssembler>
         }
         else
         {
-            itemInfo.price = itemInfo.ID;
+            if (itemInfo != null) itemInfo.price = itemInfo.ID;
             EventManager.Instance.Post(new ShooterData.ItemInfoEvent(itemInfo, ShooterData.ItemInfoEvent.Type.NotEnough));
         }
     }
@@ -241,6 +241,7 @@ public class WeaponAssembler : AbsBgTimerTask<WeaponAssembler>
                 var itemInfo = ShooterData.Instance.GetItemInfo(price_type);
                 if (itemInfo != null && itemInfo.count >= price)
                 {
+                    ShooterData.Instance.UpdateItemInfo("Upgrade", itemInfo, -price, true, true);
                     DeliveryWeapon(item);
                     SingletonScript<BgTimer>.Instance.Remove(item);
                     this.item = null;

@@ -251,8 +251,10 @@ public class UIGuider : SingletonScript<UIGuider> {
                 break;
         }
         point.depth = maxDepth + 1;
+        if (anchor != null) {
         point.container = anchor.container;
         point.relativeOffset = anchor.relativeOffset;
+        }
         point.enabled = true;
         currentArrow.enabled = true;
         blackBg.SetActiveRecursively(true);

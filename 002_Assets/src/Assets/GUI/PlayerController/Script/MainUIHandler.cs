@@ -46,11 +46,11 @@ public class MainUIHandler : ShooterUIHandler
                     break;
             }
 
-            if ("Fragment1,Fragment2".Contains(itemInfoEvent.itemInfo.price))
+            if ("Fragment1,Fragment2".Split(',').Contains(itemInfoEvent.itemInfo.price))
             {
                 ChangeState("STATE_SLYDER");
             }
-            else if ("Fragment3,Fragment4,Fragment5,Fragment6".Contains(itemInfoEvent.itemInfo.price))
+            else if ("Fragment3,Fragment4,Fragment5,Fragment6".Split(',').Contains(itemInfoEvent.itemInfo.price))
             {
                 UIToaster.Instance.Toast("More details in PVP Shop");
             }

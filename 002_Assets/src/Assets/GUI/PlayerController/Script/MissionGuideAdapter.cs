@@ -38,7 +38,7 @@ public class MissionGuideAdapter : MonoBehaviour
             {
                 var taskInfo = taskInfos[i];
                 taskInfo.Init();
-                taskViews[i].name.text = taskInfo.ID;
+                taskViews[i].name.text = taskInfo.name;
                 var star = taskViews[i].star;
                 if (star != null)
                 {

@@ -14,7 +14,7 @@ public class DailyRewardCount : MonoBehaviour
         if (Singleton<GameContext>.Instance.tutorials_upgrade && Singleton<GameContext>.Instance.tutorials_mission
           || !Singleton<GameContext>.Instance.tutorials_all)
         {
-            if ("STATE_MAIN".Equals(SingletonScript<ShooterUIManager>.Instance.currentState))
+            if ("STATE_MAIN".Equals(SingletonScript<ShooterUIManager>.Instance.currentStateName))
             {
                 if (ShooterDailyBonus.Instance.IsAvailable())
                 {

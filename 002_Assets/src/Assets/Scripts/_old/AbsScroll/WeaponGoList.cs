@@ -134,7 +134,7 @@ public class WeaponGoList : AbsGameObjectList<WeaponInfo> {
 	public float currentValue;
 	public string nextValue;
 
-	static Color powerNormalColor = new Color(246, 220, 151);
+	static Color powerNormalColor = new Color32(246, 220, 151, 255);
 	static Color normalColor = Color.white;
 	static Color nextColor = Color.green;
 	void Start() {
@@ -745,7 +745,7 @@ public class WeaponGoList : AbsGameObjectList<WeaponInfo> {
 				GameObject go = gameObjects[i];
 				go.transform.position = pos + goCamera.transform.rotation * ((i - currentIndex) * gameObjectGap);
 
-				go.transform.eulerAngles = goCamera.transform.eulerAngles + Vector3.Lerp(e, e, t / time);
+				go.transform.eulerAngles = goCamera.transform.eulerAngles + Vector3.Lerp(e, eulerOffset, t / time);
 			}
 
 			yield return null;

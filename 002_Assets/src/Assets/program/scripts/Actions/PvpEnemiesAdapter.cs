@@ -35,7 +35,7 @@ public class PvpEnemiesAdapter : AbsListAdapter<ShooterResponse.Types.ShooterUse
 				playerInfo = response.Player;
 				Items = response.Enemies.EnemiesList.ToList();
 				Items.Sort((r1, r2)=>{
-					return r1.Rank >= 0 ? (r2.Rank >= 0 ? (int)(r1.Rank - r2.Rank) : 1) : -1;
+					return r1.Rank >= 0 ? (r2.Rank >= 0 ? (int)(r1.Rank - r2.Rank) : 1) : r2.Rank < 0 ? 0 : -1;
 				});
 				Reset ();
 			}

@@ -24,7 +24,7 @@ public class PvpShopAdapter : AbsListAdapter<ShooterResponse.Types.ShopItem> {
 			return;
 		}
 		if (response.Code == 770 || response.Code == 257 || response.Code == 258 || response.Code == 259) {
-			Items = response.ShopItems.ShopItemList.ToList();
+			Items = response.ShopItems.ShopItemList.ToList(); Reset();
 		} else if (response.Code == 769) {
 		}
 	}

@@ -41,7 +41,7 @@ public class MainState : AbsShooterMainCoroutineUIState
                 //展示每日礼包。
                 if (ShooterDailyBonus.Instance.IsAvailable())
                 {
-                    ShooterDailyBonus dialogAd = ShooterDailyBonus.Instance;
+                    ChangeState("STATE_DAILYREWARD");
                 }
             }, 0.03f);
         }

@@ -70,7 +70,7 @@ public class ReadyState:AbsShooterMainCoroutineUIState
 												this.IsAvailable = true;
 												ChangeState ("STATE_LOSE_GUIDE1", new TipsDialog.Message (lastWeaponInfo2.icon_id, 
 												"Immediately Upgrade", "Failed? Never mind!\nTry upgrade your weapons!", "OK", string.Empty, delegate() {
-														ChangeState ("STATE_WEAPON", lastWeaponInfo2);
+														BackState (); ChangeState ("STATE_WEAPON", lastWeaponInfo2);
 												}, delegate() {
 														Cs.SingletonScript<ShooterUIManager>.Instance.Last ();
                 }));
@@ -112,8 +112,8 @@ public class ReadyState:AbsShooterMainCoroutineUIState
 												newWeaponInfo.isNewUnlock = false;
 												newWeaponInfo.limit_unlocked = true;
 												ShooterData.Instance.Update<WeaponInfo> (newWeaponInfo);
-												ChangeState ("STATE_TIPS", new TipsDialog.Message (string.Empty, 
-                                                    "UNLOCK NEW WEAPON", "New Arrival!", "CHECK", newWeaponInfo.icon_id, delegate() {
+												ChangeState ("STATE_TIPS", new TipsDialog.Message (newWeaponInfo.icon_id, 
+                                                    "UNLOCK NEW WEAPON", "New Arrival!", "CHECK", string.Empty, delegate() {
 														this.BackState ();
 														ChangeState ("STATE_WEAPON", newWeaponInfo);
 												}, delegate() {

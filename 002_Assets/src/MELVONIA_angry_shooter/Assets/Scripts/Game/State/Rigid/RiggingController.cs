@@ -47,7 +47,7 @@ public class PvpLoseState : AbsShooterPanelCoroutineUIState
         var txt_user_rank = GameObjectPool.Instance.FindComponent<UILabel>("pvplose_01_rank");
         txt_user_rank.text = "You Lose!";
 
-        var img_user_rank = GameObjectPool.Instance.FindComponent<UISprite>("pvpwin_01_icon");
+        var img_user_rank = GameObjectPool.Instance.FindComponent<UISprite>("pvplose_01_icon");
         NGUIRes.SetIcon(img_user_rank, ShooterData.GetMilitaryIcon(pSceneParam.playerInfo.Rank), true);
 
         var img_mobReward01 = GameObjectPool.Instance.FindComponent<UISprite>("pvplose_01_star01");
@@ -123,8 +123,8 @@ public class PvpLoseState : AbsShooterPanelCoroutineUIState
             }
         );
 
-        TweenAnchor tweenAnchor = GameObjectPool.Instance.FindComponent<TweenAnchor>("lose_01panel");
-        TweenAlpha tweenAlpha = GameObjectPool.Instance.FindComponent<TweenAlpha>("lose_01panel");
+        TweenAnchor tweenAnchor = GameObjectPool.Instance.FindComponent<TweenAnchor>("pvplose_01panel");
+        TweenAlpha tweenAlpha = GameObjectPool.Instance.FindComponent<TweenAlpha>("pvplose_01panel");
 
         tweenAnchor.ResetToBeginning();
         tweenAnchor.enabled = true;
