@@ -1,0 +1,7 @@
+public class PlayerChangeTask : AbsPlayerTask
+{
+	public override void OnProccess()
+	{
+		Player.ChangeState(CombatantStateType.Change);
+	}
+}

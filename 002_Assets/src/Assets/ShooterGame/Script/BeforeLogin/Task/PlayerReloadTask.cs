@@ -1,0 +1,7 @@
+public class PlayerReloadTask : AbsPlayerTask
+{
+	public override void OnProccess()
+	{
+		Player.Reload(Player.CurrentWeapon());
+	}
+}
