@@ -35,6 +35,7 @@ namespace Jalrinor.Fsm { }
 namespace Jalrinor.Framework.Parsers { }
 namespace Jalrinor.Excel.Proxy { }
 namespace Jalrinor.Excel.Mission { }
+namespace Jalrinor.Datas.Message { }
 namespace Jalrinor.Event { }
 namespace Jalrinor.Cs.String { }
 namespace Jalrinor.Cs.Messages { }
