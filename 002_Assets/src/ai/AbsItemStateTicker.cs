@@ -1,4 +1,5 @@
 using UnityEngine;
+using System;
 
 using System.Collections;
 using System.Collections.Generic;
@@ -6,7 +7,7 @@ using System.Collections.Generic;
 using Jalrinor.Ai.BehaviorTree.Evaluaters;
 using Jalrinor.Ai.BehaviorTree.Tickers;
 
-public abstract class AbsItemStateTicker<TEnum> : AbsTicker<ItemInput<TEnum>> {
+public abstract class AbsItemStateTicker<TEnum> : AbsTicker<ItemInput<TEnum>> where TEnum : struct, IComparable, IFormattable, IConvertible {
     public TEnum theEnum;
 
     public AbsItemStateTicker(TEnum theEnum) {
@@ -17,7 +18,7 @@ public abstract class AbsItemStateTicker<TEnum> : AbsTicker<ItemInput<TEnum>> {
 /// <summary>
 /// 状态选择
 /// </summary>
-public class NextItemStateEvaluater<TEnum> : AbsEvaluater<ItemInput<TEnum>> {
+public class NextItemStateEvaluater<TEnum> : AbsEvaluater<ItemInput<TEnum>> where TEnum : struct, IComparable, IFormattable, IConvertible {
     public TEnum theEnum;
 
     public NextItemStateEvaluater(TEnum theEnum) {
@@ -29,7 +30,7 @@ public class NextItemStateEvaluater<TEnum> : AbsEvaluater<ItemInput<TEnum>> {
     }
 }
 
-public class ItemStateTicker<TEnum> : AbsItemStateTicker<TEnum> {
+public class ItemStateTicker<TEnum> : AbsItemStateTicker<TEnum> where TEnum : struct, IComparable, IFormattable, IConvertible {
     public TEnum nextEnum = default(TEnum);
 
     public ItemStateTicker(TEnum theEnum) : base(theEnum) {

@@ -1,4 +1,4 @@
-public class ItemInput<TEnum> {
+public class ItemInput<TEnum> where TEnum : struct, System.IComparable, System.IFormattable, System.IConvertible {
     protected TEnum currentEnum;
     protected TEnum runningEnum;
     protected TEnum lastEnum;

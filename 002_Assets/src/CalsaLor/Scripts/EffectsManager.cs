@@ -124,7 +124,7 @@ public class EffectsManager : SingletonScript<EffectsManager>
 					bt.isStarted = true;
 					
 					bool released = false;
-					bt.onBulletTrajectoryDestroy += (go)=>{
+					bt.onBulletTrajectoryDestroy += (go)=>{if(released)return;
 						if(recycleItem != null)
 						{
 							recycleItem.Release();
@@ -136,7 +136,7 @@ public class EffectsManager : SingletonScript<EffectsManager>
 					Handler.Instance.HandleDelay((message)=>{
 						if(recycleItem != null && !released)
 						{
-							bt.isStarted = false;
+							bt.isStarted = false;released = true;
 							recycleItem.Release();
 							currentEffectCount--;
 						}

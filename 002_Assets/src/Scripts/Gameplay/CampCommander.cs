@@ -51,7 +51,7 @@ public class CampCommander : MonoBehaviour, IMessageHandler
 			}
 			combatant.onItemEvent += OnCombatantEvent;
 			combatants.Add(combatant);
-			Singleton<GameContext>.Instance.SetKv("og_enemy_count", combatants.Count);
+			if (this is AICampCommander) Singleton<GameContext>.Instance.SetKv("og_enemy_count", combatants.Count);
 		}
 	}
 
@@ -61,8 +61,8 @@ public class CampCommander : MonoBehaviour, IMessageHandler
 		{
 			combatant.onItemEvent -= OnCombatantEvent;
 			combatants.Remove(combatant);
-			Singleton<GameContext>.Instance.SetKv("og_enemy_count", combatants.Count);
-			Singleton<GameContext>.Instance.SetKv("og_enemy_killed", (int enermyKilled) => enermyKilled + 1);
+			if (this is AICampCommander) Singleton<GameContext>.Instance.SetKv("og_enemy_count", combatants.Count);
+			if (this is AICampCommander) Singleton<GameContext>.Instance.SetKv("og_enemy_killed", (int enermyKilled) => enermyKilled + 1);
 		}
 	}
 
@@ -82,8 +82,6 @@ public class CampCommander : MonoBehaviour, IMessageHandler
 		case CombatantStateType.Die:
 		{
 			AbsCombatantController dead = (AbsCombatantController)combatant;
-			Singleton<GameContext>.Instance.player_exp_tmp += dead.characterInfo.exp;
-			Singleton<GameContext>.Instance.player_money_tmp += dead.characterInfo.money;
 			RemoveCombatant(dead);
 			break;
 		}

@@ -1,6 +1,6 @@
 using Jalrinor.Excel;
 using UnityEngine;
-using Yx.Cs;
+using Jalrinor.Cs;
 using Jalrinor.Shooter.Messages;
 using Jalrinor.Shooter.Skills;
 /// <summary>
@@ -10,6 +10,7 @@ public interface IInputController : IMessageHandler,ISkillUser
 {
     bool Attacking { get; set; }
     bool CanDrag { get; set; }
+    Transform transform { get; }
     /// <summary>
     /// 拖拽
     /// </summary>

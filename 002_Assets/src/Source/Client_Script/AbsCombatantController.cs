@@ -1,6 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using GameObjectRecycle;
+using static GameObjectRecycle;
 using Google.ProtocolBuffers.Collections;
 using UnityEngine;
 using Jalrinor.Cs;
@@ -9,7 +9,6 @@ using Jalrinor.Res;
 using Jalrinor.Shooter.Animations;
 using Jalrinor.Shooter.Messages;
 using Jalrinor.Shooter.Skills;
-using Cs = Jalrinor.Cs;
 
 ///
 /// 物体控制器
@@ -625,7 +624,7 @@ public abstract class AbsCombatantController : AbsItemController<CombatantStateT
             }
             targetBlindage.OnPreArrive(this);
             AbsBlindage target = (AbsBlindage)targetBlindage;
-            target.onItemEvent -= OnBlindageEvent;
+            target.onItemEvent += OnBlindageEvent;
             blindage = target;
             
             navMeshAgent.enabled = true;

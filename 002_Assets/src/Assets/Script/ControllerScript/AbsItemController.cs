@@ -21,6 +21,7 @@ public abstract class AbsItemController<TEnum> : AbsItem
     public delegate void OnItemEvent<T1>(AbsItemController<T1> item, T1 itemStateType) where T1 : struct, IComparable, IFormattable, IConvertible;
 
     public bool started = false;
+    public static readonly object SKIP = Jalrinor.Ai.BehaviorTree.AbsBehaviorTree<ItemInput<TEnum>>.SKIP;
 
 	//计数器管理器
     public KeyTickers<MessageType> messageTickers;

@@ -2,7 +2,7 @@ using UnityEngine;
 using Jalrinor.Cs.String;
 using Jalrinor.Cs;
 using Jalrinor.Tools;
-using GameObjectRecycle;
+using static GameObjectRecycle;
 using Jalrinor.Shooter.Messages;
 using Jalrinor.Tasks;
 
@@ -59,7 +59,7 @@ public class OilDrumController : AbsItem
 			new SoundEffectTask("fx_explode2", position, false),
 			new HitsInSphereTask(position, 8, false, "Bip001 HeadBip001 Neck"),
 			new ExplodeTask(this, position, 8, false),
-			new ValueOperatorTask(new IntRefOperator("CURRENT_HP", "TARGET_POWER", -100, ValueType.Percent, this), ValueOperatorTask.SourceType.OtherCamp, this)
+			new ValueOperatorTask(new IntRefOperator("CURRENT_HP", "TARGET_POWER", -100, ValueType.Percent, new[]{this}), ValueOperatorTask.SourceType.OtherCamp, this)
 		);
 
         SingletonScript<GameManager>.Instance.inputController.Handle(this, MessageType.Explode, this);

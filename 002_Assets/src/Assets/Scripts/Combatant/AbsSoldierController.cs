@@ -222,6 +222,7 @@ public abstract class AbsSoldierController : AbsCombatantController
     public AbsWeapon rpg;
 
     protected AbsSoldierController() { }
+    public virtual IEnumerator Attack() { yield break; }
 
     public override void Awake()
     {
@@ -295,7 +296,7 @@ public abstract class AbsSoldierController : AbsCombatantController
     {
         CombatantStateType toStateType = CombatantStateType.Crouch;
         string anim = currentAnimInfo.hideChangeAnim;
-        switch (this.CurrentEnum)
+        switch (this.TempLastEnum)
         {
             case CombatantStateType.Change:
                 break;
@@ -550,7 +551,7 @@ public abstract class AbsSoldierController : AbsCombatantController
                     }
                     else
                     {
-                        anim = "hited_shoot_left";
+                        anim = "hited_shoot_right";
                     }
                 }
                 else if (combatantAnimation.currentAnim.Contains("left"))

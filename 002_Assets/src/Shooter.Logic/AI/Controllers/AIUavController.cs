@@ -70,7 +70,7 @@ public class AIUavController : AICarrierController
             }
             targetBlindage.OnPreArrive(this);
 
-            ((AbsBlindage)targetBlindage).onItemEvent -= OnBlindageEvent;
+            ((AbsBlindage)targetBlindage).onItemEvent += OnBlindageEvent;
             var tBlindage = (AbsBlindage)targetBlindage;
             blindage = tBlindage;
             navMeshAgent.enabled = true;

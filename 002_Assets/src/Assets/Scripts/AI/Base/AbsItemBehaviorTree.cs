@@ -1,7 +1,7 @@
 using UnityEngine;
 using Jalrinor.Ai.BehaviorTree;
 
-public abstract class AbsItemBehaviorTree<TEnum> : AbsBehaviorTree<ItemInput<TEnum>>
+public abstract class AbsItemBehaviorTree<TEnum> : AbsBehaviorTree<ItemInput<TEnum>> where TEnum : struct, System.IComparable, System.IFormattable, System.IConvertible
 {
     public override void Awake()
     {

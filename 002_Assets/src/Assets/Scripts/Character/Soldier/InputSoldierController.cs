@@ -48,6 +48,7 @@ public class InputSoldierController : AbsSoldierController, IInputController, IM
     /// 当前的角色操控状态
     /// </summary>
     private bool attacking;
+    private bool shootingStoped;
 
     public event Action<AbsItem, bool> onAimedTarget;
     public override void Awake()
@@ -1131,7 +1132,7 @@ public class InputSoldierController : AbsSoldierController, IInputController, IM
                     Singleton<TaskManager>.Instance.Submit(new UIShowAimUITask(false));
                     break;
                 default:
-                    SingletonScript<ShooterGameTricker>.Instance.idleTime = SingletonScript<ShooterGameTricker>.Instance.idleTime;
+                    SingletonScript<ShooterGameTricker>.Instance.idleTime = SingletonScript<ShooterGameTricker>.Instance.idleInTime;
                     Singleton<TaskManager>.Instance.Submit(new UIShowSniperUITask(false));
                     Singleton<TaskManager>.Instance.Submit(new UIShowIdleUITask(true));
                     Singleton<TaskManager>.Instance.Submit(new UIShowAimUITask(false));

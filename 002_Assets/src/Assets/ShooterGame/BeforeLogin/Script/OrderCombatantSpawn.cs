@@ -8,7 +8,7 @@ public class OrderCombatantSpawn : AbsCombatantSpawn
 	public List<string> prefabPaths = new List<string>();
 	public int currentIndex = 0;
 		
-	public virtual void Awake(){
+	public override void Awake(){base.Awake();
 		SingletonScript<CombatantSpawnManager>.Instance.Register(this);
 		ResetSpawn();
 	}

@@ -9,7 +9,7 @@ public class RandomCombatantSpawn : AbsCombatantSpawn
 	public List<string> prefabPaths = new List<string>();
 	public int currentCount = 0;
 		
-	public virtual void Awake(){
+	public override void Awake(){base.Awake();
 		SingletonScript<CombatantSpawnManager>.Instance.Register(this);
 		ResetSpawn();
 	}

@@ -94,7 +94,7 @@ public class CameraAction : Jalrinor.Cs.SingletonScript<CameraAction>, ICameraRo
         if (!isEnabled)
             return;
 
-        if (currentAction != cameraAction) {
+        if (currentAction != cameraAction && cameraAction) {
             if (currentAction != null) {
                 currentAction.Exit (cameraAction, messages);
             }

@@ -961,7 +961,7 @@ public class AISoldierController : AbsSoldierController, IAIInfo
 
 			targetBlindage.OnPreArrive(this);
 
-			((AbsBlindage)targetBlindage).onItemEvent -= OnBlindageEvent;
+			((AbsBlindage)targetBlindage).onItemEvent += OnBlindageEvent;
 			var dstBlindage = (AbsBlindage)targetBlindage;
 			blindage = dstBlindage;
 

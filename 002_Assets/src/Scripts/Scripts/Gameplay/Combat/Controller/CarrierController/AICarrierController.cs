@@ -448,7 +448,7 @@ public class AICarrierController : AbsCarrierController, IAIInfo
 						var blindage = missionPoint.GetComponent<AbsBlindage>();
 						if(blindage != null && blindage.IsAvailable){
 							tempState.triggered = true;
-							ChangeState(CombatantStateType.Cover, blindage);
+							ChangeState(CombatantStateType.Goto, blindage);
 						}
 					break;
 				}
@@ -467,7 +467,7 @@ public class AICarrierController : AbsCarrierController, IAIInfo
 				OnLeave(this.blindage);
 			}
 			targetBlindage.OnPreArrive(this);
-			((AbsBlindage)targetBlindage).onItemEvent -= OnBlindageEvent;
+			((AbsBlindage)targetBlindage).onItemEvent += OnBlindageEvent;
 			var targetAbsBlindage = ((AbsBlindage)targetBlindage);
 			this.blindage = targetAbsBlindage;
 			navMeshAgent.enabled = true;
@@ -511,7 +511,7 @@ public class AICarrierController : AbsCarrierController, IAIInfo
 				blindage.onItemEvent -= OnBlindageEvent;
 				blindage.OnLeave(this);
 			}
-			((AbsBlindage)targetBlindage).onItemEvent -= OnBlindageEvent;
+			((AbsBlindage)targetBlindage).onItemEvent += OnBlindageEvent;
 			var targetAbsBlindage = ((AbsBlindage)targetBlindage);
 			blindage = targetAbsBlindage;
 			navMeshAgent.speed = 1f;

@@ -68,7 +68,7 @@ public class LeverLookAt : MonoBehaviour
         selfTransform.position = tempTransform.position;
         selfTransform.rotation = tempTransform.rotation;
 
-        Dev.DrawLine(selfTransform.position, leverTransform.position);
+        Debug.DrawLine(selfTransform.position, leverTransform.position);
     }
 
     public Transform Calc()

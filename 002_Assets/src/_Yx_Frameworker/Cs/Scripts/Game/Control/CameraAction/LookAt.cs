@@ -17,6 +17,7 @@ public class LookAt : MonoBehaviour
 
     public void LateUpdate()
     {
+        var target = this.target;
         target.x = selfTransform.position.x + (target.x - selfTransform.position.x) * targetScale.x;
         target.y = selfTransform.position.y + (target.y - selfTransform.position.y) * targetScale.y;
         target.z = selfTransform.position.z + (target.z - selfTransform.position.z) * targetScale.z;

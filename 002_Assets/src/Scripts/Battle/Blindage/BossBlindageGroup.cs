@@ -1,0 +1,6 @@
+/// <summary>
+/// Boss的掩体组.
+/// </summary>
+public class BossBlindageGroup : AbsSingletonBlindageGroup<BossBlindageGroup>
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 队友的掩体组.
+/// </summary>
+public class TeammateBlindageGroup : AbsSingletonBlindageGroup<TeammateBlindageGroup>
+{
+}

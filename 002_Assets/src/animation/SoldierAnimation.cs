@@ -1,0 +1,6 @@
+/// <summary>
+/// 士兵动画.
+/// </summary>
+public class SoldierAnimation : CombatantAnimation
+{
+}
