@@ -121,6 +121,7 @@ namespace UnityEngine
     }
     public partial class MeshRenderer : Renderer { }
     public partial class TrailRenderer : Renderer { }
+    public partial class LineRenderer : Renderer { }
     public partial class ParticleRenderer : Renderer { }
 
     /// <summary>A particle system holding the particles set on it; nothing is emitted or drawn.</summary>

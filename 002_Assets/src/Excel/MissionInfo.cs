@@ -120,6 +120,53 @@ namespace Jalrinor.Excel
         public string group_info;
         public string group_size;
         public string download_urls;
+
+        // 关卡包: download_urls中的场景, 文件名为其资源包名, id含本组ID.
+        private string[] Packs()
+        {
+            string[] scenes = (download_urls ?? "").Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            return Array.ConvertAll(scenes, scene => AssetBundleLoader.Instance.GetAssetBundleNameWithExt(scene));
+        }
+
+        public void Download()
+        {
+            foreach (string pack in Packs())
+            {
+                Jalrinor.Net.DownloadManager.Instance.Download(ID + "/" + pack, pack, "", "", false);
+            }
+        }
+
+        public bool isDownloading()
+        {
+            return Array.Exists(Packs(), pack => Jalrinor.Net.DownloadManager.Instance.GetDownloader(ID + "/" + pack) != null);
+        }
+
+        public bool isDownloaded()
+        {
+            return Array.TrueForAll(Packs(), pack => Jalrinor.Net.DownloadManager.Exists(pack));
+        }
+
+        public long CurrentSize()
+        {
+            long size = 0;
+            foreach (string pack in Packs())
+            {
+                Jalrinor.Net.IDownloader downloader = Jalrinor.Net.DownloadManager.Instance.GetDownloader(ID + "/" + pack);
+                string path = Jalrinor.Net.DownloadManager.DIR + pack;
+                size += downloader != null ? downloader.CurrentSize : System.IO.File.Exists(path) ? new System.IO.FileInfo(path).Length : 0;
+            }
+            return size;
+        }
+
+        /// <summary>
+        /// group_size如"12.5M".
+        /// </summary>
+        public long TotalSize()
+        {
+            float mb;
+            float.TryParse((group_size ?? "").TrimEnd('M', 'm'), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out mb);
+            return (long)(mb * 1024 * 1024);
+        }
     }
 
     [Serializable]
@@ -204,6 +251,56 @@ namespace Jalrinor.Excel
         [NonSerialized]
         public float warningTime;
         private List<AbsAITrigger> triggers = new List<AbsAITrigger>();
+        private string genKey;
+        private Delegate genListener;
+
+        /// <summary>
+        /// 生成条件"键:值": 键(如group_1_killed)的数值达到值, 或文字(如carrier_gen)等于值时生成; 无条件则立即生成.
+        /// </summary>
+        public void StartListeningGen()
+        {
+            string[] condition = (gen_condition ?? "").Split(':');
+            genKey = condition[0];
+            if (genKey.Length == 0)
+            {
+                Gen();
+                return;
+            }
+            string target = condition.Length > 1 ? condition[1] : "";
+            int count;
+            if (int.TryParse(target, out count))
+            {
+                Action<string, int, int, object[]> listener = (key, oldValue, newValue, messages) => { if (newValue >= count) Gen(); };
+                genListener = listener;
+                GameContext.Instance.RegisterKvListener(genKey, listener);
+            }
+            else
+            {
+                Action<string, string, string, object[]> listener = (key, oldValue, newValue, messages) => { if (newValue == target) Gen(); };
+                genListener = listener;
+                GameContext.Instance.RegisterKvListener(genKey, listener);
+            }
+        }
+
+        public void StopListeningGen()
+        {
+            if (genListener is Action<string, int, int, object[]>)
+                GameContext.Instance.UnregisterKvListener(genKey, (Action<string, int, int, object[]>)genListener);
+            else if (genListener != null)
+                GameContext.Instance.UnregisterKvListener(genKey, (Action<string, string, string, object[]>)genListener);
+            genListener = null;
+        }
+
+        private void Gen()
+        {
+            StopListeningGen();
+            AICampCommander camp = SingletonScript<GameCommander>.Instance.FindCampCommander(Camp.Camp1) as AICampCommander;
+            if (camp != null && !generated)
+            {
+                generated = true;
+                camp.Spawn(this);
+            }
+        }
 
         public void CalcAI()
         {

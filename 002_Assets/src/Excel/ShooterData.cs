@@ -364,6 +364,12 @@ public class ShooterData : Singleton<ShooterData>
         return group > 0 && group <= groups.Count ? groups[group - 1] : null;
     }
 
+    public bool IsDownloaded(int group)
+    {
+        MissionGroup missionGroup = GetExtraMissionGroup(group);
+        return missionGroup != null && missionGroup.isDownloaded();
+    }
+
     public bool IsNeedDownload(int group)
     {
         MissionGroup missionGroup = GetExtraMissionGroup(group);

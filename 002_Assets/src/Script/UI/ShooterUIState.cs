@@ -7,7 +7,6 @@ using static Adunion4Unity;
 using AdUnionPlugin;
 using Jalrinor;
 using Jalrinor.Excel;
-using Platform = AdUnionPlugin.Platform;
 
 public class PlayingState : AbsShooterCoroutineUIState
 {

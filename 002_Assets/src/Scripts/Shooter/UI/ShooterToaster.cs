@@ -18,3 +18,10 @@ public class ShooterToaster : UIToaster
 		label.enabled = false;
 	}
 }
+
+/// <summary>
+/// 不引用Jalrinor.UI的文件所见的提示器: 与Jalrinor.UI.UIToaster同一个.
+/// </summary>
+public abstract class UIToaster : Jalrinor.UI.UIToaster
+{
+}

@@ -52,6 +52,11 @@ namespace Yx.Sounds
 			PlayEffect(GetSource(name), restart);
 		}
 
+		public void PlayEffect(string name, Vector3 position)
+		{
+			PlayEffect(GetSource(name), position);
+		}
+
 		public void StopEffect(string name)
 		{
 			GetSource(name).Stop();
