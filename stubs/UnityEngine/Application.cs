@@ -35,6 +35,11 @@ namespace UnityEngine
 
         public static void LoadLevel(string name)
         {
+            if (string.IsNullOrEmpty(name))
+            {
+                Debug.LogError("Scene '' couldn't be loaded: it is not in the build.");
+                return;
+            }
             foreach (GameObject go in GameObject.all.ToArray())
                 if (go && go.transform.parent == null && !go.keepOnLoad) go.DestroyNow();
             loadedLevelName = name;
@@ -47,6 +52,11 @@ namespace UnityEngine
         public static AsyncOperation LoadLevelAsync(string name)
         {
             AsyncOperation op = new AsyncOperation();
+            if (string.IsNullOrEmpty(name))
+            {
+                LoadLevel(name);
+                return null;
+            }
             isLoadingLevel = true;
             PlayerLoop.Post(() =>
             {
