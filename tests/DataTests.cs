@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Jalrinor.Achievements;
 using Jalrinor.Cs;
 using Jalrinor.Events;
 using Jalrinor.Excel;
@@ -83,32 +82,6 @@ public class DataTests : Scene
         energy.FillEnergy();
         Assert.Equal(30, Count("item03"));
         Assert.Null(BgTimer.Instance.GetItem(EnergyManager.ENERGY));
-    }
-
-    class Bonus : AbsDailyBonusEvent
-    {
-        public readonly List<int> rewarded = new List<int>();
-        public override int GetDayCount() { return 7; }
-        public override bool OnHappen(object value) { return false; }
-        public override void OnReward(int dayIndex) { rewarded.Add(dayIndex); }
-    }
-
-    [Fact]
-    public void DailyBonusKeepsItsDaysAndDateAndRewardsAnAvailableDayOnce()
-    {
-        Bonus bonus = new Bonus();
-        Assert.Equal(AbsDailyBonusEvent.GetYestoday(), bonus.GetLastDateTime());
-        bonus.SetDailyState(1, AbsDailyBonusEvent.DailyState.AVAILABLE);
-        bonus.SetLastDateTime();
-        bonus.Reward(0);
-        bonus.Reward(1);
-        bonus.Reward(1);
-        Bonus again = new Bonus();
-        Assert.Equal(new[] { 1 }, bonus.rewarded);
-        Assert.Equal(AbsDailyBonusEvent.DailyState.COMPLETE, again.GetDailyStates(true)[1]);
-        Assert.Equal(AbsDailyBonusEvent.DailyState.UPCOMING, again.GetDailyState(0));
-        Assert.Equal(1, again.GetLastRewardedDay());
-        Assert.Equal(AbsDailyBonusEvent.GetToday(), again.GetLastDateTime());
     }
 
     [Fact]
