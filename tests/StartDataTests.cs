@@ -47,6 +47,8 @@ public class StartDataTests : Scene
     [Fact]
     public void SoundPlaysByNameAndStaysSilentWhileTheSettingsSaySo()
     {
+        // A fresh save: the listeners of earlier tests' sound managers stay on the old one.
+        typeof(Singleton<GameContext>).GetField("sInstance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         var context = Singleton<GameContext>.Instance;
         context.SetKvPref("setting_sound", true);
         context.SetKvPref("setting_music", false);

@@ -2,7 +2,7 @@
 // AudioSource, AudioListener, WWW, AssetBundle and StaticBatchingUtility. No asset files exist: a load
 // gives a blank placeholder of the asked type named after the path (a GameObject is a template kept
 // out of the scene under an inactive holder; hosts and tests may add components to it), the same one
-// for every load of that path. WWW transfers for real (file:// and http:// through System.Net, on a
+// for every load of that path (a component load gives that template's component). WWW transfers for real (file:// and http:// through System.Net, on a
 // worker thread). An AudioSource plays nothing: Play and Stop are logged ("[Audio] play NAME").
 using System;
 using System.Collections.Generic;
@@ -22,10 +22,12 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
         public static Object Load(string path, Type type)
         {
-            string key = type.FullName + ":" + path;
+            bool prefab = type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type);
+            string key = (prefab ? "" : type.FullName) + ":" + path;
             Object asset;
-            if (!loaded.TryGetValue(key, out asset)) loaded[key] = asset = Placeholder(path.Substring(path.LastIndexOf('/') + 1), type);
-            return asset;
+            if (!loaded.TryGetValue(key, out asset)) loaded[key] = asset = Placeholder(path.Substring(path.LastIndexOf('/') + 1), prefab ? typeof(GameObject) : type);
+            if (!typeof(Component).IsAssignableFrom(type)) return asset;
+            return ((GameObject)asset).GetComponent(type) ?? (type.IsAbstract ? null : ((GameObject)asset).AddComponent(type));
         }
         public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
         public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }

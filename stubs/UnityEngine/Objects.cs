@@ -261,6 +261,7 @@ namespace UnityEngine
             {
                 Component c = pair.Value as Component;
                 if (c == null || c is Transform) continue;
+                Serializer.Restore((Component)pair.Key, c, map);
                 for (Type t = c.GetType(); t != null && t != typeof(Component); t = t.BaseType)
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {

@@ -58,6 +58,14 @@ namespace Jalrinor.Excel
             return !is_locked;
         }
 
+        /// <summary>
+        /// 本关敌人的出场行, 每局一份, 运行时状态不带入下局.
+        /// </summary>
+        public List<AIInfo> AIInfos()
+        {
+            return ShooterData.Instance.SelectAll<AIInfo>().FindAll(row => row.mission_id == ID).ConvertAll(row => row.Clone());
+        }
+
         public int GetFinishedTaskCount()
         {
             return (isTask1Complete ? 1 : 0) + (isTask2Complete ? 1 : 0) + (isTask3Complete ? 1 : 0);
@@ -300,6 +308,14 @@ namespace Jalrinor.Excel
                 generated = true;
                 camp.Spawn(this);
             }
+        }
+
+        public AIInfo Clone()
+        {
+            AIInfo copy = (AIInfo)MemberwiseClone();
+            copy.characterInfo = characterInfo.DeepClone();
+            copy.triggers = new List<AbsAITrigger>();
+            return copy;
         }
 
         public void CalcAI()

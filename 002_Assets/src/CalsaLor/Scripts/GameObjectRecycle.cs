@@ -43,6 +43,24 @@ public class GameObjectRecycle : AbsRecycle<GameObjectRecycle.GoRecycleItem>
 	private readonly List<GoRecycleItem> free = new List<GoRecycleItem>();
 
 	/// <summary>
+	/// 每个预制体路径一个池, 以Resources中的预制体为模板, 预热数为路径出现的次数.
+	/// </summary>
+	public static Dictionary<string, GameObjectRecycle> Pools(IEnumerable<string> paths)
+	{
+		Dictionary<string, GameObjectRecycle> pools = new Dictionary<string, GameObjectRecycle>();
+		foreach (string path in paths)
+		{
+			GameObjectRecycle pool;
+			if (!pools.TryGetValue(path, out pool))
+			{
+				pools[path] = pool = new GameObjectRecycle { origGo = (GameObject)Resources.Load(path) };
+			}
+			pool.count++;
+		}
+		return pools;
+	}
+
+	/// <summary>
 	/// 预先生成到count个.
 	/// </summary>
 	public void WarmUp()

@@ -61,6 +61,8 @@ public class AICampCommander : CampCommander
 	{
 		base.Awake();
 		camp = Camp.Camp1;
+		aiInfos = ShooterSceneParam.GetSceneParam<PlayingSceneParam>("ShooterPlaying").missionInfo.AIInfos();
+		gorDict = GameObjectRecycle.Pools(aiInfos.ConvertAll(info => info.characterInfo.path));
 	}
 
 	private void Start()
