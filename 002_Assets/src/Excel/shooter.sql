@@ -22,7 +22,8 @@ INSERT INTO ItemInfo (ID, name, icon, count, count_limit, price, price_count) VA
 ('WeaponInfo_05', 'MG Heavy', 'UI/All0.gun_05', 0, 0, 'Fragment1', 20), ('WeaponInfo_06', 'Barrett', 'UI/All0.gun_06', 0, 0, 'Fragment2', 20),
 ('SkillInfo_01', 'Medkit', 'UI/All0.skill_01', 3, 0, 'item02', 300), ('SkillInfo_02', 'Grenade', 'UI/All0.skill_02', 3, 0, 'item02', 300),
 ('SkillInfo_03', 'Air Strike', 'UI/All0.skill_03', 1, 0, 'item01', 5),
-('package_01', 'Starter Pack', 'UI/All0.package_01', 0, 0, 'item01', 30), ('package_02', 'Soldier Pack', 'UI/All0.package_02', 0, 0, 'item01', 80);
+('package_01', 'Starter Pack', 'UI/All0.package_01', 0, 0, 'item01', 30), ('package_02', 'Soldier Pack', 'UI/All0.package_02', 0, 0, 'item01', 80),
+('chest01', 'Supply Chest', 'UI/All0.chest_01', 0, 0, 'item02', 1000);
 
 CREATE TABLE WeaponInfo (ID TEXT PRIMARY KEY, name TEXT, icon_id TEXT, type INTEGER, power_init INTEGER, power_up_percent REAL, dmg_range REAL, cart INTEGER,
   dmgList TEXT, criList TEXT, rldList TEXT, accList TEXT, dmgExtraList TEXT, up_price INTEGER, up_option_price INTEGER, quick_price INTEGER, up_time INTEGER,
@@ -45,6 +46,7 @@ INSERT INTO SkillInfo VALUES
 ('SkillInfo_03', 'Bomber strikes from the air', 'BomberSkill', 'UI/All0.skill_03', 300, 20),
 ('SkillInfo_04', 'Rocket launcher', 'RpgSkill', 'UI/All0.skill_04', 200, 15);
 
+-- The lottery keys 03-05 hold the wheel's 8 slots in one order (the wheel shows RewardKey_03's).
 CREATE TABLE RewardInfo (reward_key TEXT, ItemInfo_ID TEXT, name TEXT, min INTEGER, max INTEGER, weight INTEGER, sample INTEGER);
 INSERT INTO RewardInfo VALUES
 ('RewardKey_03', 'item02', 'Gold', 500, 800, 30, 1), ('RewardKey_03', 'item01', 'Bucks', 5, 10, 10, 1),
@@ -54,13 +56,14 @@ INSERT INTO RewardInfo VALUES
 ('RewardKey_04', 'item02', 'Gold', 100, 300, 40, 1), ('RewardKey_04', 'item01', 'Bucks', 1, 3, 5, 1),
 ('RewardKey_04', 'item03', 'Energy', 3, 3, 15, 1), ('RewardKey_04', 'SkillInfo_01', 'Medkit', 1, 1, 10, 1),
 ('RewardKey_04', 'SkillInfo_02', 'Grenade', 1, 1, 10, 1), ('RewardKey_04', 'Fragment1', 'Rifle Fragment', 1, 1, 8, 1),
-('RewardKey_04', 'card02', 'Card B', 1, 1, 7, 1), ('RewardKey_04', 'card03', 'Card C', 1, 1, 5, 1),
+('RewardKey_04', 'Fragment2', 'Sniper Fragment', 1, 1, 7, 1), ('RewardKey_04', 'card01', 'Card A', 1, 1, 5, 1),
 ('RewardKey_05', 'item02', 'Gold', 2000, 3000, 25, 1), ('RewardKey_05', 'item01', 'Bucks', 20, 40, 15, 1),
-('RewardKey_05', 'SkillInfo_03', 'Air Strike', 2, 3, 15, 1), ('RewardKey_05', 'Fragment1', 'Rifle Fragment', 5, 8, 15, 1),
-('RewardKey_05', 'Fragment2', 'Sniper Fragment', 5, 8, 10, 1), ('RewardKey_05', 'part_frag_att', 'Barrel Part', 5, 10, 10, 1),
-('RewardKey_05', 'part_frag_acc', 'Scope Part', 5, 10, 5, 1), ('RewardKey_05', 'WeaponInfo_05', 'MG Heavy', 1, 1, 5, 1),
+('RewardKey_05', 'item03', 'Energy', 15, 15, 15, 1), ('RewardKey_05', 'SkillInfo_01', 'Medkit', 3, 3, 10, 1),
+('RewardKey_05', 'SkillInfo_02', 'Grenade', 3, 3, 10, 1), ('RewardKey_05', 'Fragment1', 'Rifle Fragment', 5, 8, 10, 1),
+('RewardKey_05', 'Fragment2', 'Sniper Fragment', 5, 8, 10, 1), ('RewardKey_05', 'card01', 'Card A', 2, 2, 5, 1),
 ('RewardKey_07', 'item01', 'Bucks', 10, 20, 50, 1), ('RewardKey_07', 'SkillInfo_03', 'Air Strike', 2, 2, 30, 1),
 ('RewardKey_07', 'Fragment2', 'Sniper Fragment', 5, 5, 20, 1),
+('chest01', 'Fragment1', 'Rifle Fragment', 1, 3, 40, 1), ('chest01', 'Fragment2', 'Sniper Fragment', 1, 3, 40, 1), ('chest01', 'card01', 'Card A', 1, 1, 20, 1),
 ('package_01', 'item02', 'Gold', 2000, 2000, 1, -3), ('package_01', 'SkillInfo_01', 'Medkit', 3, 3, 1, -3),
 ('package_01', 'WeaponInfo_03', 'AK Assault', 1, 1, 1, -3),
 ('package_01_display', 'item02', 'Gold', 2000, 2000, 1, -3), ('package_01_display', 'SkillInfo_01', 'Medkit', 3, 3, 1, -3),

@@ -31,7 +31,7 @@ public class MainUIHandler : ShooterUIHandler
         try
         {
             var type = itemInfoEvent.type;
-            if (type != ShooterData.ItemInfoEvent.Type.Click)
+            if (type != ShooterData.ItemInfoEvent.Type.NotEnough)
             {
                 return;
             }
