@@ -55,10 +55,18 @@ public class ShooterGameServer : IDisposable {
     }
 
     static Types.RewardInfo Prize(int rankMin, int rankMax, int medals) {
-        var rewards = new Types.Rewards.Builder();
-        rewards.AddReward(new Types.Reward.Builder { ItemId = "medal", ItemTitle = "Medal", ItemIcon = "UI/All0.medal_02", ItemCount = medals }.Build());
         return new Types.RewardInfo.Builder { Icon = "UI/All0.rank_0" + rankMin, Title = "Rank " + rankMin + "-" + rankMax,
-            Contents = medals + " medals", RankMin = rankMin, RankMax = rankMax, Rewards = rewards.Build() }.Build();
+            Contents = medals + " medals", RankMin = rankMin, RankMax = rankMax,
+            Rewards = Rewards("medal", medals, "item02", medals * 10, "item01", medals / 10) }.Build();
+    }
+
+    // Three rewards (id, count pairs): the client shows and reads each prize tier's and enemy's rewards 0..2.
+    static Types.Rewards Rewards(params object[] idCounts) {
+        var rewards = new Types.Rewards.Builder();
+        for (int i = 0; i < idCounts.Length; i += 2)
+            rewards.AddReward(new Types.Reward.Builder { ItemId = (string)idCounts[i], ItemTitle = (string)idCounts[i],
+                ItemIcon = "UI/All0." + idCounts[i], ItemCount = (int)idCounts[i + 1] }.Build());
+        return rewards.Build();
     }
 
     Player Join(string privateId, string name, int level, long score) {
@@ -158,7 +166,10 @@ public class ShooterGameServer : IDisposable {
     Types.ShooterUser User(Player p, int medalReward) {
         var u = p.user.Clone();
         u.Rank = Rank(p);
-        if (medalReward > 0) u.MedalReward = medalReward;
+        if (medalReward > 0) {
+            u.MedalReward = medalReward;
+            u.Rewards = Rewards("medal", medalReward, "score", medalReward, "item02", medalReward * 10);
+        }
         return u.Build();
     }
 
