@@ -47,6 +47,7 @@ public class StartDataTests : Scene
     [Fact]
     public void SoundPlaysByNameAndStaysSilentWhileTheSettingsSaySo()
     {
+        DailyScenes.Fresh(typeof(Singleton<GameContext>));
         var context = Singleton<GameContext>.Instance;
         context.SetKvPref("setting_sound", true);
         context.SetKvPref("setting_music", false);

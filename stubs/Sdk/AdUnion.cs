@@ -1,5 +1,6 @@
 // Stand-in for the AdUnion ad/billing SDK's Unity API (an ad and billing service is not rebuilt):
-// Platform answers that no ad is ready or showing and that the network is up; Purchase records the
+// Platform answers from its device state (network up, no exit ad loaded unless set; the exit ad
+// shows while loaded and asked for); Purchase records the
 // request and answers nothing (a purchase never completes by itself: only a test's own call of
 // UnityHandler.PurchaseSuccess reports one); GetTime answers through UnityHandler.onGetServerTime
 // with this machine's clock (seconds since 1970).
@@ -20,12 +21,15 @@ namespace AdUnionPlugin
         public static void HideFeatureview() { }
         public static void ShowAds() { }
         public static void HideAds() { }
-        public static void ShowExitAds() { }
-        public static void HideExitAds() { }
+        public static void ShowExitAds() { exitAdShowing = exitAdLoaded; }
+        public static void HideExitAds() { exitAdShowing = false; }
+        /// <summary>The device's state as the SDK sees it: the network, and whether the small exit ad has loaded.</summary>
+        public static bool networkUp = true, exitAdLoaded;
+        private static bool exitAdShowing;
         public static bool IsFullScreenIsShowing() { return false; }
-        public static bool IsFullScreenSmallIsShowing() { return false; }
-        public static bool IsFullScreenSmallIsReady() { return false; }
-        public static bool IsNetworkOk() { return true; }
+        public static bool IsFullScreenSmallIsShowing() { return exitAdShowing; }
+        public static bool IsFullScreenSmallIsReady() { return exitAdLoaded; }
+        public static bool IsNetworkOk() { return networkUp; }
         public static void MoreGames() { Debug.Log("[AdUnion] more games"); }
         public static void ShowQuests() { Debug.Log("[AdUnion] quests"); }
         public static void UpdateQuest(string id, int count) { }

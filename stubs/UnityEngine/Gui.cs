@@ -16,9 +16,11 @@ namespace UnityEngine
     public partial class TouchScreenKeyboard
     {
         public string text { get; set; }
+        /// <summary>The stand-in's own feed (not Unity API): the keyboard last opened, that the player types into.</summary>
+        public static TouchScreenKeyboard opened;
         public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType)
         {
-            return new TouchScreenKeyboard { text = text };
+            return opened = new TouchScreenKeyboard { text = text };
         }
     }
 }
