@@ -47,8 +47,7 @@ public class StartDataTests : Scene
     [Fact]
     public void SoundPlaysByNameAndStaysSilentWhileTheSettingsSaySo()
     {
-        // A fresh save: the listeners of earlier tests' sound managers stay on the old one.
-        typeof(Singleton<GameContext>).GetField("sInstance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        DailyScenes.Fresh(typeof(Singleton<GameContext>));
         var context = Singleton<GameContext>.Instance;
         context.SetKvPref("setting_sound", true);
         context.SetKvPref("setting_music", false);
