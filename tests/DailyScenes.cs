@@ -5,12 +5,6 @@ using UnityEngine;
 /// <summary>What the daily, list, settings, quit and dialog states read in the ShooterMain scene.</summary>
 public static class DailyScenes
 {
-    /// <summary>Clears a static singleton field so the next Instance starts from the current save.</summary>
-    public static void Fresh(System.Type type, string field = "sInstance")
-    {
-        type.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-    }
-
     /// <summary>A list row under the panel: labels and sprites by name; sprites named *btn* are buttons.</summary>
     public static GameObject Row(GameObject panel, string labels, string sprites)
     {

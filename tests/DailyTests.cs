@@ -8,14 +8,11 @@ using Xunit;
 /// <summary>Daily reward and challenges, achievements, cards, settings, quit, credit, rate, dialogs and badges, from the main menu.</summary>
 public class DailyTests : Scene
 {
-    public DailyTests() { Fresh(); }
-
-    // The save's listeners (sound manager, badges, challenges) and the bonus days go with the scene.
-    static void Fresh()
+    // The bonus days and challenges go with the scene.
+    public DailyTests()
     {
-        DailyScenes.Fresh(typeof(ShooterDailyBonus));
-        DailyScenes.Fresh(typeof(Singleton<DailyChallengeManager>));
-        DailyScenes.Fresh(typeof(Singleton<GameContext>));
+        Fresh(typeof(ShooterDailyBonus));
+        Fresh(typeof(Singleton<DailyChallengeManager>));
     }
 
     public override void Dispose()
@@ -23,7 +20,6 @@ public class DailyTests : Scene
         Platform.networkUp = true;
         Platform.exitAdLoaded = false;
         base.Dispose();
-        Fresh();
     }
 
     static int Count(string id) { return ShooterData.Instance.GetItemInfo(id).count; }

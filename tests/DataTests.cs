@@ -13,14 +13,9 @@ public class DataTests : Scene
     readonly ShooterData data = ShooterData.Instance;
     readonly List<ShooterData.ItemInfoEvent> events = new List<ShooterData.ItemInfoEvent>();
 
-    static void Fresh<T>() where T : new()
-    {
-        typeof(Singleton<T>).GetField("sInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-    }
-
     public DataTests()
     {
-        Fresh<GameContext>(); Fresh<EventManager>(); Fresh<DailyChallengeManager>();
+        Fresh(typeof(Singleton<DailyChallengeManager>));
         GameContext.Instance.Prepare();
         Restart();
         EventManager.Instance.Register<ShooterData.ItemInfoEvent>(events.Add);

@@ -10,22 +10,10 @@ public class EconomyTests : Scene
 {
     readonly ShooterData data = ShooterData.Instance;
 
-    static void Fresh<T>() where T : new()
-    {
-        typeof(Singleton<T>).GetField("sInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-    }
-
     public EconomyTests()
     {
-        Fresh<GameContext>(); Fresh<EventManager>(); Fresh<ShooterVideoAds>();
+        Fresh(typeof(Singleton<ShooterVideoAds>));
         Platform.purchases.Clear();
-    }
-
-    /// <summary>Leaves no listener of this test's (destroyed) objects in the shared save and events.</summary>
-    public override void Dispose()
-    {
-        base.Dispose();
-        Fresh<GameContext>(); Fresh<EventManager>();
     }
 
     int Count(string id) { return data.GetItemInfo(id).count; }

@@ -15,8 +15,6 @@ public class PlatformTests : Scene
     readonly ShooterData data = ShooterData.Instance;
     static readonly long Now = (long)(DateTime.UtcNow - BgTimer.BgTimerItem.sFromTime).TotalSeconds;
 
-    static void Fresh(Type type) { type.GetField("sInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null); }
-
     public PlatformTests()
     {
         Fresh(typeof(ShooterDailyBonus)); Fresh(typeof(Singleton<ShooterVideoAds>));

@@ -188,6 +188,7 @@ public class PvpTests : Scene
     public void Rename_CostsCashAndNeedsAName()
     {
         Pvp();
+        EconomyScenes.Wallet(GameObjectPool.Instance.Find("_UI"));
         Action<ShooterData.ItemInfoEvent> onItem = e => log.Add(e.type + " " + e.itemInfo.price);
         Jalrinor.Events.EventManager.Instance.Register(onItem);
         using (Server())
@@ -197,7 +198,10 @@ public class PvpTests : Scene
             Reach("STATE_NAME_COST");
             Click("NameCostDialog.positiveBtn");
             Assert.Contains("NotEnough item01", log);
+            Reach("STATE_CASH");
             ShooterData.Instance.UpdateItemInfo("Test", "item01", 500);
+            Click("pvp_rename");
+            Reach("STATE_NAME_COST");
             Click("NameCostDialog.positiveBtn");
             Frames(5);
             Assert.Equal("Name can not be null!", Text("toast_label"));

@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
+using Jalrinor.Cs;
+using Jalrinor.Events;
 using UnityEngine;
 using Xunit;
 
@@ -14,6 +17,7 @@ public abstract class Scene : IDisposable
     protected Scene()
     {
         PlayerLoop.Reset();
+        Fresh(typeof(Singleton<GameContext>)); Fresh(typeof(Singleton<EventManager>));
         Environment.SetEnvironmentVariable("UNITY_DATA_PATH", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "shooter-tests-" + Guid.NewGuid().ToString("N")));
         onLog = (text, type) => log.Add(text);
         Debug.onLog += onLog;
@@ -23,6 +27,12 @@ public abstract class Scene : IDisposable
     {
         Debug.onLog -= onLog;
         PlayerLoop.Reset();
+    }
+
+    /// <summary>Drops a static singleton (the field sInstance): the next Instance is a new one.</summary>
+    protected static void Fresh(Type type)
+    {
+        type.GetField("sInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
     }
 
     protected static void Frames(int count, float dt = 1f / 30f)

@@ -47,7 +47,6 @@ public class StartDataTests : Scene
     [Fact]
     public void SoundPlaysByNameAndStaysSilentWhileTheSettingsSaySo()
     {
-        DailyScenes.Fresh(typeof(Singleton<GameContext>));
         var context = Singleton<GameContext>.Instance;
         context.SetKvPref("setting_sound", true);
         context.SetKvPref("setting_music", false);
