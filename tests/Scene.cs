@@ -15,6 +15,8 @@ public abstract class Scene : IDisposable
     {
         PlayerLoop.Reset();
         Environment.SetEnvironmentVariable("UNITY_DATA_PATH", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "shooter-tests-" + Guid.NewGuid().ToString("N")));
+        // The save's listeners belong to the last test's objects: GameContext outlives them.
+        ((System.Collections.IDictionary)typeof(GameContext).GetField("listeners", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(GameContext.Instance)).Clear();
         onLog = (text, type) => log.Add(text);
         Debug.onLog += onLog;
     }

@@ -57,6 +57,7 @@ public class ShooterSceneLoadingMission : SceneLoading
 		{
 			defaultLoading = "Terrain_City_2-City_1";
 		}
+		Reset();
 
 		Load();
 	}
