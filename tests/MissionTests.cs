@@ -155,7 +155,7 @@ public class MissionTests : Scene
             UICamera.Click(screen.bgLayer);
             Assert.Empty(events);
             Frames(160);
-            Assert.True(screen.tapToStart.enabled);
+            Assert.True(screen.tapToStart.enabled && !screen.loadingTips.enabled);
             UICamera.Click(screen.bgLayer);
         }
         finally { Jalrinor.Events.EventManager.Instance.Unregister(onEvent); }
