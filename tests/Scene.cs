@@ -19,8 +19,6 @@ public abstract class Scene : IDisposable
         PlayerLoop.Reset();
         Fresh(typeof(Singleton<GameContext>)); Fresh(typeof(Singleton<EventManager>));
         Environment.SetEnvironmentVariable("UNITY_DATA_PATH", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "shooter-tests-" + Guid.NewGuid().ToString("N")));
-        // The save's listeners belong to the last test's objects: GameContext outlives them.
-        ((System.Collections.IDictionary)typeof(GameContext).GetField("listeners", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(GameContext.Instance)).Clear();
         onLog = (text, type) => log.Add(text);
         Debug.onLog += onLog;
     }
