@@ -26,8 +26,8 @@ public class BattleScene
     public InputSoldierController player;
 
     /// <summary>The level of missionId: its mission points (spawn and goto points, each a cover), the
-    /// player's covers, the HUD and camera; with the player's soldier and the AI camp if asked.</summary>
-    public static BattleScene Build(string missionId = "MissionInfo_01", bool withPlayer = true, bool withAiCamp = true)
+    /// player's covers, the HUD and camera; with the player's soldier and the AI camp if asked; setup runs on the prepared save and data.</summary>
+    public static BattleScene Build(string missionId = "MissionInfo_01", bool withPlayer = true, bool withAiCamp = true, Action setup = null)
     {
         Scenes.Data();
         Application.LoadLevel("ShooterPlaying");
@@ -35,6 +35,7 @@ public class BattleScene
         Singleton<GameContext>.Instance.tmp_current_mission = missionId;
         ShooterSceneParam.SetSceneParam("ShooterPlaying", new PlayingSceneParam { missionInfo = scene.mission });
         Prefabs();
+        if (setup != null) setup();
         scene.ui = Hud();
         var root = scene.root = new GameObject("Game(Clone)");
         root.SetActive(false);
@@ -112,15 +113,15 @@ public class BattleScene
         return player;
     }
 
-    /// <summary>The player's camera with the actions the controllers switch between, behind the player.</summary>
+    /// <summary>The player's camera rig (_CameraAction, the camera its child) with the actions the controllers switch between, behind the player.</summary>
     static CameraAction Camera(InputSoldierController player, GameObject root)
     {
-        var go = Scenes.Go("PlayerCamera", root, typeof(Camera));
-        go.tag = "MainCamera";
+        var go = Scenes.Go("_CameraAction", root);
+        Scenes.Go("PlayerCamera", go, typeof(Camera)).tag = "MainCamera";
         go.SetActive(false);
         var action = go.AddComponent<CameraAction>();
         action.cameraActions = new List<AbsCameraAction>();
-        foreach (Type t in new[] { typeof(IdleAction), typeof(AimAction), typeof(SniperAction) })
+        foreach (Type t in new[] { typeof(IdleAction), typeof(MovingAction), typeof(AimAction), typeof(SniperAction), typeof(StrafeAction) })
         {
             var a = (AbsCameraAction)go.AddComponent(t);
             a.enabled = false;
@@ -133,7 +134,7 @@ public class BattleScene
             idle.targetTransform = Scenes.Go("target", player.gameObject).transform;
             idle.targetTransform.localPosition = new Vector3(0, 1.5f, 10);
         }
-        ((AimAction)action.cameraActions[1]).theTransform = go.transform;
+        ((AimAction)action.cameraActions[2]).theTransform = ((StrafeAction)action.cameraActions[4]).theTransform = go.transform;
         go.SetActive(true);
         return action;
     }
@@ -171,12 +172,13 @@ public class BattleScene
     public static GameObject Hud()
     {
         var ui = Scenes.Go("_UI");
-        foreach (string name in new[] { "war_01_item_02", "war_01_item_03", "war_01_health_01", "war_01_health_03", "crosshair", "war_01_gun2D_01", "war_01_gun2D_02",
+        foreach (string name in new[] { "war_01_item_02", "war_01_item_03", "war_01_health_01", "war_01_health_03", "war_01_gun2D_01", "war_01_gun2D_02",
             "combo_01_headshot", "drop_item", "war_01_ring_02", "war_01_btn51", "war_01_btn52", "war_01_btn51box", "war_01_btn52box",
             "combo_01_comboload01", "combo_01_combo02", "circle_01", "circle_02", "wing_01", "wing_02" })
             Scenes.Go(name, ui, typeof(UISprite));
         for (int i = 1; i <= 6; i++) { Scenes.Go("combo_0" + i, ui, typeof(UISprite)); Scenes.Go("combo_0" + i + "bg", ui, typeof(UISprite)); }
         Scenes.Go("new_combo", ui, typeof(UIPanel), typeof(TweenAlpha));
+        Scenes.Go("crosshair", ui, typeof(UISprite), typeof(TweenStretchRelative));
         Scenes.Go("war_01_item_01", ui, typeof(UISprite), typeof(TweenScale));
         Scenes.Go("blood_low", ui, typeof(UISprite), typeof(TweenAlpha));
         for (int i = 1; i <= 3; i++) Scenes.Go("war_01_item_ring_0" + i, ui, typeof(UISprite), typeof(FuncProgress));

@@ -13,7 +13,13 @@ namespace UnityEngine
         private Transform parentValue;
         private readonly List<Transform> children = new List<Transform>();
         public Vector3 localPosition { get; set; }
-        public Quaternion localRotation { get; set; } = Quaternion.identity;
+        private Quaternion localRotationValue = Quaternion.identity;
+        /// <summary>Kept a unit quaternion, as Unity keeps it.</summary>
+        public Quaternion localRotation
+        {
+            get { return localRotationValue; }
+            set { float m = Mathf.Sqrt(Quaternion.Dot(value, value)); localRotationValue = new Quaternion(value.x / m, value.y / m, value.z / m, value.w / m); }
+        }
         public Vector3 localScale { get; set; } = Vector3.one;
 
         public Transform parent { get { return parentValue; } set { SetParent(value); } }

@@ -71,6 +71,7 @@ public class GameManager : SingletonScript<GameManager>
 	{
 		base.Awake();
 		playingSceneParam = ShooterSceneParam.GetSceneParam<PlayingSceneParam>("ShooterPlaying");
+		ShooterGameTricker.Instance.Reset();
 	}
 
 	public static void Post(GameEvent.GameEventType gameEventType, params object[] messages)
