@@ -10,7 +10,37 @@ public static class CombatScenes
     public static BattleScene Battle(System.Action setup = null)
     {
         var scene = BattleScene.Build("MissionInfo_01", true, true, setup);
+        Rig(scene);
+        return Play(scene, 170);
+    }
+
+    /// <summary>The level after the tap with the player's vehicle (gatling, shield, rotating barrel) in place of the soldier.</summary>
+    public static BattleScene Vehicle(out InputCarrierController carrier)
+    {
+        var scene = BattleScene.Build("MissionInfo_01", false);
+        var go = Scenes.Go("Carrier", scene.root);
+        go.SetActive(false);
+        go.AddComponent<NavMeshAgent>();
+        go.AddComponent<InputBehaviorTree>();
+        Scenes.Go("carrier_body", go);
+        carrier = go.AddComponent<InputCarrierController>();
+        carrier.characterInfo = new Jalrinor.Excel.CharacterInfo();
+        carrier.weapon = AbsWeapon.CreateWeapon("WeaponInfo_05");
+        carrier.weapon.weaponInfo.currentCart = carrier.weapon.weaponInfo.cart;
+        carrier.shieldGo = Scenes.Go("shield", go, typeof(Animation));
+        carrier.rotater = Scenes.Add<Rotater>("barrel", go);
+        foreach (string name in new[] { "war_01_crouch_01", "war_01_shield_01" }) Scenes.Go(name, scene.ui, typeof(UISprite), typeof(BoxCollider), typeof(FuncProgress));
+        foreach (string name in new[] { "item_bg_01", "item_bg_02", "item_bg_03", "itemnub01", "itemnub02", "itemnub03", "itemnub01extra", "itemnub02extra", "itemnub03extra", "change_01", "bg01", "bg02" })
+            Scenes.Go("war_01_" + name, scene.ui, typeof(UISprite));
+        go.SetActive(true);
+        return Play(scene, 10);
+    }
+
+    /// <summary>The player's aim rig (camera point and arm under the spine, as AimAction turns them) and the covers' camera limits.</summary>
+    static void Rig(BattleScene scene)
+    {
         scene.player.weaponIndex = 0;
+        Scenes.Go("war_01_crouch_01", scene.ui, typeof(UISprite));
         scene.player.rpg.GetComponent<Rpg>().missile = Scenes.Go("missile", scene.player.rpg.gameObject);
         scene.player.rpg.weaponInfo = new Jalrinor.Excel.WeaponInfo { cart = 1, currentCart = 1, accList = new[] { 100 } };
         Transform spine = scene.player.leftInfo.handTrans.parent;
@@ -29,9 +59,14 @@ public static class CombatScenes
             limits.idleEulerXRange = limits.aimEulerXRange = limits.sniperEulerXRange = new Vector2(-20, 20);
             limits.idleEulerYRange = limits.aimEulerYRange = limits.sniperEulerYRange = new Vector2(-40, 40);
         }
+    }
+
+    /// <summary>The HUD's input and menus joined as the level's UI holds them, then the tap and frames.</summary>
+    static BattleScene Play(BattleScene scene, int frames)
+    {
         scene.ui.AddComponent<PlayingUIHandler>();
-        foreach (string name in new[] { "war_01_crouch_01", "war_01_change_01", "war_01_reload_01", "war_01_item_bg_01", "war_01_item_bg_02", "war_01_item_bg_03" })
-            Scenes.Go(name, scene.ui, typeof(UISprite));
+        foreach (string name in new[] { "war_01_change_01", "war_01_reload_01", "war_01_item_bg_01", "war_01_item_bg_02", "war_01_item_bg_03" })
+            if (GameObjectPool.Instance.Find(name) == null) Scenes.Go(name, scene.ui, typeof(UISprite));
         Scenes.Go("crosshair_hitted", scene.ui, typeof(UISprite), typeof(TweenStretchRelative), typeof(TweenAlpha));
         Scenes.Go("drag", scene.ui, typeof(PlayerDrag));
         Scenes.Go("blood", scene.ui, typeof(UISprite), typeof(TweenAlpha));
@@ -46,7 +81,7 @@ public static class CombatScenes
             Scenes.Go("pause_01_txt0" + i, pause, typeof(UILabel));
             Scenes.Go("pause_01_star0" + i, pause, typeof(UISprite));
         }
-        Scenes.Panel("lose_01panel", scene.ui, typeof(TweenAlpha));
+        foreach (string result in new[] { "lose_01panel", "win_01panel" }) Scenes.Panel(result, scene.ui, typeof(TweenAlpha));
         Scenes.Go("war_01_pause_01", scene.ui, typeof(UISprite));
         var damage = GameObjectPool.Instance.Find("damage");
         damage.AddComponent<TweenStretchRelative>();
@@ -61,7 +96,7 @@ public static class CombatScenes
         ShooterGameTricker.Instance.shakeTime = 0.5f;
         PlayerLoop.RunFrame(1f / 30);
         BattleScene.Start();
-        for (int i = 0; i < 170; i++) PlayerLoop.RunFrame(1f / 30);
+        for (int i = 0; i < frames; i++) PlayerLoop.RunFrame(1f / 30);
         return scene;
     }
 

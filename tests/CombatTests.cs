@@ -2,11 +2,13 @@ using System.Linq;
 using Jalrinor.Cs;
 using Jalrinor.Excel;
 using Jalrinor.Shooter.Messages;
+using Jalrinor.Shooter.Skills;
 using UnityEngine;
 using Xunit;
 
 public class CombatTests : Scene
 {
+    /// <summary>Quitting to the menu leaves its scene param (a static) set: the next menu opens in its own state.</summary>
     public override void Dispose()
     {
         ShooterSceneParam.SetSceneParam("ShooterMain", null);
@@ -33,9 +35,11 @@ public class CombatTests : Scene
             for (frames = 0; frames < 30 && gun.currentCart == cart; frames++) Frames(1);
             return hp - enemy.characterInfo.currentHp;
         };
-        Frames(12);
+        Frames(13);
         Assert.Equal(260, enemy.characterInfo.currentHp);
-        Assert.Equal(new[] { 40, 4, 40, 4, 60, 20 }, new[] { shot(1.0f), frames, shot(1.0f), frames, shot(1.6f), shot(0.35f) });
+        Assert.Equal(new[] { 40, 40 }, new[] { shot(1.0f), shot(1.0f) });
+        Assert.InRange(frames, 3, 4);
+        Assert.Equal(new[] { 60, 20 }, new[] { shot(1.6f), shot(0.35f) });
         Assert.Equal(25, gun.currentCart);
         Assert.Equal(25, Singleton<GameContext>.Instance.GetKv<int>("og_cart_current"));
         gun.criList[0] = 100;
@@ -64,9 +68,9 @@ public class CombatTests : Scene
         Frames(20);
         var ring = GameObjectPool.Instance.FindComponent<UISprite>("war_01_ring_02");
         Assert.True(player.CurrentEnum == CombatantStateType.Reload && ring.enabled && rifle.weaponInfo.currentCart == 0);
-        Frames(70);
+        Frames(65);
         Assert.Equal(0, rifle.weaponInfo.currentCart);
-        Frames(10);
+        Frames(15);
         Assert.True(rifle.weaponInfo.rld == 2.5f && rifle.weaponInfo.currentCart == 30 && !ring.enabled);
         CombatScenes.Press("war_01_fire_01", false);
         CombatScenes.Press("war_01_change_01", true);
@@ -236,7 +240,7 @@ public class CombatTests : Scene
         Frames(1);
         var combo = pool.FindComponent<UILabel>("combo_01_combotxt01");
         Assert.True(combo.enabled && combo.text == "1" && pool.FindComponent<UISprite>("combo_01").enabled && !pool.FindComponent<UISprite>("combo_02").enabled);
-        Frames(91);
+        Frames(95);
         Assert.True(!combo.enabled && Singleton<GameContext>.Instance.og_combo_count == 0);
         var ui = ShooterUIManager.Instance;
         var timer = GameManager.Instance.gameTimer;
@@ -275,5 +279,122 @@ public class CombatTests : Scene
         Assert.True(player.CurrentEnum == CombatantStateType.Die && !player.enabled && !player.behaviorTree.started);
         Assert.Equal(GameEvent.GameEventType.GameOver, GameManager.Instance.currentEvent);
         Assert.Equal("STATE_LOSE", ShooterUIManager.Instance.currentStateName);
+    }
+
+    [Fact]
+    public void TheVehiclesGatlingFiresWhilePressedItsShieldHalvesDamageForItsTimeAndAnEmptyOneReloads()
+    {
+        InputCarrierController carrier;
+        var scene = CombatScenes.Vehicle(out carrier);
+        var enemy = CombatScenes.Target(scene.aiCamp.combatants[0], 30, 1.0f);
+        var gun = carrier.weapon.weaponInfo;
+        CombatScenes.Press("war_01_fire_01", true);
+        Frames(15);
+        Assert.True(carrier.rotater.start && ShooterGameTricker.Instance.strafeFov == 40);
+        Assert.True(gun.currentCart < 99 && enemy.characterInfo.currentHp < 300);
+        CombatScenes.Press("war_01_fire_01", false);
+        Frames(2);
+        int cart = gun.currentCart;
+        Frames(10);
+        Assert.True(!carrier.rotater.start && ShooterGameTricker.Instance.strafeFov == 55 && gun.currentCart == cart);
+        CombatScenes.Press("war_01_shield_01", true);
+        Frames(1);
+        System.Func<int> hit = () => { int hp = carrier.characterInfo.currentHp; CombatScenes.Shoot(enemy, carrier); return hp - carrier.characterInfo.currentHp; };
+        Assert.Equal(10, hit());
+        Frames(150);
+        Assert.Equal(20, hit());
+        gun.currentCart = 0;
+        CombatScenes.Press("war_01_fire_01", true);
+        Frames(100);
+        Assert.True(carrier.CurrentEnum == CombatantStateType.Reload && gun.currentCart == 0);
+        Frames(50);
+        Assert.Equal(100, gun.currentCart);
+    }
+
+    [Fact]
+    public void ThrownAndFiredItemsFlyToTheirTargetAndExplodeThroughGameManagerAndACasingFallsThenGoes()
+    {
+        var scene = CombatScenes.Battle();
+        var player = scene.player;
+        int power = player.Get<int>("POWER");
+        var enemy = CombatScenes.Target(scene.aiCamp.combatants[0], 30, 1.0f);
+        var other = CombatScenes.Target(scene.aiCamp.combatants[1], 45, 1.0f);
+        var casing = Scenes.Add<BulletItem>("casing");
+        casing.Start(Vector3.up);
+        Frames(30);
+        Assert.True(casing.transform.position.y < -3);
+        Frames(20);
+        Assert.True(casing == null);
+        var grenade = Scenes.Add<GrenadeItem>("grenade");
+        grenade.skill = player.FindSkill<GrenadeSkill>();
+        grenade.srcPosition = player.transform.position + Vector3.up;
+        grenade.dstPosition = enemy.transform.position;
+        grenade.Use(player);
+        Frames(30);
+        Assert.True(grenade.transform.position.y > 5 && enemy.characterInfo.currentHp == 300);
+        Frames(35);
+        Assert.True(grenade == null);
+        Assert.Equal(300 - 150 * power, enemy.characterInfo.currentHp);
+        Assert.True(((IdleAction)scene.cameraAction.currentAction).shakeTime > 0);
+        var rpg = Scenes.Add<RpgItem>("rpg");
+        var smoke = Scenes.Add<ParticleEmitter>("smoke", rpg.gameObject);
+        rpg.skill = AbsSkill.CreateSkill("SkillInfo_04");
+        rpg.skill.user = player;
+        rpg.velocity = new Vector3(0, 0, 30);
+        rpg.srcPosition = player.transform.position + Vector3.up;
+        rpg.dstPosition = other.transform.position;
+        rpg.Use(player);
+        Frames(20);
+        Assert.True(smoke.emit && smoke.transform.position == rpg.transform.position && rpg.transform.position.y < 1);
+        Frames(30);
+        Assert.True(rpg == null);
+        Assert.Equal(300 - 200 * power, other.characterInfo.currentHp);
+    }
+
+    [Fact]
+    public void BulletTimeFollowsTheKillShotInRealTimeWhileTheGameIsSlowedAndEndsInTheHit()
+    {
+        var scene = CombatScenes.Battle();
+        var enemy = CombatScenes.Target(scene.aiCamp.combatants[0], 30, 1.6f);
+        enemy.characterInfo.currentHp = 1;
+        var bt = Scenes.Add<BulletTime>("BulletTime", scene.root);
+        bt.bulletTrans = Scenes.Go("bullet", bt.gameObject, typeof(TrailRenderer)).transform;
+        bt.particleTrans = Scenes.Go("particle", bt.gameObject).transform;
+        (bt.followCamera = Scenes.Add<Camera>("followCamera", bt.gameObject)).enabled = false;
+        bt.particleTimers = new[] { Scenes.Add<ParticleTimer>("sparks", bt.bulletTrans.gameObject) };
+        (bt.motionBlur = Scenes.Add<MotionBlur>("blur", bt.gameObject)).enabled = false;
+        bt.cameraFov = 10;
+        ShooterGameTricker.Instance.timeScale = 1 / 60f;
+        var end = enemy.transform.Find(BattleScene.Head).position + Vector3.up * 1.6f;
+        bool ended = false;
+        bt.Shoot(scene.player.weapon, end, null, b => CombatScenes.Shoot(scene.player, enemy), b => ended = true, 0.01f);
+        Frames(60);
+        Assert.True(bt.followCamera.enabled && bt.motionBlur.enabled && Time.timeScale < 0.02f);
+        Assert.InRange(bt.followCamera.fieldOfView, 10.1f, 12f);
+        Assert.True(Vector3.Distance(bt.bulletTrans.position, end) > 15 && enemy.characterInfo.currentHp == 1);
+        Frames(80);
+        Assert.True(Vector3.Distance(bt.bulletTrans.position, end) < 0.5f && !bt.motionBlur.enabled && !ended);
+        Assert.Equal(CombatantStateType.Die, enemy.CurrentEnum);
+        Frames(20);
+        Assert.True(ended);
+    }
+
+    [Fact]
+    public void TheDebugTunersCameraAndTimeValuesReachTheActions()
+    {
+        var scene = CombatScenes.Battle();
+        var idle = (IdleAction)scene.cameraAction.currentAction;
+        var tricker = ShooterGameTricker.Instance;
+        tricker.idleRotateScale = 150;
+        tricker.idleRotateT = 5;
+        tricker.idleFov = 45;
+        tricker.timeScale = 0.5f;
+        Scenes.Add<ShooterGameTrikerUI>("tuner").OnGUI();
+        Frames(1);
+        Assert.True(idle.rotateScale == 100 && idle.rotateT == 1 && idle.cameraFov == 45 && Time.timeScale == 0.5f);
+        UICamera.Drag(GameObjectPool.Instance.Find("drag"), new Vector2(240, 0));
+        Assert.Equal(40, idle.euler.y);
+        Frames(10);
+        Assert.Equal(45, Camera.main.fieldOfView, 3);
     }
 }

@@ -199,19 +199,20 @@ public class GameManager : SingletonScript<GameManager>
 	}
 
 	/// <summary>
-	/// 投掷物在所在处爆炸: 特效、声音, 半径内其他阵营按威力百分比扣生命, 玩家震屏.
+	/// 投掷物在所在处爆炸: 特效、声音, 半径内其他阵营按投掷者(技能的使用者)威力的百分比扣生命, 玩家震屏.
 	/// </summary>
 	void Explode(AbsSkillItem item, float radius)
 	{
 		Vector3 position = item.transform.position;
 		int percent = item.skill == null ? -100 : -(int)(item.skill.skillInfo.num * 100);
+		AbsItem source = item.skill == null ? item : (AbsItem)item.skill.user;
 		Singleton<TaskManager>.Instance.Submit(
 			new EffectTask(EffectsManager.EffectType.FX_Explosion_01, position, 4f),
 			new SoundEffectTask("fx_explode2", position),
 			new HitsInSphereTask(position, radius, false, "Bip001 HeadBip001 Neck"),
 			new ExplodeTask(item, position, radius, false),
 			new ValueOperatorTask(new IntRefOperator(ValueDict.CURRENT_HP, ValueDict.TARGET_POWER, percent, ValueType.Percent, new object[] { item }),
-				ValueOperatorTask.SourceType.OtherCamp, item));
+				ValueOperatorTask.SourceType.OtherCamp, source));
 		Handle(item, inputController as AbsItem, MessageType.Explode, item);
 	}
 }
