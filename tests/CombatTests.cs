@@ -91,7 +91,8 @@ public class CombatTests : Scene
         var scene = CombatScenes.Battle();
         var camera = Camera.main;
         CombatScenes.Target(scene.aiCamp.combatants[0], 30, 1.0f);
-        Assert.IsType<IdleAction>(scene.cameraAction.currentAction);
+        scene.cameraAction.SetCurrentAction(typeof(LeverAction));
+        Assert.True(Assert.IsType<IdleAction>(scene.cameraAction.currentAction).enabled);
         CombatScenes.Press("war_01_fire_01", true);
         Frames(12);
         var aim = Assert.IsType<AimAction>(scene.cameraAction.currentAction);

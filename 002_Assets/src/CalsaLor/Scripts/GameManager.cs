@@ -71,7 +71,6 @@ public class GameManager : SingletonScript<GameManager>
 	{
 		base.Awake();
 		playingSceneParam = ShooterSceneParam.GetSceneParam<PlayingSceneParam>("ShooterPlaying");
-		ShooterGameTricker.Instance.Reset();
 	}
 
 	public static void Post(GameEvent.GameEventType gameEventType, params object[] messages)
@@ -86,6 +85,7 @@ public class GameManager : SingletonScript<GameManager>
 		switch (gameEventType)
 		{
 			case GameEvent.GameEventType.GameInit:
+				ShooterGameTricker.Instance.Reset();
 				manager.gameTimer = new GameTimer(manager.playingSceneParam.missionInfo.time);
 				AbsCombatantController player = manager.inputController as AbsCombatantController;
 				if (player != null)
