@@ -152,6 +152,9 @@ public class MissionTests : Scene
             Assert.Equal("Get 3 head shots", screen.taskDescriptions[1].text);
             Assert.False(screen.tapToStart.enabled);
             Scenes.Go("LoadPlaying").AddComponent<LoadPlaying>();
+            var rig = Scenes.Go("_CameraAction", null, typeof(Camera)); // the level's camera rig, tuned on GameInit
+            foreach (var t in new[] { typeof(IdleAction), typeof(MovingAction), typeof(AimAction), typeof(SniperAction), typeof(StrafeAction) })
+                ((Behaviour)rig.AddComponent(t)).enabled = false;
             UICamera.Click(screen.bgLayer);
             Assert.Empty(events);
             Frames(160);
