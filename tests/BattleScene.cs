@@ -150,9 +150,11 @@ public class BattleScene
             GameObject t = (GameObject)Resources.Load(c.path);
             if (t.transform.childCount > 0) continue;
             if (c.path.Contains("oil")) Scenes.Go("oil_drum", t, typeof(OilDrumController));
+            else if (c.type == "Carrier" || c.type == "Uav") EnemyScenes.Vehicle(t, c);
             else
             {
-                var ai = (AISoldierController)Soldier(t, typeof(AISoldierBehaviorTree), c.type == "Hostage" ? typeof(AIHostageController) : typeof(AISoldierController));
+                var ai = (AISoldierController)Soldier(t, c.type == "Hostage" ? typeof(AIHostageController) : c.type == "Boss" ? typeof(BossSoldierController) : typeof(AISoldierController), typeof(AISoldierBehaviorTree));
+                ai.characterInfo = c.DeepClone();
                 (ai.lookAt = t.AddComponent<LookAt>()).enabled = false;
                 Transform spine = ai.leftInfo.handTrans.parent;
                 (ai.dummyLookAt = spine.gameObject.AddComponent<DummyLookAt>()).parentTrans = spine;

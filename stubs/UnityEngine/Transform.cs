@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Transform: the parent/child hierarchy with local and world
-// position, rotation and scale (uniform scale math), Find by name or path, LookAt.
+// position, rotation (kept normalized) and scale (uniform scale math), Find by name or path, LookAt.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,7 +13,13 @@ namespace UnityEngine
         private Transform parentValue;
         private readonly List<Transform> children = new List<Transform>();
         public Vector3 localPosition { get; set; }
-        public Quaternion localRotation { get; set; } = Quaternion.identity;
+        private Quaternion localRotationValue = Quaternion.identity;
+        /// <summary>Kept normalized as Unity keeps it, so rounding does not build up through parents.</summary>
+        public Quaternion localRotation
+        {
+            get { return localRotationValue; }
+            set { float m = Mathf.Sqrt(Quaternion.Dot(value, value)); localRotationValue = m > 1e-6f ? new Quaternion(value.x / m, value.y / m, value.z / m, value.w / m) : value; }
+        }
         public Vector3 localScale { get; set; } = Vector3.one;
 
         public Transform parent { get { return parentValue; } set { SetParent(value); } }

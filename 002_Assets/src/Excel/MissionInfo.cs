@@ -299,15 +299,19 @@ namespace Jalrinor.Excel
             genListener = null;
         }
 
+        // 条件满足的下一帧生成: 满足条件的那次击杀结算时本行尚未生成, 不算全部出场.
         private void Gen()
         {
             StopListeningGen();
-            AICampCommander camp = SingletonScript<GameCommander>.Instance.FindCampCommander(Camp.Camp1) as AICampCommander;
-            if (camp != null && !generated)
+            SingletonScript<Handler>.Instance.HandleDelay(message =>
             {
-                generated = true;
-                camp.Spawn(this);
-            }
+                AICampCommander camp = SingletonScript<GameCommander>.Instance.FindCampCommander(Camp.Camp1) as AICampCommander;
+                if (camp != null && !generated)
+                {
+                    generated = true;
+                    camp.Spawn(this);
+                }
+            }, 0);
         }
 
         public AIInfo Clone()

@@ -51,6 +51,14 @@ namespace Jalrinor.Excel
         [NonSerialized]
         public int currentCart;
 
+        /// <summary>
+        /// 一把武器自己的一份: 弹夹各自计数.
+        /// </summary>
+        public WeaponInfo Clone()
+        {
+            return (WeaponInfo)MemberwiseClone();
+        }
+
         public float dmg { get { return dmgList[dmgLevel]; } }
         public float dmgNext { get { return Next(dmgList, dmgLevel); } }
         public float dmgMax { get { return dmgList[dmgList.Length - 1]; } }

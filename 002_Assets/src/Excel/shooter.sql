@@ -127,7 +127,11 @@ INSERT INTO CharacterInfo VALUES
 ('Character_02', 'Grenadier', 'UI/All0.head_02', 'Soldier', 'Prefabs/Enemy/soldier_02', 400, 25, 140, 15, 30, 2, 0.7, 'WeaponInfo_03', 'WeaponInfo_02', 'SkillInfo_02', 'SkillInfo_04', '', 'mask_01'),
 ('Character_03', 'Medic', 'UI/All0.head_03', 'Soldier', 'Prefabs/Enemy/soldier_03', 350, 15, 90, 12, 25, 2, 0.4, 'WeaponInfo_01', 'WeaponInfo_02', 'SkillInfo_01', '', '', 'none'),
 ('Character_04', 'Oil Drum', 'UI/All0.oil_01', 'OilDrum', 'oil', 50, 200, 0, 0, 0, 1, 0, '', '', '', '', '', 'none'),
-('Character_05', 'Hostage', 'UI/All0.head_05', 'Hostage', 'Prefabs/Enemy/hostage_01', 100, 0, 0, 0, 0, 1, 0, '', '', '', '', '', 'none');
+('Character_05', 'Hostage', 'UI/All0.head_05', 'Hostage', 'Prefabs/Enemy/hostage_01', 100, 0, 0, 0, 0, 1, 0, '', '', '', '', '', 'none'),
+('Character_06', 'Commander', 'UI/All0.head_06', 'Boss', 'Prefabs/Enemy/boss_01', 2000, 40, 300, 100, 200, 30, 0.9, 'WeaponInfo_05', 'WeaponInfo_02', 'SkillInfo_02', 'SkillInfo_04', 'SkillInfo_01', 'none'),
+('Character_07', 'Sapper', 'UI/All0.head_07', 'TNT', 'Prefabs/Enemy/sapper_01', 200, 0, 50, 20, 30, 2, 0.5, '', '', '', '', '', 'none'),
+('Character_08', 'Armored Car', 'UI/All0.car_01', 'Carrier', 'Prefabs/Enemy/carrier_01', 1500, 30, 400, 80, 150, 5, 0.6, 'WeaponInfo_05', '', 'SkillInfo_04', '', '', 'none'),
+('Character_09', 'Drone', 'UI/All0.uav_01', 'Uav', 'Prefabs/Enemy/uav_01', 400, 15, 120, 30, 50, 3, 0.5, 'WeaponInfo_01', '', '', '', '', 'none');
 
 CREATE TABLE AIInfo (ID TEXT PRIMARY KEY, mission_id TEXT, character_id TEXT, group_id TEXT, spawn_id TEXT, gen_condition TEXT, tag TEXT, ai TEXT);
 INSERT INTO AIInfo VALUES
@@ -137,5 +141,16 @@ INSERT INTO AIInfo VALUES
 ('AI_0104', 'MissionInfo_01', 'Character_02', '2.0', 'A04', 'group_1_killed:2', '', '1:B03,w3:GrenadeSkill'),
 ('AI_0201', 'MissionInfo_02', 'Character_01', '1.0', 'A01', '', '', '1:B01'),
 ('AI_0202', 'MissionInfo_02', 'Character_03', '1.0', 'A02', '', '', '2:B02,w2:HealSkill'),
-('AI_0203', 'MissionInfo_02', 'Character_05', '1.0', 'A05', '', 'Hostage', ''),
-('AI_0204', 'MissionInfo_02', 'Character_02', '2.0', 'A04', 'group_1_killed:2', '', '1:B03,w3:GrenadeSkill,w6:Disappear');
+('AI_0203', 'MissionInfo_02', 'Character_05', '1.0', 'A05', '', 'Hostage', '1:B05'),
+('AI_0204', 'MissionInfo_02', 'Character_02', '2.0', 'A04', 'group_1_killed:2', '', '1:B03,w3:GrenadeSkill,w6:Disappear'),
+('AI_0301', 'MissionInfo_03', 'Character_02', '1.0', 'A01', '', '', '1:B01,6:GrenadeSkill,12:RpgSkill'),
+('AI_0302', 'MissionInfo_03', 'Character_03', '1.0', 'A02', '', '', '1:B02,6:HealSkill'),
+('AI_0303', 'MissionInfo_03', 'Character_01', '1.0', 'A03', '', '', '0:Patrol,w1:B03'),
+('AI_0304', 'MissionInfo_03', 'Character_01', '1.0', 'A04', '', '', '0:Idle,4:Disappear'),
+('AI_0401', 'MissionInfo_04', 'Character_01', '1.0', 'A01', '', 'Target', '1:B01'),
+('AI_0402', 'MissionInfo_04', 'Character_07', '1.0', 'A02', '', 'TNT', '1:B02,3:TNT'),
+('AI_0501', 'MissionInfo_05', 'Character_01', '1.0', 'A01', '', '', '1:B01,3:Gen'),
+('AI_0502', 'MissionInfo_05', 'Character_08', '2.0', 'C01', 'carrier_gen:Character_01', '', '1:C02,4:Patrol'),
+('AI_0503', 'MissionInfo_05', 'Character_09', '2.0', 'D01', '', '', '1:D02'),
+('AI_0701', 'MissionInfo_07', 'Character_06', '1.0', 'A01', '', '', '0:Boss,1:B01'),
+('AI_Pvp01', 'MissionInfo_Pvp', 'Character_01', '1.0', 'A01', '', '', '1:B01');

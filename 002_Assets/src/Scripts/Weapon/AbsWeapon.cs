@@ -45,9 +45,12 @@ public abstract class AbsWeapon : MonoBehaviour, IWeapon
 		return weaponInfo;
 	}
 
+	/// <summary>
+	/// 武器持有数据表行的一份, 敌我同型号的枪不共用弹夹.
+	/// </summary>
 	public virtual void SetWeaponInfo(WeaponInfo weaponInfo)
 	{
-		this.weaponInfo = weaponInfo;
+		this.weaponInfo = weaponInfo == null ? null : weaponInfo.Clone();
 	}
 
 	public virtual bool CartEnough()

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
+using System.Linq;
 using Jalrinor.Ai.BehaviorTree;
 using Jalrinor.Ai.BehaviorTree.Nodes;
 using Jalrinor.Ai.BehaviorTree.Evaluaters;
@@ -348,7 +349,7 @@ public class AISoldierBehaviorTree : AbsCombatantBehaviorTree
 			rootNode.AddChild(new ActionNode<ItemInput<CombatantStateType>>(new PlayerStateEvaluater(CombatantStateType.Attack, Mathf.Lerp(0.5f, 0.2f, controller.characterInfo.level/30f), Mathf.Lerp(0.3f, 0, controller.characterInfo.level/30f), Mathf.Lerp(0.3f, 0.1f, controller.characterInfo.level/30f), Mathf.Lerp(0.2f, 0.4f, controller.characterInfo.level/30f))));
 			rootNode.AddChild(new ActionNode<ItemInput<CombatantStateType>>(new PlayerStateEvaluater(CombatantStateType.UseSkill, Mathf.Lerp(0.1f, 0.3f, controller.characterInfo.level/30f), Mathf.Lerp(0.1f, 0, controller.characterInfo.level/30f), Mathf.Lerp(0.8f, 0.5f, controller.characterInfo.level/30f), Mathf.Lerp(0f, 0.1f, controller.characterInfo.level/30f))));
 		}
-		foreach (CombatantStateType theEnum in Enum.GetValues(typeof(CombatantStateType)))
+		foreach (CombatantStateType theEnum in Enum.GetValues(typeof(CombatantStateType)).Cast<CombatantStateType>().OrderBy(e => e == CombatantStateType.None))
 		{
 			switch (theEnum)
 			{

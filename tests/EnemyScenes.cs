@@ -1,0 +1,60 @@
+using System.Linq;
+using Jalrinor.Cs;
+using UnityEngine;
+
+/// <summary>What the enemies' side of a level scene holds beyond BattleScene: the HUD widgets the
+/// enemies' tasks find, hit boxes (the enemies' on the layer their own shots pass), vehicle prefabs,
+/// and a helper to kill combatants as a shooter would.</summary>
+public static class EnemyScenes
+{
+    public static BattleScene Build(string missionId, bool withPlayer = true)
+    {
+        var scene = BattleScene.Build(missionId, withPlayer);
+        Hud(scene.ui);
+        if (withPlayer) scene.player.gameObject.AddComponent<BoxCollider>().size = new Vector3(1, 2, 1);
+        foreach (var c in ShooterData.Instance.SelectAll<Jalrinor.Excel.CharacterInfo>())
+        {
+            var t = (GameObject)Resources.Load(c.path);
+            if (t.GetComponent<Collider>() == null) (c.path.Contains("oil") ? t.transform.GetChild(0).gameObject : t).AddComponent<BoxCollider>().gameObject.layer = LayerMask.NameToLayer("Enermy");
+        }
+        return scene;
+    }
+
+    /// <summary>The HUD parts the enemies' side finds: hit crosshair, blood and its arrows, warnings, damage label tweens; the camera's blur.</summary>
+    static void Hud(GameObject ui)
+    {
+        foreach (string name in new[] { "crosshair_hitted", "blood", "bloodarrow_01", "bloodarrow_02", "bloodarrow_03", "bloodarrow_04" })
+            Scenes.Go(name, ui, typeof(UISprite), typeof(TweenStretchRelative), typeof(TweenAlpha));
+        foreach (string name in new[] { "war_01_warning101", "war_01_warning102" }) Scenes.Go(name, ui, typeof(UISprite), typeof(TweenColor)).GetComponent<UISprite>().enabled = false;
+        GameObjectPool.Instance.Find("PlayerCamera").AddComponent<BlurEffectWrapper>();
+        Scenes.Go("warningpanel", ui, typeof(UIPanel), typeof(TweenAlpha));
+        GameObject damage = GameObjectPool.Instance.Find("damage");
+        if (damage.GetComponent<TweenAlpha>() == null) { damage.AddComponent<TweenStretchRelative>(); damage.AddComponent<TweenAlpha>(); }
+    }
+
+    /// <summary>source shoots target until it dies.</summary>
+    public static void Kill(AbsItem target, AbsItem source)
+    {
+        for (int i = 0; i < 100 && target.Get<int>("CURRENT_HP") > 0; i++)
+            SingletonScript<GameManager>.Instance.Attack(target.gameObject, source.gameObject, new AbsShooterHit { gameObject = target.gameObject, point = target.transform.position });
+    }
+
+    /// <summary>An enemy vehicle's prefab (drone if c.type is "Uav"): turret with its gun, hull mesh, tag anchor, rotor animation.</summary>
+    public static void Vehicle(GameObject t, Jalrinor.Excel.CharacterInfo c)
+    {
+        Scenes.Go("UITag", t);
+        t.AddComponent<Animation>();
+        t.AddComponent<CombatantAnimation>();
+        t.AddComponent<NavMeshAgent>();
+        t.AddComponent<MeshRenderer>();
+        var car = (AICarrierController)t.AddComponent(c.type == "Uav" ? typeof(AIUavController) : typeof(AICarrierController));
+        t.AddComponent<AISoldierBehaviorTree>();
+        car.weaponTrans = Scenes.Go("turret", t).transform;
+        car.weapon = Scenes.Go("gun", car.weaponTrans.gameObject).AddComponent<AbsGun>();
+        car.weapon.firePosition = Scenes.Go("fire", car.weapon.gameObject);
+        car.weapon.weaponInfo = ShooterData.Instance.GetWeaponInfo(c.weapon1);
+        car.weapons.Add(car.weapon);
+        car.characterInfo = c.DeepClone();
+        if (car is AIUavController) ((AIUavController)car).uavAnimation = Scenes.Go("rotor", Scenes.Go("body", t, typeof(MeshRenderer))).AddComponent<Animation>();
+    }
+}
