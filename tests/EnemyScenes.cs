@@ -32,6 +32,13 @@ public static class EnemyScenes
         if (damage.GetComponent<TweenAlpha>() == null) { damage.AddComponent<TweenStretchRelative>(); damage.AddComponent<TweenAlpha>(); }
     }
 
+    /// <summary>Runs frames until done holds, at most max of them; tells whether it holds.</summary>
+    public static bool Until(System.Func<bool> done, int max)
+    {
+        for (int i = 0; i < max && !done(); i++) PlayerLoop.RunFrame(1f / 30f);
+        return done();
+    }
+
     /// <summary>source shoots target until it dies.</summary>
     public static void Kill(AbsItem target, AbsItem source)
     {

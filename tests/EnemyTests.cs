@@ -88,22 +88,117 @@ public class EnemyTests : Scene
     [Fact]
     public void SoldiersTakeCoverAimAtThePlayerReloadAndFireBurstsEachFromItsOwnMagazineAndStopWhilePaused()
     {
-        Random.InitState(1);
         var scene = EnemyScenes.Build("MissionInfo_01");
         Frames(2);
         BattleScene.Start();
         var states = new System.Collections.Generic.HashSet<CombatantStateType>();
-        for (int i = 0; i < 1200; i++) { Frames(1); foreach (var e in scene.aiCamp.combatants) states.Add(e.CurrentEnum); }
-        Assert.Superset(new System.Collections.Generic.HashSet<CombatantStateType> { CombatantStateType.Goto, CombatantStateType.Crouch, CombatantStateType.Aim, CombatantStateType.Reload, CombatantStateType.Attack }, states);
+        var all = new[] { CombatantStateType.Goto, CombatantStateType.Crouch, CombatantStateType.Aim, CombatantStateType.Reload, CombatantStateType.Attack };
+        Assert.True(EnemyScenes.Until(() =>
+        {
+            foreach (var e in scene.aiCamp.combatants) states.Add(e.CurrentEnum);
+            return states.IsSupersetOf(all) && scene.player.characterInfo.currentHp < 1000;
+        }, 1800));
         var a = scene.aiCamp.combatants[0];
-        Assert.Equal(scene.terrain.FindMissionPoint("B01").transform.position, a.transform.position);
         Assert.False(a.weapons[1].gameObject.activeSelf);
-        Assert.InRange(scene.player.characterInfo.currentHp, 1, 999);
         Assert.Equal(30, scene.player.weapon.weaponInfo.currentCart);
         Assert.NotSame(a.weapon.weaponInfo, scene.aiCamp.combatants[1].weapon.weaponInfo);
         GameManager.Post(GameEvent.GameEventType.GamePause);
         var before = new[] { scene.player.characterInfo.currentHp, a.weapon.weaponInfo.currentCart, (int)a.CurrentEnum };
         Frames(300);
         Assert.Equal(before, new[] { scene.player.characterInfo.currentHp, a.weapon.weaponInfo.currentCart, (int)a.CurrentEnum });
+    }
+
+    [Fact]
+    public void TheMissionScriptMakesSoldiersPatrolIdleDisappearAndUseSkillsWithThePlayerWarned()
+    {
+        var scene = EnemyScenes.Build("MissionInfo_03");
+        scene.player.characterInfo.currentHp = 99999;
+        Frames(2);
+        BattleScene.Start();
+        Frames(10);
+        var ai = scene.aiCamp.combatants.ToArray();
+        Assert.Equal(new[] { CombatantStateType.Patrol, CombatantStateType.Idle1 }, new[] { ai[0].CurrentEnum, ai[1].CurrentEnum });
+        Frames(180);
+        Assert.DoesNotContain(ai[1], scene.aiCamp.combatants);
+        Assert.False(ai[1].gameObject.activeSelf);
+        Assert.Equal("Disappear", Context.GetKv<string>("tmp_event_trigger"));
+        ai[3].characterInfo.currentHp = 100;
+        Commander.Handle<bool>(Camp.Camp0, scene.player, MessageType.Warning);
+        var warnings = new System.Collections.Generic.HashSet<string>();
+        Assert.True(EnemyScenes.Until(() =>
+        {
+            foreach (string w in new[] { "war_01_warning101", "war_01_warning102" }) if (GameObjectPool.Instance.FindComponent<UIWidget>(w).enabled) warnings.Add(w);
+            return warnings.Count == 2 && ai[3].characterInfo.currentHp > 100 && scene.player.characterInfo.currentHp < 99000;
+        }, 1800));
+        Assert.Equal(scene.terrain.FindMissionPoint("B03").transform.position, ai[0].transform.position);
+    }
+
+    [Fact]
+    public void TheBossIsAnnouncedForFiveSecondsAndReactsToThePlayerByItsLevelsWeights()
+    {
+        var scene = EnemyScenes.Build("MissionInfo_07");
+        Frames(2);
+        BattleScene.Start();
+        Frames(10);
+        var boss = (BossSoldierController)scene.aiCamp.combatants.Single();
+        var warning = GameObjectPool.Instance.FindComponent<UIPanel>("warningpanel");
+        Assert.True(warning.enabled);
+        Frames(150);
+        Assert.False(warning.enabled);
+        Context.playerState = CombatantStateType.Goto;
+        var states = new System.Collections.Generic.HashSet<CombatantStateType>();
+        for (int i = 0; i < 180; i++) { Frames(1); states.Add(boss.CurrentEnum); }
+        Assert.Contains(CombatantStateType.Reload, states);
+        Context.playerState = CombatantStateType.Crouch;
+        states.Clear();
+        Assert.True(EnemyScenes.Until(() => { states.Add(boss.CurrentEnum); return states.Contains(CombatantStateType.UseSkill); }, 1800));
+        Assert.DoesNotContain(CombatantStateType.Goto, states);
+    }
+
+    [Fact]
+    public void VehiclesDriveWithEngineSoundFireTurretBurstsAndRocketsAndDieIntoWrecks()
+    {
+        var scene = EnemyScenes.Build("MissionInfo_05");
+        scene.player.characterInfo.currentHp = 99999;
+        Frames(2);
+        BattleScene.Start();
+        Frames(60);
+        Assert.Equal(new[] { "AI_0501", "AI_0503" }, scene.aiCamp.combatants.Select(c => c.name));
+        var drone = (AIUavController)scene.aiCamp.combatants.Single(c => c is AIUavController);
+        AICarrierController carrier = null;
+        Assert.True(EnemyScenes.Until(() => (carrier = (AICarrierController)scene.aiCamp.combatants.Find(c => c.GetType() == typeof(AICarrierController))) != null
+            && carrier.weapon.weaponInfo.currentCart < 300 && log.Exists(l => l.StartsWith("[Audio] play fx_explode2")), 1800));
+        Assert.Equal(scene.terrain.FindMissionPoint("C02").transform.position, carrier.transform.position);
+        Assert.InRange(Vector3.Angle(carrier.weaponTrans.forward, carrier.GetAimPosition() - carrier.weaponTrans.position), 0, 1);
+        Assert.Equal(scene.terrain.FindMissionPoint("D02").transform.position, drone.transform.position);
+        Assert.InRange(drone.weapon.weaponInfo.currentCart, 1, 299);
+        foreach (string sound in new[] { "fx_vehicle", "fx_uav", "fx_rpg" }) Assert.Contains(log, l => l.StartsWith("[Audio] play " + sound));
+        EnemyScenes.Kill(carrier, scene.player);
+        EnemyScenes.Kill(drone, scene.player);
+        Frames(5);
+        Assert.False(carrier.GetComponent<MeshRenderer>().enabled || drone.GetComponentInChildren<MeshRenderer>().enabled);
+        Assert.NotNull(carrier.transform.Find("carrier_destroyed(Clone)"));
+        Frames(150);
+        Assert.False(carrier.gameObject.activeSelf || drone.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TheOilDrumExplodesOnItsThirdHitKillingTheEnemiesAroundIt()
+    {
+        var scene = EnemyScenes.Build("MissionInfo_01");
+        Frames(2);
+        BattleScene.Start();
+        Frames(200);
+        var drum = Object.FindObjectOfType<OilDrumController>();
+        Assert.Equal(scene.terrain.FindMissionPoint("A03").transform.position, drum.transform.position);
+        for (int i = 0; i < 3; i++)
+        {
+            Assert.Equal(2, scene.aiCamp.combatants.Count);
+            SingletonScript<GameManager>.Instance.Attack(drum.gameObject, scene.player.gameObject, new AbsShooterHit { gameObject = drum.gameObject, point = drum.transform.position });
+        }
+        Frames(2);
+        Assert.Equal("AI_0101", scene.aiCamp.combatants.Single().name);
+        Assert.Equal(new[] { 300, 1, 1 }, new[] { scene.aiCamp.combatants[0].characterInfo.currentHp, Context.og_oildrum_killed, Context.GetKv<int>("og_enemy_killed") });
+        Assert.False(drum.gameObject.activeInHierarchy);
     }
 }

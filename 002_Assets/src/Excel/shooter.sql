@@ -41,9 +41,9 @@ INSERT INTO WeaponInfo (ID, name, icon_id, type, power_init, power_up_percent, d
 CREATE TABLE SkillInfo (ID TEXT PRIMARY KEY, name TEXT, tag TEXT, icon TEXT, num REAL, cold REAL);
 INSERT INTO SkillInfo VALUES
 ('SkillInfo_01', 'Medkit heals half of the HP', 'HealSkill', 'UI/All0.skill_01', 0.5, 10),
-('SkillInfo_02', 'Grenade blasts a group', 'GrenadeSkill', 'UI/All0.skill_02', 150, 8),
-('SkillInfo_03', 'Bomber strikes from the air', 'BomberSkill', 'UI/All0.skill_03', 300, 20),
-('SkillInfo_04', 'Rocket launcher', 'RpgSkill', 'UI/All0.skill_04', 200, 15);
+('SkillInfo_02', 'Grenade blasts a group', 'GrenadeSkill', 'UI/All0.skill_02', 1.5, 8),
+('SkillInfo_03', 'Bomber strikes from the air', 'BomberSkill', 'UI/All0.skill_03', 3, 20),
+('SkillInfo_04', 'Rocket launcher', 'RpgSkill', 'UI/All0.skill_04', 2, 15);
 
 CREATE TABLE RewardInfo (reward_key TEXT, ItemInfo_ID TEXT, name TEXT, min INTEGER, max INTEGER, weight INTEGER, sample INTEGER);
 INSERT INTO RewardInfo VALUES
@@ -126,7 +126,7 @@ INSERT INTO CharacterInfo VALUES
 ('Character_01', 'Rifleman', 'UI/All0.head_01', 'Soldier', 'Prefabs/Enemy/soldier_01', 300, 20, 100, 10, 20, 1, 0.5, 'WeaponInfo_01', 'WeaponInfo_02', '', '', '', 'none'),
 ('Character_02', 'Grenadier', 'UI/All0.head_02', 'Soldier', 'Prefabs/Enemy/soldier_02', 400, 25, 140, 15, 30, 2, 0.7, 'WeaponInfo_03', 'WeaponInfo_02', 'SkillInfo_02', 'SkillInfo_04', '', 'mask_01'),
 ('Character_03', 'Medic', 'UI/All0.head_03', 'Soldier', 'Prefabs/Enemy/soldier_03', 350, 15, 90, 12, 25, 2, 0.4, 'WeaponInfo_01', 'WeaponInfo_02', 'SkillInfo_01', '', '', 'none'),
-('Character_04', 'Oil Drum', 'UI/All0.oil_01', 'OilDrum', 'oil', 50, 200, 0, 0, 0, 1, 0, '', '', '', '', '', 'none'),
+('Character_04', 'Oil Drum', 'UI/All0.oil_01', 'OilDrum', 'oil', 50, 200, 300, 0, 0, 1, 0, '', '', '', '', '', 'none'),
 ('Character_05', 'Hostage', 'UI/All0.head_05', 'Hostage', 'Prefabs/Enemy/hostage_01', 100, 0, 0, 0, 0, 1, 0, '', '', '', '', '', 'none'),
 ('Character_06', 'Commander', 'UI/All0.head_06', 'Boss', 'Prefabs/Enemy/boss_01', 2000, 40, 300, 100, 200, 30, 0.9, 'WeaponInfo_05', 'WeaponInfo_02', 'SkillInfo_02', 'SkillInfo_04', 'SkillInfo_01', 'none'),
 ('Character_07', 'Sapper', 'UI/All0.head_07', 'TNT', 'Prefabs/Enemy/sapper_01', 200, 0, 50, 20, 30, 2, 0.5, '', '', '', '', '', 'none'),
@@ -143,14 +143,14 @@ INSERT INTO AIInfo VALUES
 ('AI_0202', 'MissionInfo_02', 'Character_03', '1.0', 'A02', '', '', '2:B02,w2:HealSkill'),
 ('AI_0203', 'MissionInfo_02', 'Character_05', '1.0', 'A05', '', 'Hostage', '1:B05'),
 ('AI_0204', 'MissionInfo_02', 'Character_02', '2.0', 'A04', 'group_1_killed:2', '', '1:B03,w3:GrenadeSkill,w6:Disappear'),
-('AI_0301', 'MissionInfo_03', 'Character_02', '1.0', 'A01', '', '', '1:B01,6:GrenadeSkill,12:RpgSkill'),
-('AI_0302', 'MissionInfo_03', 'Character_03', '1.0', 'A02', '', '', '1:B02,6:HealSkill'),
-('AI_0303', 'MissionInfo_03', 'Character_01', '1.0', 'A03', '', '', '0:Patrol,w1:B03'),
-('AI_0304', 'MissionInfo_03', 'Character_01', '1.0', 'A04', '', '', '0:Idle,4:Disappear'),
+('AI_0301', 'MissionInfo_03', 'Character_01', '1.0', 'A03', '', '', '0:Patrol,w1:B03'),
+('AI_0302', 'MissionInfo_03', 'Character_01', '1.0', 'A04', '', '', '0:Idle,4:Disappear'),
+('AI_0303', 'MissionInfo_03', 'Character_02', '1.0', 'A01', '', '', '1:B01,10:GrenadeSkill,16:RpgSkill'),
+('AI_0304', 'MissionInfo_03', 'Character_03', '1.0', 'A02', '', '', '1:B02,10:HealSkill'),
 ('AI_0401', 'MissionInfo_04', 'Character_01', '1.0', 'A01', '', 'Target', '1:B01'),
 ('AI_0402', 'MissionInfo_04', 'Character_07', '1.0', 'A02', '', 'TNT', '1:B02,3:TNT'),
 ('AI_0501', 'MissionInfo_05', 'Character_01', '1.0', 'A01', '', '', '1:B01,3:Gen'),
-('AI_0502', 'MissionInfo_05', 'Character_08', '2.0', 'C01', 'carrier_gen:Character_01', '', '1:C02,4:Patrol'),
+('AI_0502', 'MissionInfo_05', 'Character_08', '2.0', 'C01', 'carrier_gen:Character_01', '', '1:C02,8:RpgSkill'),
 ('AI_0503', 'MissionInfo_05', 'Character_09', '2.0', 'D01', '', '', '1:D02'),
 ('AI_0701', 'MissionInfo_07', 'Character_06', '1.0', 'A01', '', '', '0:Boss,1:B01'),
 ('AI_Pvp01', 'MissionInfo_Pvp', 'Character_01', '1.0', 'A01', '', '', '1:B01');

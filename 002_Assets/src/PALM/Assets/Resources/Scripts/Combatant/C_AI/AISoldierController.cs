@@ -883,6 +883,7 @@ public class AISoldierController : AbsSoldierController, IAIInfo
 							CurrentBlindage.OnLeave(this);
 							CurrentBlindage = null;
 						}
+						onItemEvent(this, CombatantStateType.Disappear);
 						recycleItem.Release();
 						return;
 					case "Patrol":
