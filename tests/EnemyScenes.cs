@@ -20,13 +20,17 @@ public static class EnemyScenes
         return scene;
     }
 
-    /// <summary>The HUD parts the enemies' side finds: hit crosshair, blood and its arrows, warnings, damage label tweens; the camera's blur.</summary>
+    /// <summary>The HUD parts the enemies' side finds: hit crosshair, blood and its arrows, warnings, damage label tweens; the camera's blur; the tags' scan and countdown bars hidden.</summary>
     static void Hud(GameObject ui)
     {
         foreach (string name in new[] { "crosshair_hitted", "blood", "bloodarrow_01", "bloodarrow_02", "bloodarrow_03", "bloodarrow_04" })
             Scenes.Go(name, ui, typeof(UISprite), typeof(TweenStretchRelative), typeof(TweenAlpha));
         foreach (string name in new[] { "war_01_warning101", "war_01_warning102" }) Scenes.Go(name, ui, typeof(UISprite), typeof(TweenColor)).GetComponent<UISprite>().enabled = false;
         GameObjectPool.Instance.Find("PlayerCamera").AddComponent<BlurEffectWrapper>();
+        foreach (string panel in new[] { "enemy_info_01panel", "enemy_info_02panel" })
+            foreach (UIWidget hidden in GameObjectPool.Instance.Find(panel).GetComponentsInChildren<UIWidget>())
+                if (hidden.name.StartsWith("scanning") || hidden.name.StartsWith("load")) hidden.enabled = false;
+        foreach (TweenProgress scan in ui.GetComponentsInChildren<TweenProgress>()) scan.enabled = false;
         Scenes.Go("warningpanel", ui, typeof(UIPanel), typeof(TweenAlpha));
         GameObject damage = GameObjectPool.Instance.Find("damage");
         if (damage.GetComponent<TweenAlpha>() == null) { damage.AddComponent<TweenStretchRelative>(); damage.AddComponent<TweenAlpha>(); }
@@ -63,5 +67,27 @@ public static class EnemyScenes
         car.weapons.Add(car.weapon);
         car.characterInfo = c.DeepClone();
         if (car is AIUavController) ((AIUavController)car).uavAnimation = Scenes.Go("rotor", Scenes.Go("body", t, typeof(MeshRenderer))).AddComponent<Animation>();
+    }
+
+    /// <summary>A teammate placed in the level (its prefab's gun and character) with its group's cover at position.</summary>
+    public static TeammateSoldierController Teammate(BattleScene scene, Vector3 position)
+    {
+        var group = Scenes.Add<TeammateBlindageGroup>("TeammateBlindageGroup", scene.root);
+        group.defaultBlindage = BattleScene.Cover("teammate_cover", group.gameObject, position, 0);
+        var go = Scenes.Go("Teammate", scene.root);
+        go.SetActive(false);
+        var mate = (TeammateSoldierController)BattleScene.Soldier(go, typeof(TeammateSoldierController), typeof(TeammateBehaviorTree), typeof(LookAt), typeof(DummyLookAt));
+        Transform hand = mate.rightInfo.handTrans;
+        var dummy = mate.GetComponent<DummyLookAt>();
+        dummy.parentTrans = hand.parent;
+        dummy.childTrans = hand;
+        dummy.enabled = mate.GetComponent<LookAt>().enabled = false;
+        mate.weapon = Scenes.Go("gun", hand.gameObject).AddComponent<AbsGun>();
+        mate.weapon.firePosition = Scenes.Go("fire", mate.weapon.gameObject);
+        mate.weapon.SetWeaponInfo(ShooterData.Instance.GetWeaponInfo("WeaponInfo_01"));
+        mate.weapon.weaponInfo.currentCart = 30;
+        mate.characterInfo.rage = 1;
+        go.SetActive(true);
+        return mate;
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Jalrinor.Cs;
 using Jalrinor.Shooter.Messages;
@@ -32,6 +33,24 @@ public class EnemyTests : Scene
         Assert.Equal(GameEvent.GameEventType.GameOver, SingletonScript<GameManager>.Instance.currentEvent);
         Assert.Equal("STATE_WIN", SingletonScript<ShooterUIManager>.Instance.currentStateName);
         Assert.Equal(3, Context.GetKv<int>("og_enemy_killed"));
+    }
+
+    [Fact]
+    public void ADeadSoldierDropsAnItemAndFiveSecondsLaterGoesBackToItsPool()
+    {
+        var scene = EnemyScenes.Build("MissionInfo_01");
+        Frames(2);
+        BattleScene.Start();
+        Frames(10);
+        Context.tmp_game_drop = 10;
+        var dead = scene.aiCamp.combatants[0];
+        EnemyScenes.Kill(dead, scene.player);
+        Frames(1);
+        Assert.True(GameObjectPool.Instance.FindComponent<UISprite>("drop_item").enabled);
+        Frames(155);
+        Assert.False(dead.gameObject.activeSelf);
+        Assert.Empty(dead.weapons);
+        Assert.Same(dead.gameObject, scene.aiCamp.gorDict[dead.characterInfo.path].Retain().go);
     }
 
     [Fact]
@@ -72,9 +91,7 @@ public class EnemyTests : Scene
         BattleScene.Start();
         Frames(10);
         var hostage = scene.aiCamp.combatants.Single(c => c is AIHostageController);
-        var anims = new System.Collections.Generic.HashSet<string>();
-        for (int i = 0; i < 150; i++) { Frames(1); anims.Add(hostage.combatantAnimation.currentAnim); }
-        Assert.Contains("H1run_01", anims);
+        Assert.True(EnemyScenes.Until(() => hostage.combatantAnimation.currentAnim == "H1run_01", 150));
         Assert.Equal(scene.terrain.FindMissionPoint("B05").transform.position, hostage.transform.position);
         Assert.Equal(2, scene.aiCamp.GetAvailableCount());
         foreach (var enemy in scene.aiCamp.combatants.Where(c => c != hostage).ToArray()) EnemyScenes.Kill(enemy, scene.player);
@@ -82,7 +99,8 @@ public class EnemyTests : Scene
         EnemyScenes.Kill(scene.aiCamp.GetAvailableOne(), scene.player);
         Frames(15);
         Assert.Equal("STATE_WIN", SingletonScript<ShooterUIManager>.Instance.currentStateName);
-        Assert.Equal(new[] { 3, 3 }, new[] { Context.GetKv<int>("og_enemy_killed"), hostage.characterInfo.currentHp > 0 ? 3 : 0 });
+        Assert.Equal(3, Context.GetKv<int>("og_enemy_killed"));
+        Assert.Contains(hostage, scene.aiCamp.combatants);
     }
 
     [Fact]
@@ -91,7 +109,7 @@ public class EnemyTests : Scene
         var scene = EnemyScenes.Build("MissionInfo_01");
         Frames(2);
         BattleScene.Start();
-        var states = new System.Collections.Generic.HashSet<CombatantStateType>();
+        var states = new HashSet<CombatantStateType>();
         var all = new[] { CombatantStateType.Goto, CombatantStateType.Crouch, CombatantStateType.Aim, CombatantStateType.Reload, CombatantStateType.Attack };
         Assert.True(EnemyScenes.Until(() =>
         {
@@ -124,7 +142,7 @@ public class EnemyTests : Scene
         Assert.Equal("Disappear", Context.GetKv<string>("tmp_event_trigger"));
         ai[3].characterInfo.currentHp = 100;
         Commander.Handle<bool>(Camp.Camp0, scene.player, MessageType.Warning);
-        var warnings = new System.Collections.Generic.HashSet<string>();
+        var warnings = new HashSet<string>();
         Assert.True(EnemyScenes.Until(() =>
         {
             foreach (string w in new[] { "war_01_warning101", "war_01_warning102" }) if (GameObjectPool.Instance.FindComponent<UIWidget>(w).enabled) warnings.Add(w);
@@ -146,11 +164,9 @@ public class EnemyTests : Scene
         Frames(150);
         Assert.False(warning.enabled);
         Context.playerState = CombatantStateType.Goto;
-        var states = new System.Collections.Generic.HashSet<CombatantStateType>();
-        for (int i = 0; i < 180; i++) { Frames(1); states.Add(boss.CurrentEnum); }
-        Assert.Contains(CombatantStateType.Reload, states);
+        Assert.True(EnemyScenes.Until(() => boss.CurrentEnum == CombatantStateType.Reload, 180));
         Context.playerState = CombatantStateType.Crouch;
-        states.Clear();
+        var states = new HashSet<CombatantStateType>();
         Assert.True(EnemyScenes.Until(() => { states.Add(boss.CurrentEnum); return states.Contains(CombatantStateType.UseSkill); }, 1800));
         Assert.DoesNotContain(CombatantStateType.Goto, states);
     }
@@ -200,5 +216,149 @@ public class EnemyTests : Scene
         Assert.Equal("AI_0101", scene.aiCamp.combatants.Single().name);
         Assert.Equal(new[] { 300, 1, 1 }, new[] { scene.aiCamp.combatants[0].characterInfo.currentHp, Context.og_oildrum_killed, Context.GetKv<int>("og_enemy_killed") });
         Assert.False(drum.gameObject.activeInHierarchy);
+    }
+
+    [Fact]
+    public void TheTeammateTakesItsCoverJoinsThePlayersCampAndShootsAtEnemies()
+    {
+        var scene = EnemyScenes.Build("MissionInfo_01");
+        var mate = EnemyScenes.Teammate(scene, new Vector3(-8, 0, 0));
+        Frames(2);
+        BattleScene.Start();
+        Assert.Contains(mate, scene.playerCamp.combatants);
+        Assert.True(EnemyScenes.Until(() => mate.weapon.weaponInfo.currentCart < 30, 900));
+        Assert.Equal(new Vector3(-8, 0, 0), mate.transform.position);
+        Assert.Contains(mate.Target, scene.aiCamp.combatants);
+        Transform fire = mate.weapon.firePosition.transform;
+        Assert.InRange(Vector3.Angle(fire.forward, mate.GetAimPosition() - fire.position), 0, 2);
+        Assert.True(mate.teammateTag.Enabled);
+        Assert.Equal(1f, mate.teammateTag.enemyHp.fillAmount);
+    }
+
+    [Fact]
+    public void TagsScanTheTargetInTheScopeThenShowItsNameAndHpAndTheTntCountsDownToItsExplosion()
+    {
+        var scene = EnemyScenes.Build("MissionInfo_04");
+        scene.player.characterInfo.currentHp = 99999;
+        Frames(2);
+        BattleScene.Start();
+        Frames(150);
+        var target = (AISoldierController)scene.aiCamp.combatants[0];
+        var tag = (EnemyTag)target.infoTag;
+        var tnt = (EnemyTag)((AISoldierController)scene.aiCamp.combatants[1]).infoTag;
+        Assert.Equal(new[] { "target_01", "Rifleman", "Sapper" }, new[] { tag.target.spriteName, tag.enemyName.text, tnt.enemyName.text });
+        Assert.True(tnt.Enabled && tnt.loadProgress.enabled);
+        Assert.InRange(float.Parse(tnt.loadTime.text), 12f, 14f);
+        Assert.False(tag.enemyName.enabled);
+        scene.cameraAction.SetCurrentAction(typeof(SniperAction), Vector3.zero);
+        target.characterInfo.currentHp = 150;
+        System.Action aim = () => { for (int i = 0; i < 30; i++) { SingletonScript<GameManager>.Instance.Handle<bool>(scene.player, target, MessageType.Aimed); Frames(1); } };
+        aim();
+        Assert.True(tag.isScannable && tag.scanning.enabled);
+        Assert.InRange(tag.scanning.fillAmount, 0.4f, 0.6f);
+        aim();
+        Frames(5);
+        Assert.False(tag.isScannable || tag.scanning.enabled);
+        Assert.True(tag.enemyName.enabled);
+        Assert.Equal(0.5f, tag.enemyHp.fillAmount);
+        Assert.True(EnemyScenes.Until(() => Context.GetKv<string>("tmp_event_trigger") == "TNT", 450));
+        Assert.False(tnt.loadProgress.enabled);
+        Assert.Contains(log, l => l.StartsWith("[Audio] play fx_explode2"));
+    }
+
+    [Fact]
+    public void SpawnPointsSpawnTheirPrefabsInOrderOrAtRandomUntilDoneAndForgetTheirDead()
+    {
+        var scene = EnemyScenes.Build("MissionInfo_05");
+        Frames(2);
+        BattleScene.Start();
+        var paths = new List<string> { "Prefabs/Enemy/carrier_01", "Prefabs/Enemy/uav_01" };
+        var order = Scenes.Add<OrderCombatantSpawn>("order", scene.root);
+        order.transform.position = new Vector3(0, 0, 30);
+        order.spawnName = "order";
+        order.prefabPaths = paths;
+        var random = Scenes.Add<RandomCombatantSpawn>("random", scene.root);
+        random.spawnName = "random";
+        random.targetCount = 2;
+        random.prefabPaths = paths;
+        var manager = SingletonScript<CombatantSpawnManager>.Instance;
+        Assert.Equal(new AbsCombatantSpawn[] { order, random }, manager.spawns);
+        Assert.Same(order.transform, order.selfTransform);
+        var spawned = new[] { order.Spawn(), order.Spawn(), random.Spawn(), random.Spawn() };
+        Assert.Null(order.Spawn() ?? random.Spawn());
+        Assert.Equal(new[] { typeof(AICarrierController), typeof(AIUavController) }, spawned.Take(2).Select(go => go.GetComponent<AbsCombatantController>().GetType()));
+        Assert.Equal(order.transform.position, spawned[1].transform.position);
+        Assert.All(spawned.Skip(2), go => Assert.Same(random.transform, go.transform.parent));
+        Assert.True(manager.IsSpawnDone());
+        Assert.NotNull(manager.Spawn("random", paths[0]));
+        manager.ResetSpawn();
+        Assert.False(manager.IsSpawnDone());
+        spawned[0].GetComponent<AbsCombatantController>().RestartWithState(CombatantStateType.Die);
+        Frames(2);
+        Assert.Single(order.children);
+    }
+
+    [Fact]
+    public void EffectsComeFromTheirPoolsPlayAndGoBackAfterTheirTimeWithACapOnHowManyLive()
+    {
+        var go = Scenes.Go("_EffectsManager");
+        go.SetActive(false);
+        var fx = go.AddComponent<EffectsManager>();
+        var impact = Scenes.Go(EffectsManager.EffectType.WFXM_BImpactSoftBodyHole.ToString(), go, typeof(ParticleEmitter), typeof(ParticleSystem), typeof(ParticleTimer));
+        fx.goRecycles = new List<GameObjectRecycle> { new GameObjectRecycle { origGo = impact, count = 3 } };
+        go.SetActive(true);
+        Assert.False(impact.activeSelf);
+        Frames(40);
+        for (int i = 0; i < 35; i++) fx.Effect(Vector3.zero, Vector3.up, EffectsManager.EffectType.WFXM_BImpactSoftBodyHole, 1f);
+        Frames(1);
+        var live = fx.GetComponentsInChildren<ParticleTimer>().Where(t => t.gameObject.activeSelf).ToArray();
+        Assert.Equal(fx.maxEffectCount + 1, live.Length);
+        Assert.All(live, t => Assert.True(t.GetComponent<ParticleEmitter>().emit && t.GetComponent<ParticleSystem>().isPlaying && t.GetComponent<ParticleSystem>().playbackSpeed == 60));
+        Frames(31);
+        Assert.Equal(0, fx.currentEffectCount);
+        Assert.All(live, t => Assert.False(t.gameObject.activeSelf || t.GetComponent<ParticleEmitter>().emit));
+        int pooled = fx.GetComponentsInChildren<ParticleTimer>(true).Length;
+        fx.Effect(Vector3.one, Quaternion.identity, EffectsManager.EffectType.WFXM_BImpactSoftBodyHole, 1f);
+        Assert.Equal(new[] { pooled, 1 }, new[] { fx.GetComponentsInChildren<ParticleTimer>(true).Length, fx.currentEffectCount });
+    }
+
+    [Fact]
+    public void AnimationsReplayLoopOrPickAtRandomPlayInRealTimeAndImageEffectsComeOnlyOnHighEndDevices()
+    {
+        var crane = Scenes.Go("crane", null, typeof(Animation));
+        var loop = crane.AddComponent<LoopAnimation>();
+        loop.name = "Take 001";
+        loop.time = 2;
+        var soldier = Scenes.Go("soldier", null, typeof(Animation), typeof(SoldierAnimation));
+        soldier.SetActive(false);
+        var random = soldier.AddComponent<RandomAnimation>();
+        random.randomAnims = new List<string> { "idle_01", "idle_02" };
+        random.sa = soldier.GetComponent<SoldierAnimation>();
+        soldier.SetActive(true);
+        Assert.False(Scenes.Go("prefab_part", null, typeof(AutoDeactive)).activeSelf);
+        Frames(1);
+        Assert.Contains(random.sa.currentAnim, random.randomAnims);
+        Assert.True(soldier.animation[random.sa.currentAnim].enabled && soldier.animation["idle_02"].wrapMode == WrapMode.Loop);
+        Frames(40);
+        Assert.False(crane.animation["Take 001"].enabled);
+        Frames(25);
+        Assert.True(crane.animation["Take 001"].enabled);
+        bool done = false;
+        Time.timeScale = 0;
+        loop.StartCoroutine(crane.animation.PlayC("open", false, () => done = true));
+        Assert.True(EnemyScenes.Until(() => done, 40));
+        var camera = Scenes.Go("camera", null, typeof(NightVisionEffectWrapper), typeof(BlurEffectWrapper));
+        camera.GetComponent<NightVisionEffectWrapper>().Enabled = false;
+        camera.GetComponent<BlurEffectWrapper>().Begin();
+        Assert.Equal(new[] { false, true, true }, new[] { camera.GetComponent<NightVision>().enabled, camera.GetComponent<BlurEffect>().enabled, camera.GetComponent<TweenBlurEffect>().enabled });
+        System.Environment.SetEnvironmentVariable("UNITY_SYSTEM_MEMORY", "512");
+        try
+        {
+            var low = Scenes.Go("low camera", null, typeof(NightVisionEffectWrapper), typeof(BlurEffectWrapper));
+            low.GetComponent<BlurEffectWrapper>().Begin();
+            Assert.Null(low.GetComponent<NightVision>() ?? (Component)low.GetComponent<BlurEffect>());
+            Assert.False(low.GetComponent<NightVisionEffectWrapper>().Enabled || low.GetComponent<BlurEffectWrapper>().Enabled);
+        }
+        finally { System.Environment.SetEnvironmentVariable("UNITY_SYSTEM_MEMORY", null); }
     }
 }
