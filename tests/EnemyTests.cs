@@ -124,6 +124,8 @@ public class EnemyTests : Scene
         var before = new[] { scene.player.characterInfo.currentHp, a.weapon.weaponInfo.currentCart, (int)a.CurrentEnum };
         Frames(300);
         Assert.Equal(before, new[] { scene.player.characterInfo.currentHp, a.weapon.weaponInfo.currentCart, (int)a.CurrentEnum });
+        a.blindage.Destroy(default(BlindageType));
+        Assert.Null(a.blindage);
     }
 
     [Fact]
