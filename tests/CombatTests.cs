@@ -176,14 +176,14 @@ public class CombatTests : Scene
         Assert.InRange(player.messageTickers.CountDownPercent(MessageType.UseSkill1), 0.001f, 0.05f);
         UICamera.Click(GameObjectPool.Instance.Find("war_01_item_bg_02"));
         Frames(90);
-        Assert.Equal(300 - 150 * power, enemy.characterInfo.currentHp);
+        Assert.Equal(300 - (int)(1.5f * power), enemy.characterInfo.currentHp);
         Assert.Equal(2, item("SkillInfo_02").count);
         Assert.True(player.messageTickers.CountDownPercent(MessageType.UseSkill2) < 1);
         UICamera.Click(GameObjectPool.Instance.Find("war_01_item_bg_03"));
         Frames(30);
         Assert.Equal(300, other.characterInfo.currentHp);
         Frames(30);
-        Assert.Equal(300 - 300 * power, other.characterInfo.currentHp);
+        Assert.Equal(300 - 3 * power, other.characterInfo.currentHp);
         Assert.Equal(0, item("SkillInfo_03").count);
         Assert.False(player.IsSkillAvailable(2));
     }
@@ -214,7 +214,7 @@ public class CombatTests : Scene
         Assert.Equal(player.rpg, player.weapon);
         Assert.Equal(300, enemy.characterInfo.currentHp);
         Frames(30);
-        Assert.Equal(300 - 200 * player.Get<int>("POWER"), enemy.characterInfo.currentHp);
+        Assert.Equal(300 - 2 * player.Get<int>("POWER"), enemy.characterInfo.currentHp);
         Assert.Equal(0, ShooterData.Instance.GetItemInfo("SkillInfo_04").count);
         Assert.NotEqual(player.rpg, player.weapon);
     }
@@ -335,7 +335,7 @@ public class CombatTests : Scene
         Assert.True(grenade.transform.position.y > 5 && enemy.characterInfo.currentHp == 300);
         Frames(35);
         Assert.True(grenade == null);
-        Assert.Equal(300 - 150 * power, enemy.characterInfo.currentHp);
+        Assert.Equal(300 - (int)(1.5f * power), enemy.characterInfo.currentHp);
         Assert.True(((IdleAction)scene.cameraAction.currentAction).shakeTime > 0);
         var rpg = Scenes.Add<RpgItem>("rpg");
         var smoke = Scenes.Add<ParticleEmitter>("smoke", rpg.gameObject);
@@ -349,7 +349,7 @@ public class CombatTests : Scene
         Assert.True(smoke.emit && smoke.transform.position == rpg.transform.position && rpg.transform.position.y < 1);
         Frames(30);
         Assert.True(rpg == null);
-        Assert.Equal(300 - 200 * power, other.characterInfo.currentHp);
+        Assert.Equal(300 - 2 * power, other.characterInfo.currentHp);
     }
 
     [Fact]
