@@ -17,6 +17,7 @@ public abstract class Scene : IDisposable
     protected Scene()
     {
         PlayerLoop.Reset();
+        UnityEngine.Random.seed = 1;
         Fresh(typeof(Singleton<GameContext>)); Fresh(typeof(Singleton<EventManager>));
         Environment.SetEnvironmentVariable("UNITY_DATA_PATH", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "shooter-tests-" + Guid.NewGuid().ToString("N")));
         onLog = (text, type) => log.Add(text);

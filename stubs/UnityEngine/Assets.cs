@@ -37,6 +37,14 @@ namespace UnityEngine
             PlayerLoop.Post(() => { request.asset = Load(path, type); request.progress = 1f; request.isDone = true; });
             return request;
         }
+        /// <summary>Forgets every placeholder (PlayerLoop.Reset: the next test starts from no assets).</summary>
+        internal static void Clear()
+        {
+            loaded.Clear();
+            if (holder != null) holder.DestroyNow();
+            holder = null;
+        }
+
         /// <summary>Placeholders hold nothing to free: completes at once.</summary>
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true, progress = 1f }; }
 

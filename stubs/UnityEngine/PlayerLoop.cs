@@ -69,11 +69,12 @@ namespace UnityEngine
             try { a(); } catch (Exception e) { Debug.LogException(e); }
         }
 
-        /// <summary>Ends every object, queued call and timer: a fresh, empty scene (tests call it between cases).</summary>
+        /// <summary>Ends every object, asset placeholder, queued call and timer: a fresh, empty scene (tests call it between cases).</summary>
         public static void Reset()
         {
             foreach (GameObject go in GameObject.all.ToArray()) if (go && go.transform.parent == null) go.DestroyNow();
             GameObject.all.Clear();
+            Resources.Clear();
             behaviours.Clear();
             destroyQueue.Clear();
             delayed.Clear();
@@ -85,11 +86,13 @@ namespace UnityEngine
 
     public static partial class Time
     {
-        public static float time { get; private set; }
+        // Kept in double as Unity keeps them, so long runs do not drift.
+        private static double timeD, unscaledTimeD, realtimeD;
+        public static float time { get { return (float)timeD; } }
         public static float deltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
+        public static float unscaledTime { get { return (float)unscaledTimeD; } }
         public static float unscaledDeltaTime { get; private set; }
-        public static float realtimeSinceStartup { get; private set; }
+        public static float realtimeSinceStartup { get { return (float)realtimeD; } }
         public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
         internal static float levelLoadTime;
         public static float smoothDeltaTime { get { return deltaTime; } }
@@ -101,10 +104,10 @@ namespace UnityEngine
         {
             frameCount++;
             unscaledDeltaTime = dt;
-            unscaledTime += dt;
-            realtimeSinceStartup += dt;
+            unscaledTimeD += dt;
+            realtimeD += dt;
             deltaTime = dt * timeScale;
-            time += deltaTime;
+            timeD += deltaTime;
         }
     }
 
