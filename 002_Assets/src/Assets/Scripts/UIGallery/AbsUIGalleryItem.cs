@@ -13,6 +13,3 @@ public abstract class AbsUIGalleryItem : MonoBehaviour
 
 	public abstract Vector2 RelativeSize { get; set; }
 }
-
-// MissionInfoGalleryItem导入的命名空间.
-namespace Jalrinor.Utils { }
