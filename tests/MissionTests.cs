@@ -221,16 +221,20 @@ public class MissionTests : Scene
     }
 
     [Fact]
-    public void LevelUpGrantsItsRewardShowsTheGainsAndItsButtonGoesBackToAskForARating()
+    public void AWinWithEnoughExpLevelsUpGrantsTheRewardAndTheGainsAndItsButtonGoesBackToAskForARating()
     {
         MissionScenes.Battle("MissionInfo_01");
-        GameContext.Instance.player_level = 2;
+        GameContext.Instance.player_exp = 70;
+        GameContext.Instance.player_exp_tmp = 39;
         int gold = ShooterData.Instance.GetItemInfo("item02").count;
-        Frames(5);
+        Frames(70);
         Ui.Next("STATE_WIN");
-        Frames(5);
-        Ui.Next("STATE_LEVELUP");
         Frames(60);
+        Assert.Equal("STATE_LEVELUP", Ui.currentStateName);
+        Assert.Equal(2, GameContext.Instance.player_level);
+        Assert.Equal(1100, GameContext.Instance.player_hp);
+        Assert.Equal(31, ShooterData.Instance.GetEnergyInfo().count_limit);
+        Assert.Equal(new[] { 1, 1, 2, 10 }, new[] { 0, 99, 100, 99999 }.Select(new ShooterLevelUp().GetLevel));
         var adapter = GameObjectPool.Instance.FindComponent<LevelupAdapter>("_UI");
         Assert.Equal("Level 2", adapter.level.text);
         Assert.Equal("+ 800", adapter.rewardCount.text);

@@ -63,6 +63,7 @@ namespace Jalrinor.Excel
         public int count;
         public int hp;
         public int energy;
+        public int exp;
     }
 
     [Serializable]

@@ -73,9 +73,9 @@ INSERT INTO RewardInfo VALUES
 ('package_02_display', 'item02', 'Gold', 5000, 5000, 1, -3), ('package_02_display', 'SkillInfo_03', 'Air Strike', 3, 3, 1, -3),
 ('package_02_display', 'WeaponInfo_04', 'SVD Marksman', 1, 1, 1, -3);
 
-CREATE TABLE Levelup (type TEXT, count INTEGER, hp INTEGER, energy INTEGER);
-INSERT INTO Levelup VALUES ('item02', 500, 1000, 30), ('item02', 800, 1100, 31), ('item01', 5, 1200, 32), ('item02', 1200, 1300, 33),
-('item01', 10, 1400, 34), ('item02', 1600, 1500, 35), ('item01', 15, 1600, 36), ('item02', 2000, 1700, 37), ('item01', 20, 1800, 38), ('item01', 30, 2000, 40);
+CREATE TABLE Levelup (type TEXT, count INTEGER, hp INTEGER, energy INTEGER, exp INTEGER);
+INSERT INTO Levelup VALUES ('item02', 500, 1000, 30, 0), ('item02', 800, 1100, 31, 100), ('item01', 5, 1200, 32, 250), ('item02', 1200, 1300, 33, 450),
+('item01', 10, 1400, 34, 700), ('item02', 1600, 1500, 35, 1000), ('item01', 15, 1600, 36, 1400), ('item02', 2000, 1700, 37, 1900), ('item01', 20, 1800, 38, 2500), ('item01', 30, 2000, 40, 3200);
 
 CREATE TABLE Golds (icon TEXT, count INTEGER, price_dollars REAL);
 INSERT INTO Golds VALUES ('UI/All0.gold_01', 5000, 0.99), ('UI/All0.gold_02', 28000, 4.99), ('UI/All0.gold_03', 60000, 9.99),

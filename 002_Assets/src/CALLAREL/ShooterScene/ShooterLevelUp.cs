@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Jalrinor.Cs;
 using Jalrinor.Excel;
 
@@ -13,6 +15,11 @@ public class ShooterLevelUp : Jalrinor.Games.AbsLevelUp
         {
             base.Level = value;
             Singleton<GameContext>.Instance.player_level = value;
+            Levelup levelup = ShooterData.Instance.GetLevelup();
+            Singleton<GameContext>.Instance.player_hp = levelup.hp;
+            ItemInfo energy = ShooterData.Instance.GetEnergyInfo();
+            energy.count_limit = levelup.energy * (ShooterData.Instance.GetExtraSlot().count > 0 ? 2 : 1);
+            ShooterData.Instance.Update(energy);
         }
     }
 
@@ -34,11 +41,12 @@ public class ShooterLevelUp : Jalrinor.Games.AbsLevelUp
 
     public override int GetLevelExp(int level)
     {
-        return 0;
+        List<Levelup> levelups = ShooterData.Instance.SelectAll<Levelup>();
+        return levelups[Math.Max(1, Math.Min(levelups.Count, level)) - 1].exp;
     }
 
     public override int GetLevel(int exp)
     {
-        return 0;
+        return Math.Max(1, ShooterData.Instance.SelectAll<Levelup>().FindAll(l => l.exp <= exp).Count);
     }
 }
