@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -95,6 +96,45 @@ public class NetTests
         var client = new SocketClient("test", Host, port);
         client.Connect();
         Assert.Equal(NetworkState.ERROR, client.netWorkState);
+    }
+
+    /// <summary>Clients whose socket is closed (as the receive side closes it after the reply) just before a send or receive ends.</summary>
+    static readonly ConcurrentQueue<string> ends = new ConcurrentQueue<string>();
+
+    static void End(Socket socket, Action end)
+    {
+        socket.Close();
+        try { end(); ends.Enqueue("ok"); }
+        catch (Exception e) { ends.Enqueue(e.GetType().Name); }
+    }
+
+    class Closing : SocketClient
+    {
+        public Closing(int port) : base("test", Host, port) { }
+        protected override void OnSend(IAsyncResult r) { End(socket, () => base.OnSend(r)); }
+        protected override void OnRecv(IAsyncResult r) { End(socket, () => base.OnRecv(r)); }
+    }
+
+    class ProtocolClosing : ProtocolSocketClient
+    {
+        public ProtocolClosing(int port) : base("test", Host, port) { }
+        protected override void OnSend(IAsyncResult r) { End(socket, () => base.OnSend(r)); }
+        protected override void OnRecv(IAsyncResult r) { End(socket, () => base.OnRecv(r)); }
+    }
+
+    [Fact]
+    public void SocketClosedBeforeASendOrReceiveEnds_TheCallbacksReturnWithoutThrowing()
+    {
+        var listener = new TcpListener(IPAddress.Parse(Host), 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        var plain = new Closing(port);
+        plain.Connect(() => plain.Send(new byte[] { 1 }));
+        var protocol = new ProtocolClosing(port);
+        protocol.Connect(() => protocol.SendMessage("hi"));
+        for (int i = 0; i < 500 && ends.Count < 4; i++) Thread.Sleep(10);
+        listener.Stop();
+        Assert.Equal("ok ok ok ok", string.Join(" ", ends));
     }
 
     [Fact]

@@ -18,6 +18,7 @@ public class PlatformTests : Scene
     public PlatformTests()
     {
         Fresh(typeof(ShooterDailyBonus)); Fresh(typeof(Singleton<ShooterVideoAds>));
+        PvpScenes.FreePort();
         GameContext.Instance.Prepare();
         ShooterData.WorkaroundNewGenerator().Generate(data, null);
         data.Prepare();

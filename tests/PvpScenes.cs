@@ -95,15 +95,16 @@ public static class PvpScenes
         return ui;
     }
 
-    /// <summary>The ready screen and the PvP result panels.</summary>
+    /// <summary>The ready screen and the PvP result panels with their buttons back to the PvP screen.</summary>
     public static void Fight(GameObject ui)
     {
+        ui.AddComponent<PlayingUIHandler>();
         Scenes.Panel("ready_01panel", ui);
         Fill(Scenes.Add<CollectionCount>("CollectionCountReady", ui));
         var r = Fill(ui.AddComponent<ReadyAdapter>());
         foreach (var bg in new[] { r.machineGunPowerBg, r.sniperPowerBg, r.machineGunPowerRedBg, r.sniperPowerRedBg }) bg.gameObject.AddComponent<NGUIClick>();
         foreach (var p in new[] { "pvpwin_01", "pvplose_01" })
-            Widgets(Scenes.Panel(p + "panel", ui, typeof(TweenAlpha)), string.Format("S:{0}_icon L:{0}_name L:{0}_rank S:{0}_star01 S:{0}_star02 S:{0}_star03 L:{0}_txt01 L:{0}_txt02 L:{0}_txt03", p));
+            Widgets(Scenes.Panel(p + "panel", ui, typeof(TweenAlpha)), string.Format("S:{0}_icon L:{0}_name L:{0}_rank S:{0}_star01 S:{0}_star02 S:{0}_star03 L:{0}_txt01 L:{0}_txt02 L:{0}_txt03 B:{0}_btn01", p));
     }
 
     public static void Click(string name)

@@ -126,6 +126,26 @@ public class PvpTests : Scene
     }
 
     [Fact]
+    public void Fight_TheResultGoesToTheServerAndThePvpScreenShowsItsNewMedalsScoreAndRank()
+    {
+        Fight(Pvp());
+        using (Server())
+        {
+            OpenPvp();
+            Click("pvp_enemyfire1Button");
+            Reach("STATE_READY");
+            ShooterUIManager.Instance.Next("STATE_PVP_WIN");
+            Frames(10);
+            Click("pvpwin_01_btn01");
+            Until(() => Application.loadedLevelName == "ShooterLoading", Log);
+            Pvp();
+            Reach("STATE_PVP");
+            var p = Find<PvpPlayerAdapter>("PvpPlayerAdapter");
+            Assert.Equal("#4 15 115", string.Join(" ", new[] { p.playerRank, p.playerHornor, p.playerMedal }.Select(l => l.text)));
+        }
+    }
+
+    [Fact]
     public void PvpShop_BuyingRaisesTheItemCountAndShowsItOrToastsMedalNotEnough()
     {
         Pvp();

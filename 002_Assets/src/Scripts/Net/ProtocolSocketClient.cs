@@ -50,7 +50,9 @@ namespace jalriNor.Net {
 
         protected override void OnRecv(IAsyncResult asyncRecv) {
             if (socket != null) {
-                int read = socket.EndReceive(asyncRecv);
+                int read;
+                try { read = socket.EndReceive(asyncRecv); }
+                catch (ObjectDisposedException) { return; }
                 if (read > stateObject.totalBuffer.Length - stateObject.currentOffset) {
                     Disconnect();
                     return;

@@ -126,7 +126,8 @@ namespace jalriNor.Net {
 
         protected virtual void OnSend(IAsyncResult asyncSend) {
             if (socket != null) {
-                socket.EndSend(asyncSend);
+                try { socket.EndSend(asyncSend); }
+                catch (ObjectDisposedException) { return; }
                 if (postSend != null) {
                     postSend(this);
                 }
@@ -143,7 +144,9 @@ namespace jalriNor.Net {
 
         protected virtual void OnRecv(IAsyncResult asyncRecv) {
             if (socket != null) {
-                int read = socket.EndReceive(asyncRecv);
+                int read;
+                try { read = socket.EndReceive(asyncRecv); }
+                catch (ObjectDisposedException) { return; }
                 if (read > stateObject.totalBuffer.Length - stateObject.currentOffset) {
                     Disconnect();
                     return;

@@ -14,6 +14,7 @@ public class ShooterClientPool : SingletonScript<ShooterClientPool>
 {
 	public const uint ADD_OR_UPDATE_USER = 257;
 	public const uint REFRESH_USER = 258;
+	public const uint FIGHT = 259;
 	public const uint CONSUME = 769;
 	public const uint REWARDED = 1026;
 
@@ -34,6 +35,14 @@ public class ShooterClientPool : SingletonScript<ShooterClientPool>
 	public ShooterRequest RefreshUser()
 	{
 		return Request(REFRESH_USER, null).Build();
+	}
+
+	public ShooterRequest Fight(string enemyId, bool win)
+	{
+		ShooterRequest.Types.Fight.Builder fight = new ShooterRequest.Types.Fight.Builder();
+		fight.EnemyId = enemyId;
+		fight.Result = win ? "win" : "lose";
+		return Request(FIGHT, null).SetFight(fight).Build();
 	}
 
 	public ShooterRequest Consume(string itemId)
