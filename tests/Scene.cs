@@ -18,7 +18,7 @@ public abstract class Scene : IDisposable
     {
         PlayerLoop.Reset();
         UnityEngine.Random.seed = 1;
-        Fresh(typeof(Singleton<GameContext>)); Fresh(typeof(Singleton<EventManager>));
+        Fresh(typeof(Singleton<GameContext>)); Fresh(typeof(Singleton<EventManager>)); Fresh(typeof(Singleton<Jalrinor.Scenes.SceneManager>));
         Environment.SetEnvironmentVariable("UNITY_DATA_PATH", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "shooter-tests-" + Guid.NewGuid().ToString("N")));
         onLog = (text, type) => log.Add(text);
         Debug.onLog += onLog;
