@@ -117,17 +117,15 @@ public class DailyTests : Scene
         Scenes.Button("mainmenu_01_btn11", main);
         Scenes.Button("mainmenu_01_btn13", main);
         var feats = DailyScenes.List<AchievementAdapter>(ui, DailyScenes.Row(Scenes.Panel("achievenment_01panel", ui), "achievenment_01_name achievenment_01_progress", "achievenment_01_done"));
-        feats.achievements.Add(new AchievementAdapter.Achievement { title = "Collector", key = "st_weapon_owned", count = 3 });
-        feats.achievements.Add(new AchievementAdapter.Achievement { title = "Gambler", key = "st_lottery_spin", count = 1 });
         Scenes.Button("achievenment_01_close01", Find("achievenment_01panel"));
         var cards = DailyScenes.List<CollectionAdapter>(ui, DailyScenes.Row(Scenes.Panel("card_01panel", ui), "card_01_name card_01_count", "card_01_icon"));
         Scenes.Button("card_01_close01", Find("card_01panel"));
         GameContext.Instance.st_weapon_owned = 2;
-        GameContext.Instance.st_lottery_spin = 4;
+        GameContext.Instance.st_lottery_spin = 12;
         ShooterData.Instance.UpdateItemInfo("Lottery", "card02", 3);
         Frames(30);
         Click("mainmenu_01_btn11");
-        Assert.Equal(new[] { "Collector 2/3 False", "Gambler 1/1 True" }, feats.views.Select(v => feats.GetViewComponent<UILabel>(v, "achievenment_01_name").text + " " +
+        Assert.Equal(new[] { "Collector 2/3 False", "Gambler 10/10 True", "Gunsmith 0/10 False" }, feats.views.Take(3).Select(v => feats.GetViewComponent<UILabel>(v, "achievenment_01_name").text + " " +
             feats.GetViewComponent<UILabel>(v, "achievenment_01_progress").text + " " + feats.GetViewComponent<UISprite>(v, "achievenment_01_done").enabled));
         Click("achievenment_01_close01");
         Click("mainmenu_01_btn13");
@@ -151,13 +149,14 @@ public class DailyTests : Scene
         Click("mainmenu_01_btn01");
         var sounds = ShooterSoundManager.Instance;
         Assert.True(settings.musicToggle.onButton.gameObject.activeSelf && settings.soundToggle.offButton.gameObject.activeSelf);
+        Assert.False(settings.musicToggle.offButton.gameObject.activeSelf || settings.soundToggle.onButton.gameObject.activeSelf);
         Assert.Equal("50", settings.controllLabel.text);
         UICamera.Click(settings.musicToggle.onButton.gameObject);
         UICamera.Click(settings.soundToggle.offButton.gameObject);
         UICamera.Click(settings.notifyToggle.onButton.gameObject);
         Assert.Equal(new[] { false, true, false }, new[] { context.setting_music, context.setting_sound, context.setting_notification });
         Assert.Equal(new[] { false, true }, new[] { sounds.setting_music, sounds.setting_sound });
-        Assert.True(settings.musicToggle.offButton.gameObject.activeSelf);
+        Assert.True(settings.musicToggle.offButton.gameObject.activeSelf && !settings.musicToggle.onButton.gameObject.activeSelf);
         UICamera.Click(settings.musicToggle.offButton.gameObject);
         Assert.True(sounds.setting_music);
         Assert.Contains("[Audio] play m_startmenu", log);

@@ -253,6 +253,33 @@ public class EconomyTests : Scene
     }
 
     [Fact]
+    public void AnOptionUpgradeOrQuickDeliveryWithoutEnoughOpensTheGoldOrCashScreen()
+    {
+        GameObject ui = Scenes.MainMenu();
+        Weapons(ui);
+        Scenes.Button("shop_01_close01", Wallet(ui));
+        data.UpdateItemInfo("Test", "item01", -50);
+        data.UpdateItemInfo("Test", "item02", -3000);
+        BgTimer.Instance.Add(new BgTimer.BgTimerItem { session = "WEAPON_UPDATE", time = System.DateTime.UtcNow.AddMinutes(1), tag = "WeaponInfo_01-PART_CRI-1" });
+        Frames(30);
+        Click("mainmenu_01_btn05");
+        Frames(30);
+        UICamera.Click(Child(GameObjectPool.Instance.Find("weapon_01_panel51"), "weapon_01_btn31"));
+        Frames(30);
+        foreach (var (button, screen) in new[] { ("weapon_01_btn10option", "STATE_GOLD"), ("weapon_01_btn11", "STATE_CASH") })
+        {
+            Click(button);
+            Frames(30);
+            Assert.True(screen == State, Log());
+            Click("shop_01_close01");
+            Frames(30);
+            Assert.Equal("STATE_WEAPON", State);
+        }
+        Assert.Equal(0, data.GetWeaponInfo("WeaponInfo_01").dmgLevel);
+        Assert.NotNull(BgTimer.Instance.GetItem("WEAPON_UPDATE"));
+    }
+
+    [Fact]
     public void AWeaponIsForSaleFromItsLevelOrUnlockedEarlyForItsPriceAndEquippedByType()
     {
         WeaponGoList list = Weapons(Scenes.MainMenu());
@@ -286,6 +313,23 @@ public class EconomyTests : Scene
         Frames(30);
         UICamera.Click(list.equipBtn.gameObject);
         Assert.Equal("WeaponInfo_01", GameContext.Instance.player_weapon1);
+    }
+
+    [Fact]
+    public void TheWeaponScreenShowsASpecialSaleUntilItsTimerEnds()
+    {
+        WeaponGoList list = Weapons(Scenes.MainMenu());
+        Frames(30);
+        BgTimer.BgTimerItem sale = SingletonScript<WeaponAssembler>.Instance.AddSpecialSale(data.GetWeaponInfo("WeaponInfo_03"));
+        Click("mainmenu_01_btn05");
+        Frames(30);
+        Click("weapon_01_btn51");
+        Frames(30);
+        Assert.Equal(new[] { true, false }, new[] { list.specialSaleGo.activeSelf, list.buyGo.activeSelf });
+        sale.time = System.DateTime.UtcNow;
+        Frames(30);
+        Assert.Equal("WeaponInfo_03", list.GetCurrent().ID);
+        Assert.Equal(new[] { false, true }, new[] { list.specialSaleGo.activeSelf, list.buyGo.activeSelf });
     }
 
     [Fact]

@@ -81,6 +81,17 @@ namespace Jalrinor.Excel
         public float price_dollars;
     }
 
+    /// <summary>
+    /// 成就: 存档中统计键值key(st_*)要达到的数量count.
+    /// </summary>
+    [Serializable]
+    public class AchievementInfo
+    {
+        public string title;
+        public string key;
+        public int count;
+    }
+
     [Serializable]
     public class DailyRewardInfo
     {

@@ -4,8 +4,8 @@ INSERT INTO DbInfo VALUES ('version', '1');
 
 CREATE TABLE ItemInfo (ID TEXT PRIMARY KEY, name TEXT, icon TEXT, count INTEGER, count_limit INTEGER DEFAULT 0, price TEXT DEFAULT '', price_count INTEGER DEFAULT 0, tips TEXT DEFAULT '');
 INSERT INTO ItemInfo (ID, name, icon, count, count_limit, price, price_count) VALUES
-('item01', 'Bucks', 'UI/All0.money_02', 50, 0, '', 0),
-('item02', 'Gold', 'UI/All0.gold_01', 3000, 0, '', 0),
+('item01', 'Bucks', 'UI/All0.money_02', 50, 0, 'item01', 0),
+('item02', 'Gold', 'UI/All0.gold_01', 3000, 0, 'item02', 0),
 ('item03', 'Energy', 'UI/All0.power_02', 30, 30, 'item01', 10),
 ('energy_slot', 'Extra Slot', 'UI/All0.power_01', 0, 1, 'item01', 60),
 ('free_roll', 'Free Spin', 'UI/All0.lottery_01', 1, 1, '', 0),
@@ -97,6 +97,10 @@ INSERT INTO DailyChallengeInfo (id, group_id, name, description, key, count, rew
 ('DC_03', 2, 'Sharpshooter', 'Get 5 head shots', 'og_head_shot', 5, 'item01', 2), ('DC_04', 3, 'Trigger Happy', 'Fire 200 shots', 'og_shot_count', 200, 'item02', 300),
 ('DC_05', 4, 'Demolition', 'Kill 3 enemies with grenades', 'st_grenade_kill', 3, 'SkillInfo_02', 1), ('DC_06', 5, 'Lucky Spin', 'Spin the lottery', 'st_lottery_spin', 1, 'item02', 200),
 ('DC_07', 6, 'Gunsmith', 'Upgrade a weapon', 'st_weapon_upgrade', 1, 'item01', 2), ('DC_08', 7, 'Combo', 'Make 20 combo hits', 'og_combo_count', 20, 'item02', 400);
+
+CREATE TABLE AchievementInfo (title TEXT, key TEXT, count INTEGER);
+INSERT INTO AchievementInfo VALUES ('Collector', 'st_weapon_owned', 3), ('Gambler', 'st_lottery_spin', 10), ('Gunsmith', 'st_weapon_upgrade', 10),
+('Impatient', 'st_quick_delivery', 5), ('Demolition Expert', 'st_grenade_kill', 20), ('Air Support', 'st_bomber_kill', 20), ('Field Medic', 'st_heal_intime', 10);
 
 CREATE TABLE MissionGroup (ID TEXT PRIMARY KEY, group_icon TEXT, group_title TEXT, group_info TEXT, group_size TEXT, download_urls TEXT);
 INSERT INTO MissionGroup VALUES ('MissionGroup_01', 'UI/All0.chapter_01', 'Chapter 1', 'Desert outpost', '', ''),

@@ -132,7 +132,6 @@ public class WeaponAssembler : AbsBgTimerTask<WeaponAssembler>
         }
         else
         {
-            if (itemInfo != null) itemInfo.price = itemInfo.ID;
             EventManager.Instance.Post(new ShooterData.ItemInfoEvent(itemInfo, ShooterData.ItemInfoEvent.Type.NotEnough));
         }
     }

@@ -152,7 +152,8 @@ public class WeaponGoList : AbsGameObjectList<WeaponInfo> {
 	}
 
 	void OnTimer(BgTimer.BgTimerItem item) {
-		if(item.session == "WEAPON_SPECIAL") {
+		if(item.session.Contains("WEAPON_SPECIAL")) {
+			SingletonScript<WeaponAssembler>.Instance.RemoveSpecialSale(item);
 			Reset(weaponInfo);
 		}
 	}
