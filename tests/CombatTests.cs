@@ -220,6 +220,21 @@ public class CombatTests : Scene
     }
 
     [Fact]
+    public void ALuckySkillBoughtOnTheReadyScreenIsTheBattlesExtraPassive()
+    {
+        var ui = Scenes.MainMenu();
+        var tips = DailyScenes.Dialog<TipsDialog>(ui, "skilltips_dialogpanel", "SkillTipsDialog");
+        Scenes.Add<SkillAdapter>("SkillAdapter", ui).randomSkill = new SkillAdapter.RandomSkill { buy = Scenes.Button("ready_01_btn10", ui) };
+        Frames(30);
+        UICamera.Click(GameObjectPool.Instance.Find("ready_01_btn10"));
+        UICamera.Click(GameObjectPool.Instance.Find("SkillTipsDialog_ok"));
+        var skill = ShooterData.Instance.SelectAll<SkillInfo>().Single(s => s.name == tips.contentLabel.text);
+        Assert.Equal("CashExtra 2700 1", skill.tag + " " + ShooterData.Instance.GetItemInfo("item02").count + " " + Singleton<GameContext>.Instance.tmp_game_cash);
+        var player = CombatScenes.Battle().player;
+        Assert.Equal(new object[] { skill.ID, 1.5f }, new object[] { player.extraSkill.skillInfo.ID, Singleton<GameContext>.Instance.tmp_game_cash });
+    }
+
+    [Fact]
     public void TheHudShowsHpTheLowHpWarningAndTheComboAndPauseStopsTimeUntilResumed()
     {
         var scene = CombatScenes.Battle();

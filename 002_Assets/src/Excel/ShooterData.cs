@@ -421,7 +421,8 @@ public class ShooterData : Singleton<ShooterData>
         List<SkillInfo> skills = SelectAll<SkillInfo>().FindAll(s =>
         {
             ItemInfo itemInfo = GetItemInfo(s.ID);
-            return itemInfo != null && itemInfo.price_count > 0;
+            return itemInfo != null && itemInfo.price_count > 0
+                && typeof(Jalrinor.Shooter.Skills.AbsPassiveSkill).IsAssignableFrom(Type.GetType("Jalrinor.Shooter.Skills." + s.tag));
         });
         return skills[UnityEngine.Random.Range(0, skills.Count)];
     }

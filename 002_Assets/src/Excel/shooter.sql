@@ -22,6 +22,11 @@ INSERT INTO ItemInfo (ID, name, icon, count, count_limit, price, price_count) VA
 ('WeaponInfo_05', 'MG Heavy', 'UI/All0.gun_05', 0, 0, 'Fragment1', 20), ('WeaponInfo_06', 'Barrett', 'UI/All0.gun_06', 0, 0, 'Fragment2', 20),
 ('SkillInfo_01', 'Medkit', 'UI/All0.skill_01', 3, 0, 'item02', 300), ('SkillInfo_02', 'Grenade', 'UI/All0.skill_02', 3, 0, 'item02', 300),
 ('SkillInfo_03', 'Air Strike', 'UI/All0.skill_03', 1, 0, 'item01', 5),
+('SkillInfo_05', 'Tough Skin', 'UI/All0.skill_05', 0, 0, 'item02', 400), ('SkillInfo_06', 'Hollow Points', 'UI/All0.skill_06', 0, 0, 'item02', 400),
+('SkillInfo_07', 'Bounty', 'UI/All0.skill_07', 0, 0, 'item02', 300), ('SkillInfo_08', 'Scavenger', 'UI/All0.skill_08', 0, 0, 'item02', 300),
+('SkillInfo_09', 'Veteran', 'UI/All0.skill_09', 0, 0, 'item02', 300), ('SkillInfo_10', 'Second Wind', 'UI/All0.skill_10', 0, 0, 'item02', 200),
+('SkillInfo_11', 'Spare Medkit', 'UI/All0.skill_11', 0, 0, 'item02', 300), ('SkillInfo_12', 'Spare Grenade', 'UI/All0.skill_12', 0, 0, 'item02', 300),
+('SkillInfo_13', 'Spare Air Strike', 'UI/All0.skill_13', 0, 0, 'item01', 3),
 ('package_01', 'Starter Pack', 'UI/All0.package_01', 0, 0, 'item01', 30), ('package_02', 'Soldier Pack', 'UI/All0.package_02', 0, 0, 'item01', 80),
 ('chest01', 'Supply Chest', 'UI/All0.chest_01', 0, 0, 'item02', 1000);
 
@@ -44,7 +49,16 @@ INSERT INTO SkillInfo VALUES
 ('SkillInfo_01', 'Medkit heals half of the HP', 'HealSkill', 'UI/All0.skill_01', 0.5, 10),
 ('SkillInfo_02', 'Grenade blasts a group', 'GrenadeSkill', 'UI/All0.skill_02', 1.5, 8),
 ('SkillInfo_03', 'Bomber strikes from the air', 'BomberSkill', 'UI/All0.skill_03', 3, 20),
-('SkillInfo_04', 'Rocket launcher', 'RpgSkill', 'UI/All0.skill_04', 2, 15);
+('SkillInfo_04', 'Rocket launcher', 'RpgSkill', 'UI/All0.skill_04', 2, 15),
+('SkillInfo_05', 'HP +20% in this battle', 'HpExtra', 'UI/All0.skill_05', 0.2, 0),
+('SkillInfo_06', 'Damage +20% in this battle', 'DmgSkill', 'UI/All0.skill_06', 0.2, 0),
+('SkillInfo_07', 'Cash +50% from this battle', 'CashExtra', 'UI/All0.skill_07', 0.5, 0),
+('SkillInfo_08', 'Drops +50% in this battle', 'DropExtra', 'UI/All0.skill_08', 0.5, 0),
+('SkillInfo_09', 'EXP +50% from this battle', 'ExpExtra', 'UI/All0.skill_09', 0.5, 0),
+('SkillInfo_10', 'Energy boost in this battle', 'EnergyExtra', 'UI/All0.skill_10', 1, 0),
+('SkillInfo_11', 'One free Medkit in this battle', 'HealExtra', 'UI/All0.skill_11', 1, 0),
+('SkillInfo_12', 'One free Grenade in this battle', 'GrenadeExtra', 'UI/All0.skill_12', 1, 0),
+('SkillInfo_13', 'One free Air Strike in this battle', 'BomberExtra', 'UI/All0.skill_13', 1, 0);
 
 -- The lottery keys 03-05 hold the wheel's 8 slots in one order (the wheel shows RewardKey_03's).
 CREATE TABLE RewardInfo (reward_key TEXT, ItemInfo_ID TEXT, name TEXT, min INTEGER, max INTEGER, weight INTEGER, sample INTEGER);
