@@ -30,4 +30,18 @@ public class AdsTests : Scene
         callBack.handleResult("1");
         Assert.Equal(1, calls);
     }
+
+    [Fact]
+    public void TheMissionVideoRewardPaysShowsItsMessageAndTimeResumesAfterIt()
+    {
+        MissionScenes.Menu();
+        var guider = Jalrinor.Cs.SingletonScript<UIGuider>.Instance;
+        var callBack = new GameObject("AdVedioCallBack").AddComponent<AdVedioCallBack>();
+        Adunion4Unity.Instance.missionBuckCount = 4;
+        callBack.SetCallback(callBack.doubleRewardCallback);
+        callBack.handleResult("1");
+        Assert.Equal(new object[] { 54, true, 0f }, new object[] { ShooterData.Instance.GetItemInfo("item01").count, guider.guideContent.enabled, Time.timeScale });
+        Frames(100);
+        Assert.Equal(new object[] { false, 1f }, new object[] { guider.guideContent.enabled, Time.timeScale });
+    }
 }

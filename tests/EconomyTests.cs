@@ -123,6 +123,7 @@ public class EconomyTests : Scene
         Assert.Equal("STATE_CASH", State);
         Assert.Equal("280", Child<UILabel>(second, "shop_01_nub12").text);
         Click("shop_video_btn");
+        Assert.DoesNotContain(log, l => l.Contains("at AbsVideoAds"));
         Assert.Equal(50, Count("item01"));
         sdk.VideoCompleted("");
         Assert.Equal(50 + 2, Count("item01"));
@@ -319,7 +320,7 @@ public class EconomyTests : Scene
     public void TheWeaponScreenShowsASpecialSaleUntilItsTimerEnds()
     {
         WeaponGoList list = Weapons(Scenes.MainMenu());
-        Frames(30);
+        Frames(30); // the list hears the timer before the assembler, made on first use, that ends the sale
         BgTimer.BgTimerItem sale = SingletonScript<WeaponAssembler>.Instance.AddSpecialSale(data.GetWeaponInfo("WeaponInfo_03"));
         Click("mainmenu_01_btn05");
         Frames(30);

@@ -119,6 +119,15 @@ public class FrameworkTests : Scene
         Assert.Equal(new[] { "before:Twice", "body", "after:Twice" }, record);
     }
 
+    [Fact]
+    public void AopFlurryIntLogsTheBucketOfTheFirstBoundAboveTheValue()
+    {
+        var kills = new AopFlurryIntAttribute { Key = "kills", Range = new[] { 10, 50, 100 } };
+        kills.LogEvent(5);
+        kills.LogEvent(20);
+        Assert.Equal(new[] { "[Flurry] kills kills=10-", "[Flurry] kills kills=10~50" }, log.FindAll(l => l.StartsWith("[Flurry] kills ")));
+    }
+
     class OtherEvent : IEvent { }
 
     [Fact]

@@ -253,7 +253,6 @@ public class MissionTests : Scene
         Ui.Next("STATE_LEVEL");
         Frames(20);
         var frag = ShooterData.Instance.GetItemInfo("part_frag_att");
-        frag.price = frag.ID; // as WeaponAssembler.UpdateWeapon posts a part upgrade short of fragments
         Jalrinor.Events.EventManager.Instance.Post(new ShooterData.ItemInfoEvent(frag, ShooterData.ItemInfoEvent.Type.NotEnough));
         Frames(10);
         Assert.Equal("STATE_PARTFRAG", Ui.currentStateName);

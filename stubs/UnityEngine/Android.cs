@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine's Java bridge (AndroidJavaClass / AndroidJavaObject). There is no Java
-// side here: every call does nothing and returns the type's default, so no ad shows and no charge
-// ever completes.
+// side here: every call does nothing and returns the type's default (a static object field: a blank
+// AndroidJavaObject), so no ad shows and no charge ever completes.
 using System;
 
 namespace UnityEngine
@@ -13,7 +13,7 @@ namespace UnityEngine
         public void CallStatic(string methodName, params object[] args) { }
         public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
         public T Get<T>(string fieldName) { return default(T); }
-        public T GetStatic<T>(string fieldName) { return default(T); }
+        public T GetStatic<T>(string fieldName) { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(fieldName) : default(T); }
         public void Dispose() { }
     }
 

@@ -226,6 +226,7 @@ namespace Jalrinor.Aop
                         target = Range[Range.Length - 1] + "+";
                     else
                         target = Range[i - 1] + "~" + Range[i];
+                    break;
                 }
             }
 

@@ -110,7 +110,7 @@ public class AdVedioCallBack : MonoBehaviour {
 
 	#region LitterLogic
 	public IEnumerator HideContent() {
-		yield return new WaitForSeconds(3);
+		yield return new WaitForSecondsRealtime(3);
 		UIGuider.Instance.guideContent.enabled = false;
 		UIGuider.Instance.guideContentFrame.enabled = false;
 		UIGuider.Instance.blackBg.SetActiveRecursively(false);
