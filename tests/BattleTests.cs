@@ -21,4 +21,19 @@ public class BattleTests : Scene
         Assert.Equal(CombatantStateType.Crouch, scene.player.CurrentEnum);
         Assert.Equal(30, scene.player.weapon.weaponInfo.currentCart);
     }
+
+    [Fact]
+    public void OnALowEndDeviceTheAiCampsSoldiersStartWithAThirdOfTheirHp()
+    {
+        System.Environment.SetEnvironmentVariable("UNITY_SYSTEM_MEMORY", "512");
+        try
+        {
+            var scene = BattleScene.Build("MissionInfo_01");
+            Frames(2);
+            BattleScene.Start();
+            Frames(10);
+            Assert.Equal(new[] { 100, 100 }, scene.aiCamp.combatants.Select(e => e.characterInfo.currentHp));
+        }
+        finally { System.Environment.SetEnvironmentVariable("UNITY_SYSTEM_MEMORY", null); }
+    }
 }

@@ -39,12 +39,16 @@ public class CombatTests : Scene
         Assert.Equal(260, enemy.characterInfo.currentHp);
         Assert.Equal(new[] { 40, 40 }, new[] { shot(1.0f), shot(1.0f) });
         Assert.InRange(frames, 3, 4);
-        Assert.Equal(new[] { 60, 20 }, new[] { shot(1.6f), shot(0.35f) });
+        System.Func<Color> label = () => Resources.FindObjectsOfTypeAll<UILabel>().Last(l => l.name == "damage(Clone)").color;
+        Assert.Equal(60, shot(1.6f));
+        Assert.Equal(Color.yellow, label());
+        Assert.Equal(20, shot(0.35f));
+        Assert.Equal(Color.white, label());
         Assert.Equal(25, gun.currentCart);
         Assert.Equal(25, Singleton<GameContext>.Instance.GetKv<int>("og_cart_current"));
         gun.criList[0] = 100;
         Assert.Equal(80, shot(1.0f));
-        Assert.Equal(Color.red, Resources.FindObjectsOfTypeAll<UILabel>().Last(l => l.name == "damage(Clone)").color);
+        Assert.Equal(Color.red, label());
         Assert.Equal(20, enemy.characterInfo.currentHp);
         Assert.Equal(120, shot(1.6f));
         Assert.True(GameObjectPool.Instance.FindComponent<UISprite>("combo_01_headshot").enabled);
@@ -90,18 +94,20 @@ public class CombatTests : Scene
     {
         var scene = CombatScenes.Battle();
         var camera = Camera.main;
-        CombatScenes.Target(scene.aiCamp.combatants[0], 30, 1.0f);
+        var enemy = CombatScenes.Target(scene.aiCamp.combatants[0], 30, 1.0f);
         scene.cameraAction.SetCurrentAction(typeof(LeverAction));
         Assert.True(Assert.IsType<IdleAction>(scene.cameraAction.currentAction).enabled);
         CombatScenes.Press("war_01_fire_01", true);
         Frames(12);
         var aim = Assert.IsType<AimAction>(scene.cameraAction.currentAction);
         Assert.True(aim.recoilTime > 0);
+        Assert.True(scene.player.Handle<bool>(enemy, MessageType.IsShow));
         CombatScenes.Press("war_01_fire_01", false);
         CombatScenes.Press("war_01_crouch_01", true);
         Frames(12);
         Assert.IsType<IdleAction>(scene.cameraAction.currentAction);
         Assert.Equal(CombatantStateType.Crouch, scene.player.CurrentEnum);
+        Assert.False(scene.player.Handle<bool>(enemy, MessageType.IsShow));
         CombatScenes.Press("war_01_change_01", true);
         Frames(150);
         CombatScenes.Press("war_01_fire_01", true);
@@ -151,12 +157,13 @@ public class CombatTests : Scene
         CombatScenes.Shoot(scene.aiCamp.combatants[0], scene.player);
         Frames(1);
         Assert.InRange(idle.shakeTime, 0.4f, 0.5f);
+        Assert.False(pool.FindComponent<TweenAlpha>("crosshair_hitted").enabled || scene.player.combatantAnimation.currentAnim.StartsWith("hited"));
         Frames(15);
         Assert.True(idle.shakeTime <= 0);
     }
 
     [Fact]
-    public void SkillButtonsSpendAChargeOrItemRunTheirChainAndStartTheirCooldown()
+    public void SkillButtonsSpendAChargeOrItemRunTheirChainAndStartTheirCooldownTheirFlightsHoldingWhilePaused()
     {
         var scene = CombatScenes.Battle();
         var player = scene.player;
@@ -174,14 +181,28 @@ public class CombatTests : Scene
         Assert.Equal(600, player.characterInfo.currentHp);
         Assert.Equal(new[] { 0, 3 }, new[] { context.player_skill1_extra, item("SkillInfo_01").count });
         Assert.InRange(player.messageTickers.CountDownPercent(MessageType.UseSkill1), 0.001f, 0.05f);
+        System.Action<string> pausedInFlight = flying =>
+        {
+            UICamera.Click(GameObjectPool.Instance.Find("war_01_pause_01"));
+            Frames(1);
+            Transform t = GameObject.Find(flying).transform;
+            Vector3 at = t.position;
+            Frames(60);
+            Assert.Equal(at, t.position);
+            UICamera.Click(GameObjectPool.Instance.Find("pause_01_btn01"));
+        };
         UICamera.Click(GameObjectPool.Instance.Find("war_01_item_bg_02"));
-        Frames(90);
+        Frames(40);
+        pausedInFlight("WP_handgrenade_01(Clone)");
+        Assert.Equal(300, enemy.characterInfo.currentHp);
+        Frames(50);
         Assert.Equal(300 - (int)(1.5f * power), enemy.characterInfo.currentHp);
         Assert.Equal(2, item("SkillInfo_02").count);
         Assert.True(player.messageTickers.CountDownPercent(MessageType.UseSkill2) < 1);
         UICamera.Click(GameObjectPool.Instance.Find("war_01_item_bg_03"));
         Frames(30);
         Assert.Equal(300, other.characterInfo.currentHp);
+        pausedInFlight("BomberMoveProjector(Clone)");
         Frames(30);
         Assert.Equal(300 - 3 * power, other.characterInfo.currentHp);
         Assert.Equal(0, item("SkillInfo_03").count);

@@ -7,9 +7,9 @@ using UnityEngine;
 /// and a helper to kill combatants as a shooter would.</summary>
 public static class EnemyScenes
 {
-    public static BattleScene Build(string missionId, bool withPlayer = true)
+    public static BattleScene Build(string missionId, bool withPlayer = true, System.Action setup = null)
     {
-        var scene = BattleScene.Build(missionId, withPlayer);
+        var scene = BattleScene.Build(missionId, withPlayer, true, setup);
         Hud(scene.ui);
         if (withPlayer) scene.player.gameObject.AddComponent<BoxCollider>().size = new Vector3(1, 2, 1);
         foreach (var c in ShooterData.Instance.SelectAll<Jalrinor.Excel.CharacterInfo>())

@@ -136,6 +136,7 @@ public class EnemyTests : Scene
         Frames(2);
         BattleScene.Start();
         Frames(10);
+        scene.player.behaviorTree.StopBt(); // stays in the open, not crouched behind its cover: the enemies see it
         var ai = scene.aiCamp.combatants.ToArray();
         Assert.Equal(new[] { CombatantStateType.Patrol, CombatantStateType.Idle1 }, new[] { ai[0].CurrentEnum, ai[1].CurrentEnum });
         Frames(180);
@@ -180,7 +181,9 @@ public class EnemyTests : Scene
         scene.player.characterInfo.currentHp = 99999;
         Frames(2);
         BattleScene.Start();
-        Frames(60);
+        Frames(1);
+        scene.player.behaviorTree.StopBt(); // stays in the open, not crouched behind its cover: the enemies see it
+        Frames(59);
         Assert.Equal(new[] { "AI_0501", "AI_0503" }, scene.aiCamp.combatants.Select(c => c.name));
         var drone = (AIUavController)scene.aiCamp.combatants.Single(c => c is AIUavController);
         AICarrierController carrier = null;
@@ -198,6 +201,37 @@ public class EnemyTests : Scene
         Assert.NotNull(carrier.transform.Find("carrier_destroyed(Clone)"));
         Frames(150);
         Assert.False(carrier.gameObject.activeSelf || drone.gameObject.activeSelf);
+        Assert.Same(carrier, scene.aiCamp.NewCombatant(carrier.Info));
+        Assert.True(carrier.GetComponent<MeshRenderer>().enabled);
+    }
+
+    [Theory]
+    [InlineData("MissionInfo_04", "Target", "STATE_WIN")]
+    [InlineData("MissionInfo_02", "Hostage", "STATE_LOSE")]
+    public void TheDeathOfTheEnemyTheMissionsTriggerNamesWinsOrLosesTheBattle(string mission, string tag, string state)
+    {
+        var scene = EnemyScenes.Build(mission);
+        Frames(2);
+        BattleScene.Start();
+        Frames(10);
+        EnemyScenes.Kill(scene.aiCamp.combatants.Single(c => ((IAIInfo)c).Info.tag == tag), scene.player);
+        Frames(2);
+        Assert.Equal(GameEvent.GameEventType.GameOver, SingletonScript<GameManager>.Instance.currentEvent);
+        Assert.Equal(state, SingletonScript<ShooterUIManager>.Instance.currentStateName);
+    }
+
+    [Theory]
+    [InlineData("Disappear")]
+    [InlineData("Disappear_failed")]
+    public void ADroneTheMissionScriptMakesDisappearLeavesItsCamp(string action)
+    {
+        var scene = EnemyScenes.Build("MissionInfo_05", true, () => ShooterData.Instance.SelectAll<Jalrinor.Excel.AIInfo>().Find(a => a.ID == "AI_0503").ai = "1:D02,2:" + action);
+        Frames(2);
+        BattleScene.Start();
+        Frames(10);
+        var drone = scene.aiCamp.combatants.Single(c => c is AIUavController);
+        Assert.True(EnemyScenes.Until(() => !drone.gameObject.activeSelf, 150));
+        Assert.DoesNotContain(drone, scene.aiCamp.combatants);
     }
 
     [Fact]
@@ -231,6 +265,8 @@ public class EnemyTests : Scene
         Assert.True(EnemyScenes.Until(() => mate.weapon.weaponInfo.currentCart < 30, 900));
         Assert.Equal(new Vector3(-8, 0, 0), mate.transform.position);
         Assert.Contains(mate.Target, scene.aiCamp.combatants);
+        var target = (AbsCombatantController)mate.Target;
+        Assert.True(EnemyScenes.Until(() => target.characterInfo.currentHp < 300, 300));
         Transform fire = mate.weapon.firePosition.transform;
         Assert.InRange(Vector3.Angle(fire.forward, mate.GetAimPosition() - fire.position), 0, 2);
         Assert.True(mate.teammateTag.Enabled);
@@ -264,6 +300,8 @@ public class EnemyTests : Scene
         Assert.True(tag.enemyName.enabled);
         Assert.Equal(0.5f, tag.enemyHp.fillAmount);
         Assert.True(EnemyScenes.Until(() => Context.GetKv<string>("tmp_event_trigger") == "TNT", 450));
+        Frames(2);
+        Assert.Equal("STATE_LOSE", SingletonScript<ShooterUIManager>.Instance.currentStateName);
         Assert.False(tnt.loadProgress.enabled);
         Assert.Contains(log, l => l.StartsWith("[Audio] play fx_explode2"));
     }

@@ -174,17 +174,17 @@ public class FrameworkTests : Scene
     }
 
     [Fact]
-    public void SwitchMessageRunsTheCaseOfItsKeyAndMessageTypes()
+    public void SwitchMessageRunsOnlyTheFirstCaseOfItsKeyAndMessageTypes()
     {
         var result = ShooterMessageHelper.OnMessage<bool>(Jalrinor.Shooter.Messages.MessageType.Aimed, 3, "x")
             .Case<string>(Jalrinor.Shooter.Messages.MessageType.Aimed, s => record.Add("string first"))
-            .Case<int, string>(Jalrinor.Shooter.Messages.MessageType.Aimed, (i, s) => record.Add(s + i))
-            .Case(Jalrinor.Shooter.Messages.MessageType.Hitted, () => true)
+            .Case(Jalrinor.Shooter.Messages.MessageType.Hitted, () => false)
             .Case<int, bool>(Jalrinor.Shooter.Messages.MessageType.Aimed, i => i == 3)
+            .Case<int, string>(Jalrinor.Shooter.Messages.MessageType.Aimed, (i, s) => record.Add(s + i))
             .result;
         Assert.True(result);
-        Assert.Equal(new[] { "x3" }, record);
+        Assert.Empty(record);
         ShooterMessageHelper.OnType(null).Case<int>(i => record.Add("int")).Default(() => record.Add("default"));
-        Assert.Equal("default", record[1]);
+        Assert.Equal("default", record[0]);
     }
 }

@@ -122,6 +122,8 @@ INSERT INTO MissionInfo (ID, name, mission_code, mission_group, mission_info, mi
 ('MissionInfo_06', 'Rooftops', '2.2', 2, 'Clear the rooftops.', 'Terrain_City_1', 2, 0, 240, 5, 220, 240, 8, 1, 'item02', 'part_frag_cri', '', 0.3, 'TaskInfo_01,TaskInfo_02,TaskInfo_04', ''),
 ('MissionInfo_07', 'Last Stand', '2.3', 2, 'Defend the square.', 'Terrain_City_2', 4, 1, 300, 6, 260, 260, 10, 1, 'item02', 'part_frag_rld', 'part_frag_acc', 0.3, 'TaskInfo_01,TaskInfo_02,TaskInfo_05', 'WeaponInfo_05'),
 ('MissionInfo_Pvp', 'MissionInfo_Pvp', 'PVP', 0, 'Fight another player.', 'Terrain_City_1', 5, 0, 240, 3, 0, 0, 0, 0, '', '', '', 0, 'TaskInfo_28,TaskInfo_29,TaskInfo_30', '');
+UPDATE MissionInfo SET lose_trigger = 'Hostage' WHERE ID = 'MissionInfo_02';
+UPDATE MissionInfo SET win_trigger = 'Target', lose_trigger = 'TNT' WHERE ID = 'MissionInfo_04';
 
 CREATE TABLE CharacterInfo (ID TEXT PRIMARY KEY, name TEXT, icon TEXT, type TEXT, path TEXT, hp INTEGER, atk INTEGER, power INTEGER, exp INTEGER, money INTEGER,
   level INTEGER, rage REAL, weapon1 TEXT, weapon2 TEXT, SkillInfo_ID_1 TEXT, SkillInfo_ID_2 TEXT, SkillInfo_ID_3 TEXT, mask_list TEXT);

@@ -71,6 +71,27 @@ public class GameManager : SingletonScript<GameManager>
 	{
 		base.Awake();
 		playingSceneParam = ShooterSceneParam.GetSceneParam<PlayingSceneParam>("ShooterPlaying");
+		Singleton<GameContext>.Instance.RegisterKvListener<string>("tmp_event_trigger", OnEventTrigger);
+	}
+
+	void OnDestroy()
+	{
+		Singleton<GameContext>.Instance.UnregisterKvListener<string>("tmp_event_trigger", OnEventTrigger);
+	}
+
+	/// <summary>
+	/// 关卡事件(TNT爆炸, 目标或人质死亡, 消失): 等于关卡的lose_trigger则失败, 等于win_trigger则胜利.
+	/// </summary>
+	void OnEventTrigger(string key, string oldValue, string trigger, object[] messages)
+	{
+		if (trigger == playingSceneParam.missionInfo.lose_trigger)
+		{
+			Lose();
+		}
+		else if (trigger == playingSceneParam.missionInfo.win_trigger)
+		{
+			Post(GameEvent.GameEventType.GameOver, "STATE_WIN");
+		}
 	}
 
 	public static void Post(GameEvent.GameEventType gameEventType, params object[] messages)

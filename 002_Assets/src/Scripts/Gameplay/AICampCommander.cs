@@ -404,7 +404,7 @@ public class AICampCommander : CampCommander
 				((EnemyTag)controller.infoTag).Reset();
 			}
 			controller.Restart();
-		}).Case(delegate(AIUavController controller)
+		}).Case(delegate(AICarrierController controller)
 		{
 			MeshRenderer[] renderers = controller.GetComponentsInChildren<MeshRenderer>();
 			if (renderers != null && renderers.Length > 0)

@@ -325,6 +325,7 @@ public abstract class AbsCombatantController : AbsItemController<CombatantStateT
                     switch (temp.hitTag)
                     {
                         case HIT_TAG_HEAD:
+                            isHead = true;
                             int currentHp = Get<int>("CURRENT_HP");
                             if (delta >= currentHp && currentHp > 0)
                             {

@@ -97,7 +97,7 @@ public class TeammateSoldierController : AbsSoldierController
     {
         AbsShooterHit hit = null;
         Ray ray = new Ray(weapon.firePosition.transform.position, weapon.firePosition.transform.forward);
-        if (ShooterHitHelper.Raycast(ray, out hit))
+        if (ShooterHitHelper.Raycast(ray, out hit, LayerHelper.ExceptLayer(LayerMask.NameToLayer("Player"), LayerMask.NameToLayer("DummyLookAt"), LayerMask.NameToLayer("IK"))))
         {
             SingletonScript<GameManager>.Instance.Attack(hit.gameObject, gameObject, hit);
         }

@@ -25,7 +25,7 @@ public class MovingTask : AbsCoroutineTask
 	{
 		GameObject go = TaskPipe.GetObject(values);
 		float distance = Vector3.Distance(from, to);
-		for (float moved = 0; go != null && moved < distance; moved += speed * SingletonScript<GameManager>.Instance.DeltaTime)
+		for (float moved = 0; go != null && moved < distance; moved += speed * SingletonScript<GameManager>.Instance.DeltaTimeGame)
 		{
 			go.transform.position = Vector3.Lerp(from, to, moved / distance);
 			if (lookAt)

@@ -25,7 +25,7 @@ public class ParabolaTask : AbsCoroutineTask
 		GameObject go = TaskPipe.GetObject(values);
 		float totalTime = Vector2.Distance(new Vector2(src.x, src.z), new Vector2(dst.x, dst.z)) / sSpeed;
 		float velocityY = totalTime > 0 ? (dst.y - src.y + 0.5f * sGravity * totalTime * totalTime) / totalTime : 0;
-		for (float t = 0; go != null && t < totalTime; t += SingletonScript<GameManager>.Instance.DeltaTime)
+		for (float t = 0; go != null && t < totalTime; t += SingletonScript<GameManager>.Instance.DeltaTimeGame)
 		{
 			Vector3 position = Vector3.Lerp(src, dst, t / totalTime);
 			position.y = src.y + velocityY * t - 0.5f * sGravity * t * t;

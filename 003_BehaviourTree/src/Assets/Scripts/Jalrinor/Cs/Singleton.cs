@@ -58,13 +58,14 @@ namespace Jalrinor.Cs
 	}
 
 	/// <summary>
-	/// 按键值与消息类型分支, 匹配的分支执行, 返回值存入result.
+	/// 按键值与消息类型分支, 如switch只执行第一个匹配的分支(子类先加的分支优先), 返回值存入result.
 	/// </summary>
 	public class SwitchMessage<TKey, TResult>
 	{
 		public TKey key;
 		public object[] messages;
 		public TResult result;
+		private bool matched;
 
 		public SwitchMessage(TKey key, params object[] messages)
 		{
@@ -74,7 +75,7 @@ namespace Jalrinor.Cs
 
 		private bool Match(TKey caseKey, params Type[] types)
 		{
-			if (!Equals(key, caseKey) || messages.Length < types.Length)
+			if (matched || !Equals(key, caseKey) || messages.Length < types.Length)
 			{
 				return false;
 			}
@@ -85,7 +86,7 @@ namespace Jalrinor.Cs
 					return false;
 				}
 			}
-			return true;
+			return matched = true;
 		}
 
 		private void SetResult(object value)

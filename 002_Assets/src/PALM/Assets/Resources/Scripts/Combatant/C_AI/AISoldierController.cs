@@ -82,8 +82,6 @@ public class AISoldierController : AbsSoldierController, IAIInfo
 			AddSkill(skill);
 		}
 
-		characterInfo.currentHp = Get<int>("HP");
-
 		var missionType = GameManager.Instance.playingSceneParam.missionInfo.type;
 
 		var go1 = GameObjectPool.Instance.Find(SysInfoManager.IsSysLevelHigh ? "enemy_info_02panel" : "enemy_info_01panel");

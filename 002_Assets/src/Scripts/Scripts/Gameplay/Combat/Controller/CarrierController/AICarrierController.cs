@@ -398,12 +398,14 @@ public class AICarrierController : AbsCarrierController, IAIInfo
 				case "Disappear":
 						tempState.triggered = true;
 						Singleton<GameContext>.Instance.SetKv<string> ("tmp_event_trigger", tempState.actionName);
+						onItemEvent(this, CombatantStateType.Disappear);
                         recycleItem.Release();
 					    break;
 
 				case "Disappear_failed":
 						tempState.triggered = true;
 					    Singleton<GameContext>.Instance.SetKv<string> ("tmp_event_trigger", tempState.actionName);
+						onItemEvent(this, CombatantStateType.DisappearFailed);
 						recycleItem.Release(); 
 						break;
 
