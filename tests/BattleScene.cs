@@ -30,6 +30,8 @@ public class BattleScene
     public static BattleScene Build(string missionId = "MissionInfo_01", bool withPlayer = true, bool withAiCamp = true, Action setup = null)
     {
         Scenes.Data();
+        // As a new run: the player's aim ray, cast at most every 0.05 s and kept in statics, starts uncached.
+        typeof(InputSoldierController).GetField("sLastHitTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, 0f);
         Application.LoadLevel("ShooterPlaying");
         var scene = new BattleScene { mission = ShooterData.Instance.GetDataItem<MissionInfo>(missionId) };
         Singleton<GameContext>.Instance.tmp_current_mission = missionId;
