@@ -250,9 +250,11 @@ public class CombatTests : Scene
         UICamera.Click(GameObjectPool.Instance.Find("ready_01_btn10"));
         UICamera.Click(GameObjectPool.Instance.Find("SkillTipsDialog_ok"));
         var skill = ShooterData.Instance.SelectAll<SkillInfo>().Single(s => s.name == tips.contentLabel.text);
-        Assert.Equal("CashExtra 2700 1", skill.tag + " " + ShooterData.Instance.GetItemInfo("item02").count + " " + Singleton<GameContext>.Instance.tmp_game_cash);
+        Assert.Equal("DmgSkill 2600", skill.tag + " " + ShooterData.Instance.GetItemInfo("item02").count);
         var player = CombatScenes.Battle().player;
-        Assert.Equal(new object[] { skill.ID, 1.5f }, new object[] { player.extraSkill.skillInfo.ID, Singleton<GameContext>.Instance.tmp_game_cash });
+        Assert.Equal(new object[] { skill.ID, 1.2f }, new object[] { player.extraSkill.skillInfo.ID, player.Get<float>("SCALE_ATK") });
+        var drawn = Enumerable.Range(0, 500).Select(i => ShooterData.Instance.RandomBuySkill().tag).Distinct().OrderBy(t => t);
+        Assert.Equal("BomberExtra CashExtra DmgSkill DropExtra ExpExtra GrenadeExtra HealExtra HpExtra", string.Join(" ", drawn));
     }
 
     [Fact]

@@ -125,7 +125,9 @@ public class FrameworkTests : Scene
         var kills = new AopFlurryIntAttribute { Key = "kills", Range = new[] { 10, 50, 100 } };
         kills.LogEvent(5);
         kills.LogEvent(20);
-        Assert.Equal(new[] { "[Flurry] kills kills=10-", "[Flurry] kills kills=10~50" }, log.FindAll(l => l.StartsWith("[Flurry] kills ")));
+        kills.LogEvent(60);
+        kills.LogEvent(150);
+        Assert.Equal(new[] { "[Flurry] kills kills=10-", "[Flurry] kills kills=10~50", "[Flurry] kills kills=50~100", "[Flurry] kills kills=100+" }, log.FindAll(l => l.StartsWith("[Flurry] kills ")));
     }
 
     class OtherEvent : IEvent { }

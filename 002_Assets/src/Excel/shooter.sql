@@ -24,7 +24,7 @@ INSERT INTO ItemInfo (ID, name, icon, count, count_limit, price, price_count) VA
 ('SkillInfo_03', 'Air Strike', 'UI/All0.skill_03', 1, 0, 'item01', 5),
 ('SkillInfo_05', 'Tough Skin', 'UI/All0.skill_05', 0, 0, 'item02', 400), ('SkillInfo_06', 'Hollow Points', 'UI/All0.skill_06', 0, 0, 'item02', 400),
 ('SkillInfo_07', 'Bounty', 'UI/All0.skill_07', 0, 0, 'item02', 300), ('SkillInfo_08', 'Scavenger', 'UI/All0.skill_08', 0, 0, 'item02', 300),
-('SkillInfo_09', 'Veteran', 'UI/All0.skill_09', 0, 0, 'item02', 300), ('SkillInfo_10', 'Energy Extra', 'UI/All0.skill_10', 0, 0, 'item02', 200),
+('SkillInfo_09', 'Veteran', 'UI/All0.skill_09', 0, 0, 'item02', 300), ('SkillInfo_10', 'Energy Extra', 'UI/All0.skill_10', 0, 0, 'item02', 0),
 ('SkillInfo_11', 'Spare Medkit', 'UI/All0.skill_11', 0, 0, 'item02', 300), ('SkillInfo_12', 'Spare Grenade', 'UI/All0.skill_12', 0, 0, 'item02', 300),
 ('SkillInfo_13', 'Spare Air Strike', 'UI/All0.skill_13', 0, 0, 'item01', 3),
 ('package_01', 'Starter Pack', 'UI/All0.package_01', 0, 0, 'item01', 30), ('package_02', 'Soldier Pack', 'UI/All0.package_02', 0, 0, 'item01', 80),

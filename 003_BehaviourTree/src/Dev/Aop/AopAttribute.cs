@@ -214,7 +214,7 @@ namespace Jalrinor.Aop
             base.LogEvent(obj);
 
             var val = (int)obj;
-            var target = "0";
+            var target = Range[Range.Length - 1] + "+";
             var dic = new Dictionary<string, string>();
             for (int i = 0; i < Range.Length; i++)
             {
@@ -222,8 +222,6 @@ namespace Jalrinor.Aop
                 {
                     if (i == 0)
                         target = Range[0] + "-";
-                    else if (i == Range.Length - 1)
-                        target = Range[Range.Length - 1] + "+";
                     else
                         target = Range[i - 1] + "~" + Range[i];
                     break;
