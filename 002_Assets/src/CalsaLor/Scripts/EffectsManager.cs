@@ -97,13 +97,14 @@ public class EffectsManager : SingletonScript<EffectsManager>
 	
 	public void BulletTrajectory(AbsItem source, Vector3 target, Transform parentTrans, EffectType effectType)
 	{
+		GameObjectRecycle.GoRecycleItem recycleItem = null;
 		try {
 			if(currentEffectCount > maxEffectCount)
 			{
 				return;
 			}
 			
-			GameObjectRecycle.GoRecycleItem recycleItem = SpawnEffect(effectType);
+			recycleItem = SpawnEffect(effectType);
 			if(recycleItem != null && recycleItem.go != null)
 			{
 				currentEffectCount++;
@@ -143,7 +144,14 @@ public class EffectsManager : SingletonScript<EffectsManager>
 					}, 10);
 				}
 			}
-		} catch(Exception){}
+		} catch(Exception e){
+			Debug.LogException(e);
+			if(recycleItem != null && recycleItem.go != null)
+			{
+				recycleItem.Release();
+				currentEffectCount--;
+			}
+		}
 	}
 	
 	public void Effect(Vector3 position, EffectType effectType, float time)

@@ -60,7 +60,7 @@ public class MissionInfoAdapter : AbsListAdapter<Jalrinor.Excel.MissionInfo> {
 
 				UniRx.MainThreadDispatcher.Post(() => {
 
-					if (Time.realtimeSinceStartup - lastState < 0.1f) {
+					if (Time.realtimeSinceStartup - lastState < 0.1f && this.missionGroup.isDownloading()) {
 						return;
 					}
 
@@ -360,7 +360,8 @@ public class MissionInfoAdapter : AbsListAdapter<Jalrinor.Excel.MissionInfo> {
 
 				Singleton<FlurryLogger>.Instance.Download_pack (missionGroup.ID, Singleton<GameContext>.Instance.st_install_day);
 
-			} catch (System.Exception) {
+			} catch (System.Exception e) {
+				Debug.LogException (e);
 			}
 
 		}

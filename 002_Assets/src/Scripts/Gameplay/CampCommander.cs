@@ -62,7 +62,7 @@ public class CampCommander : MonoBehaviour, IMessageHandler
 			combatant.onItemEvent -= OnCombatantEvent;
 			combatants.Remove(combatant);
 			if (this is AICampCommander) Singleton<GameContext>.Instance.SetKv("og_enemy_count", combatants.Count);
-			if (this is AICampCommander) Singleton<GameContext>.Instance.SetKv("og_enemy_killed", (int enermyKilled) => enermyKilled + 1);
+			if (this is AICampCommander && combatant.CurrentEnum == CombatantStateType.Die) Singleton<GameContext>.Instance.SetKv("og_enemy_killed", (int enermyKilled) => enermyKilled + 1);
 		}
 	}
 

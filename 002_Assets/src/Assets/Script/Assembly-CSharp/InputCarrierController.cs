@@ -41,7 +41,7 @@ public class InputCarrierController : AbsCarrierController, IInputController {
                 }
             }
         }
-        catch (Exception) { }
+        catch (Exception e) { Debug.LogException(e); }
         characterInfo.hp = Singleton<GameContext>.Instance.player_hp;
         characterInfo.currentHp = Get<int>("HP");
         characterInfo.atk = 100;
@@ -160,11 +160,15 @@ public class InputCarrierController : AbsCarrierController, IInputController {
             else
             {
                 Singleton<TaskManager>.Instance.Submit(new PlayerAimedTask(false));
+                SingletonScript<GameManager>.Instance.Handle<bool>(this, oldAimItem, MessageType.UnAimed);
+                oldAimItem = null;
             }
         }
         else
         {
             Singleton<TaskManager>.Instance.Submit(new PlayerAimedTask(false));
+            SingletonScript<GameManager>.Instance.Handle<bool>(this, oldAimItem, MessageType.UnAimed);
+            oldAimItem = null;
         }
         playerTag.Update();
     }

@@ -18,7 +18,7 @@ public class WrapperCombatantController : AbsItemController<CombatantStateType>
 {
     public AbsCombatantController item;
 
-    public override AbsItem Target { get { return item.Target; } set { item.Target = value; } }
+    public override AbsItem Target { get { return item != null ? item.Target : null; } set { if (item != null) item.Target = value; } }
 
     public override IEnumerator OnTick(CombatantStateType stateType, ItemInput<CombatantStateType> input)
     {

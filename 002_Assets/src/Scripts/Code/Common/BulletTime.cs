@@ -214,6 +214,9 @@ public class BulletTime : MonoBehaviour
             yield return null;
         }
 
+        Destroy(tempTrans.gameObject);
+        Destroy(tempTrans1.gameObject);
+
         motionBlur.enabled = false;
 
         if (onHit != null)

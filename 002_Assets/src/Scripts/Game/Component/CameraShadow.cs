@@ -41,6 +41,15 @@ public class CameraShadow : MonoBehaviour
 		selfTransform = base.transform;
 	}
 
+	private void OnDestroy()
+	{
+		if (shadowTexture != null)
+		{
+			shadowTexture.Release();
+			Object.Destroy(shadowTexture);
+		}
+	}
+
 	private void LateUpdate()
 	{
 		if (targetTransform != null)

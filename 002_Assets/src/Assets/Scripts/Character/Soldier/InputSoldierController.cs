@@ -100,8 +100,9 @@ public class InputSoldierController : AbsSoldierController, IInputController, IM
                         }
                     }
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
+                    Debug.LogException(e);
                 }
                 characterInfo.hp = GameContext.Instance.player_hp;
                 characterInfo.currentHp = Get<int>("HP");
@@ -230,6 +231,8 @@ public class InputSoldierController : AbsSoldierController, IInputController, IM
             else
             {
                 Singleton<TaskManager>.Instance.Submit(new PlayerAimedTask(false));
+                SingletonScript<GameManager>.Instance.Handle<bool>(this, oldAimItem, MessageType.UnAimed);
+                oldAimItem = null;
             }
             if (onAimedTarget != null)
             {
@@ -239,6 +242,8 @@ public class InputSoldierController : AbsSoldierController, IInputController, IM
         else
         {
             Singleton<TaskManager>.Instance.Submit(new PlayerAimedTask(false));
+            SingletonScript<GameManager>.Instance.Handle<bool>(this, oldAimItem, MessageType.UnAimed);
+            oldAimItem = null;
             if (onAimedTarget != null)
             {
                 onAimedTarget(null, false);

@@ -204,13 +204,13 @@ public class WeaponGoList : AbsGameObjectList<WeaponInfo> {
 		now = DateTime.UtcNow;
 		if(deliveryTime != null && SingletonScript<WeaponAssembler>.Instance.item != null) {
 			TimeSpan ts = SingletonScript<WeaponAssembler>.Instance.item.time - now;
-			ts = new TimeSpan(ts.Hours, ts.Minutes, ts.Seconds);
+			ts = new TimeSpan(ts.Days, ts.Hours, ts.Minutes, ts.Seconds);
 			deliveryTime.text = ts.ToString();
 		}
 
 		if(specialItem != null) {
 			TimeSpan ts = specialItem.time - now;
-			ts = new TimeSpan(ts.Hours, ts.Minutes, ts.Seconds);
+			ts = new TimeSpan(ts.Days, ts.Hours, ts.Minutes, ts.Seconds);
 			specialTime.text = ts.ToString();
 		}
 	}
@@ -734,6 +734,8 @@ public class WeaponGoList : AbsGameObjectList<WeaponInfo> {
 			tempGo = new GameObject("tempGo");
 			tempGo.transform.parent = transform;
 		}
+		if(gameObjects[currentIndex] == null)
+			yield break;
 		tempGo.transform.position = gameObjects[currentIndex].transform.position;
 		tempGo.transform.parent = goCamera.transform;
 		Vector3 p = tempGo.transform.localPosition;
@@ -744,6 +746,8 @@ public class WeaponGoList : AbsGameObjectList<WeaponInfo> {
 				* Vector3.Lerp(p, positionOffset, t / time);
 			for(int i = 0; i < gameObjects.Length; i++) {
 				GameObject go = gameObjects[i];
+				if(go == null)
+					continue;
 				go.transform.position = pos + goCamera.transform.rotation * ((i - currentIndex) * gameObjectGap);
 
 				go.transform.eulerAngles = goCamera.transform.eulerAngles + Vector3.Lerp(e, eulerOffset, t / time);

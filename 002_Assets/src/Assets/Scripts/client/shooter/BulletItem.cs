@@ -34,7 +34,7 @@ public class BulletItem : AbsItem
             currentTime += SingletonScript<GameManager>.Instance.DeltaTimeGame;
 
             currentPosition = origPosition + velocity * currentTime;
-            currentPosition.y += gravity * currentTime;
+            currentPosition.y += 0.5f * gravity * currentTime * currentTime;
             
             selfTransform.position = currentPosition;
         }

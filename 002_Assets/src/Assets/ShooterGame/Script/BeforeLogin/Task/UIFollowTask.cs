@@ -30,7 +30,9 @@ public class UIFollowTask : AbsCoroutineTask {
 			
 			yield return null;
 		}
-		uian.GetComponent<UISprite>().enabled = false;
-		uian.GetComponent<TweenAlpha>().enabled = false;
+		if(uian != null){
+			uian.GetComponent<UISprite>().enabled = false;
+			uian.GetComponent<TweenAlpha>().enabled = false;
+		}
 	}
 }

@@ -399,7 +399,7 @@ public class AISoldierController : AbsSoldierController, IAIInfo
 
 				++i;
 
-				if (weapon.CartEnough() && (i >= weapon.weaponInfo.cart / (1f / characterInfo.rage) || UnityEngine.Random.value > 0.9f - characterInfo.rage))
+				if (weapon.CartEnough() && (i < weapon.weaponInfo.cart / (1f / characterInfo.rage) || UnityEngine.Random.value > 0.9f - characterInfo.rage))
 				{
 					continue;
 				}
@@ -593,6 +593,7 @@ public class AISoldierController : AbsSoldierController, IAIInfo
 
 		if (blindage != null)
 		{
+			blindage.onItemEvent -= OnBlindageEvent;
 			blindage.OnLeave(this);
 			blindage.CurrentShirker = null;
 			blindage = null;
@@ -878,6 +879,7 @@ public class AISoldierController : AbsSoldierController, IAIInfo
 						GameContext.Instance.SetKv<string>("tmp_event_trigger", absAITrigger.actionName);
 						if (CurrentBlindage != null)
 						{
+							blindage.onItemEvent -= OnBlindageEvent;
 							CurrentBlindage.OnLeave(this);
 							CurrentBlindage = null;
 						}

@@ -108,8 +108,9 @@ public class ReadyAdapter : MonoBehaviour
 					NGUIRes.SetText(enemyRewardLabel3,playingSceneParam.enemyInfo.Rewards.GetReward(2).ItemCount.ToString());
 				}
 			}
-			catch(System.Exception)
+			catch(System.Exception e)
 			{
+				Debug.LogException(e);
 			}
 				   
 		}
