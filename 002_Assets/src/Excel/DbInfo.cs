@@ -12,7 +12,12 @@ namespace Jalrinor.Excel
 
         public override bool Equals(object obj)
         {
-            return obj != null && (obj is DbInfo) && this.key.Equals((obj as DbInfo).key);
+            return obj != null && (obj is DbInfo) && string.Equals(this.key, (obj as DbInfo).key);
+        }
+
+        public override int GetHashCode()
+        {
+            return this.key != null ? this.key.GetHashCode() : 0;
         }
     }
 }

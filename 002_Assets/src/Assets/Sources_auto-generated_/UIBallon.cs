@@ -16,6 +16,7 @@ public class UIBallon : SingletonScript<UIBallon>
 
 	public void Show(UIAnchor origAnchor, string iconRes, string content, Vector2 moveOffset, Vector2 initOffset, float time = 2f)
 	{
+		StopAllCoroutines();
 		StartCoroutine(ShowC(origAnchor, iconRes, content, moveOffset, initOffset, time));
 	}
 

@@ -482,6 +482,7 @@ public abstract class AbsCombatantController : AbsItemController<CombatantStateT
     {
         if (blindage != null)
         {
+            blindage.onItemEvent -= OnBlindageEvent;
             blindage.OnLeave(this);
             blindage = null;
         }

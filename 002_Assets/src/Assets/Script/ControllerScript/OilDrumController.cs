@@ -55,7 +55,7 @@ public class OilDrumController : AbsItem
         Vector3 position = transform.position;
 
 		Singleton<TaskManager>.Instance.Submit(
-			new EffectTask(EffectsManager.EffectType.WFXM_ExplosiveSmokeGroundSmall, position, 4f, false),
+			new EffectTask(explodeEffectType, position, 4f, false),
 			new SoundEffectTask("fx_explode2", position, false),
 			new HitsInSphereTask(position, 8, false, "Bip001 HeadBip001 Neck"),
 			new ExplodeTask(this, position, 8, false),

@@ -132,6 +132,7 @@ public class AIUavController : AICarrierController
         yield return new WaitForSeconds(0.5f);
 
         if (blindage != null) {
+            blindage.onItemEvent -= OnBlindageEvent;
             blindage.OnLeave(this);
             blindage = null;
         }

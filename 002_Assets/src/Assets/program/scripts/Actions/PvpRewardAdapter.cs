@@ -27,7 +27,7 @@ public class PvpRewardAdapter : AbsUITableListAdapter<ShooterResponse.Types.Rewa
 	void Update(){
 		var realStamp = serverCurrentTime + (long)(Time.realtimeSinceStartup - tmpTime) * 1000;
 		timeLeft.text = string.Format ("ENDS IN: {0}", StringUtils.ToCountDown(endTime, realStamp));
-		if (realStamp >= endTime && !send) {
+		if (endTime > 0 && realStamp >= endTime && !send) {
 			send = true;
 			if(GameObjectPool.Instance.Find("pvppanel").gameObject.active){
 				var callback = new System.Action<ShooterResponse>(response=>{

@@ -74,6 +74,7 @@ namespace Jalrinor.Shooter.Skills
 		
 		public override void OnDestroy(){
 			Object.Destroy(projector);
+			Object.Destroy(tempProjector);
 		}
 		
 		public void InitProjector(Vector3 point)

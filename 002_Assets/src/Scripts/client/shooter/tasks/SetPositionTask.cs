@@ -1,3 +1,4 @@
+using UnityEngine;
 using Jalrinor.Tasks;
 
 /// <summary>
@@ -7,6 +8,10 @@ public class SetPositionTask : AbsNormalTask
 {
 	public override void OnProccess()
 	{
-		values[TaskKey.POSITION] = TaskPipe.GetObject(values).transform.position;
+		GameObject go = TaskPipe.GetObject(values);
+		if (go != null)
+		{
+			values[TaskKey.POSITION] = go.transform.position;
+		}
 	}
 }

@@ -28,4 +28,12 @@ public class NightVision : MonoBehaviour
         mat.SetFloat("time",Mathf.Sin(Time.time*Time.deltaTime));
         Graphics.Blit(source, destination, mat);
     }
+
+    void OnDestroy()
+    {
+        if (mat)
+        {
+            DestroyImmediate(mat);
+        }
+    }
 }

@@ -593,6 +593,7 @@ public class AISoldierController : AbsSoldierController, IAIInfo
 
 		if (blindage != null)
 		{
+			blindage.onItemEvent -= OnBlindageEvent;
 			blindage.OnLeave(this);
 			blindage.CurrentShirker = null;
 			blindage = null;
@@ -878,6 +879,7 @@ public class AISoldierController : AbsSoldierController, IAIInfo
 						GameContext.Instance.SetKv<string>("tmp_event_trigger", absAITrigger.actionName);
 						if (CurrentBlindage != null)
 						{
+							blindage.onItemEvent -= OnBlindageEvent;
 							CurrentBlindage.OnLeave(this);
 							CurrentBlindage = null;
 						}

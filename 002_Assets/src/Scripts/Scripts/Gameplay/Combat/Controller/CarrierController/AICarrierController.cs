@@ -286,6 +286,7 @@ public class AICarrierController : AbsCarrierController, IAIInfo
 		yield return new WaitForSeconds (5f);
 		Destroy (centroid);
 		if (blindage != null) {
+			blindage.onItemEvent -= OnBlindageEvent;
 			blindage.OnLeave(this);
 			blindage = null;
 		}
