@@ -75,6 +75,9 @@ public class BehaviorTreeTests : Scene
         }
         Assert.Equal(0, picks[0]);
         Assert.InRange(picks[2] / 800f, 0.68f, 0.82f);
+        once.Weight = 0; thrice.Weight = 0;
+        Assert.True(selector.Evaluate(input));
+        Assert.InRange(selector.CurrentSelectNode, 0, 2);
     }
 
     [Fact]

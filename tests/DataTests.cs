@@ -38,6 +38,11 @@ public class DataTests : Scene
         Assert.Equal("SkillInfo_01", bought.ID);
         Assert.Equal(3000 - 2 * 300, Count("item02"));
         Assert.Equal(3 + 2, Count("SkillInfo_01"));
+        WeaponInfo weapon = data.GetWeaponInfo("WeaponInfo_01");
+        weapon.dmgExtraList = new float[0];
+        data.Update(weapon);
+        Restart();
+        Assert.Empty(data.GetWeaponInfo("WeaponInfo_01").dmgExtraList);
     }
 
     [Fact]

@@ -94,6 +94,15 @@ public class FrameworkTests : Scene
         Assert.Equal("two", toaster.shown);
         Frames(64);
         Assert.Null(toaster.shown);
+        UIToaster.Instance.Toast("three");
+        Frames(30);
+        EventManager.Instance.Post(new UIToaster.UIToastEvent { content = "now", toastType = UIToaster.UIToastType.Now });
+        Frames(2);
+        Assert.Equal("now", toaster.shown);
+        Frames(40);
+        Assert.Equal("now", toaster.shown);
+        Frames(30);
+        Assert.Null(toaster.shown);
     }
 
     public class RecordHandler : IMessageHandler
@@ -104,10 +113,43 @@ public class FrameworkTests : Scene
         public void AyncPostprocess(IMessage msg, ref IMessageCtrl ctrl) { }
     }
 
-    [AopClass(MessageHandlerTypes = new[] { typeof(RecordHandler) })]
+    public class PrefHandler : IMessageHandler
+    {
+        public void SyncPreprocess(IMessage msg) { }
+        public void SyncPostprocess(IMessage msg, ref IMessage retMsg)
+        {
+            if (!AopAttributeHelper.IsSetMethod(msg)) return;
+            var pref = AopAttributeHelper.GetAttr<AopPrefAttribute>((IMethodCallMessage)msg);
+            if (pref != null) record.Add("pref:" + pref.Key);
+        }
+        public void AyncPreprocess(IMessage msg) { }
+        public void AyncPostprocess(IMessage msg, ref IMessageCtrl ctrl) { }
+    }
+
+    public class FlurryHandler : IMessageHandler
+    {
+        public void SyncPreprocess(IMessage msg) { }
+        public void SyncPostprocess(IMessage msg, ref IMessage retMsg)
+        {
+            if (!AopAttributeHelper.IsSetMethod(msg)) return;
+            var flurry = AopAttributeHelper.GetAttr<AopFlurryAttribute>((IMethodCallMessage)msg);
+            if (flurry != null) flurry.LogEvent(((IMethodCallMessage)msg).GetArg(0));
+        }
+        public void AyncPreprocess(IMessage msg) { }
+        public void AyncPostprocess(IMessage msg, ref IMessageCtrl ctrl) { }
+    }
+
+    [Serializable]
+    public class Loadout { public string weapon = "M4"; public string skill; }
+
+    [AopClass(MessageHandlerTypes = new[] { typeof(RecordHandler), typeof(PrefHandler), typeof(FlurryHandler) })]
     public class Intercepted : ContextBoundObject
     {
         public int Twice(int x) { record.Add("body"); return 2 * x; }
+        [AopPref(Key = "tutorial"), AopFlurryBool(Key = "tutorial", LogOnce = true)]
+        public bool Tutorial { get; set; }
+        [AopFlurryClass(Key = "loadout")]
+        public Loadout Gear { get; set; }
     }
 
     [Fact]
@@ -117,6 +159,15 @@ public class FrameworkTests : Scene
         record.Clear();
         Assert.Equal(6, target.Twice(3));
         Assert.Equal(new[] { "before:Twice", "body", "after:Twice" }, record);
+        var cached = (ICollection)typeof(AopAttributeHelper).GetField("sAttrDict", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+        target.Tutorial = true;
+        int size = cached.Count;
+        target.Tutorial = false;
+        target.Tutorial = true;
+        Assert.Equal(size, cached.Count);
+        Assert.Equal(3, record.FindAll(r => r == "pref:tutorial").Count);
+        target.Gear = new Loadout();
+        Assert.Equal(new[] { "[Flurry] tutorial tutorial=True", "[Flurry] loadout weapon=M4,skill=" }, log.FindAll(l => l.StartsWith("[Flurry] ")));
     }
 
     [Fact]

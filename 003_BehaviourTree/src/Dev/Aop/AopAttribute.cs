@@ -13,8 +13,8 @@ namespace Jalrinor.Aop
     public class AopAttributeHelper
     {
         static Dictionary<Type, IMessageHandler> sMsgHandlerDict = new Dictionary<Type, IMessageHandler>();
-        static Dictionary<IMethodCallMessage, PropertyInfo> sPropDict = new Dictionary<IMethodCallMessage, PropertyInfo>();
-        static Dictionary<IMethodCallMessage, Attribute> sAttrDict = new Dictionary<IMethodCallMessage, Attribute>();
+        static Dictionary<MethodBase, PropertyInfo> sPropDict = new Dictionary<MethodBase, PropertyInfo>();
+        static Dictionary<KeyValuePair<MethodBase, Type>, Attribute> sAttrDict = new Dictionary<KeyValuePair<MethodBase, Type>, Attribute>();
 
         public static IMessageHandler GetMessageHandler(Type type)
         {
@@ -32,12 +32,13 @@ namespace Jalrinor.Aop
         public static AopMethodAttribute GetMethodAttr(IMethodCallMessage callMsg)
         {
             Attribute retAttr = null;
+            var key = new KeyValuePair<MethodBase, Type>(callMsg.MethodBase, typeof(AopMethodAttribute));
 
-            if (!sAttrDict.TryGetValue(callMsg, out retAttr))
+            if (!sAttrDict.TryGetValue(key, out retAttr))
             {
                 var callMethod = callMsg.MethodBase as MethodInfo;
                 retAttr = Attribute.GetCustomAttribute(callMethod, typeof(AopMethodAttribute));
-                sAttrDict.Add(callMsg, retAttr);
+                sAttrDict.Add(key, retAttr);
             }
 
             return retAttr as AopMethodAttribute;
@@ -46,12 +47,13 @@ namespace Jalrinor.Aop
         public static AopPropertyAttribute GetPropertyAttr(IMethodCallMessage callMsg)
         {
             Attribute retAttr = null;
+            var key = new KeyValuePair<MethodBase, Type>(callMsg.MethodBase, typeof(AopPropertyAttribute));
 
-            if (!sAttrDict.TryGetValue(callMsg, out retAttr))
+            if (!sAttrDict.TryGetValue(key, out retAttr))
             {
                 var callProp = GetPropertyInfo(callMsg);
                 retAttr = Attribute.GetCustomAttribute(callProp, typeof(AopPropertyAttribute));
-                sAttrDict.Add(callMsg, retAttr);
+                sAttrDict.Add(key, retAttr);
             }
 
             return retAttr as AopPropertyAttribute;
@@ -59,12 +61,13 @@ namespace Jalrinor.Aop
         public static T GetAttr<T>(IMethodCallMessage callMsg) where T : Attribute
         {
             Attribute retAttr = null;
+            var key = new KeyValuePair<MethodBase, Type>(callMsg.MethodBase, typeof(T));
 
-            if (!sAttrDict.TryGetValue(callMsg, out retAttr))
+            if (!sAttrDict.TryGetValue(key, out retAttr))
             {
                 var callProp = GetPropertyInfo(callMsg);
                 retAttr = Attribute.GetCustomAttribute(callProp, typeof(T));
-                sAttrDict.Add(callMsg, retAttr);
+                sAttrDict.Add(key, retAttr);
             }
 
             return retAttr as T;
@@ -73,11 +76,11 @@ namespace Jalrinor.Aop
         {
             PropertyInfo callProp = null;
 
-            if (!sPropDict.TryGetValue(callMsg, out callProp))
+            if (!sPropDict.TryGetValue(callMsg.MethodBase, out callProp))
             {
                 Type type = Type.GetType(callMsg.TypeName);
                 callProp = type.GetProperty(callMsg.MethodName.Substring(4));
-                sPropDict.Add(callMsg, callProp);
+                sPropDict.Add(callMsg.MethodBase, callProp);
             }
 
             return callProp;
@@ -195,7 +198,11 @@ namespace Jalrinor.Aop
 
         public override void LogEvent(object obj)
         {
-            base.LogEvent(obj);
+            if (LogOnce && Logged)
+                return;
+
+            if (LogOnce)
+                Logged = true;
 
             var dic = new Dictionary<string, string>();
             dic.Add(Key, obj.ToString());
@@ -211,7 +218,11 @@ namespace Jalrinor.Aop
 
         public override void LogEvent(object obj)
         {
-            base.LogEvent(obj);
+            if (LogOnce && Logged)
+                return;
+
+            if (LogOnce)
+                Logged = true;
 
             var val = (int)obj;
             var target = Range[Range.Length - 1] + "+";
@@ -240,14 +251,18 @@ namespace Jalrinor.Aop
 
         public override void LogEvent(object obj)
         {
-            base.LogEvent(obj);
+            if (LogOnce && Logged)
+                return;
+
+            if (LogOnce)
+                Logged = true;
 
             var dic = new Dictionary<string, string>();
 
             foreach (var item in obj.GetType().GetFields())
             {
                 var key = item.Name;
-                var value = item.GetValue(obj).ToString();
+                var value = Convert.ToString(item.GetValue(obj));
                 dic.Add(key, value);
             }
 

@@ -18,13 +18,13 @@ public class Adunion4Unity
 	private AndroidJavaObject mAdnroidGameObj;
 	private AndroidJavaObject mActivity;
 	private AndroidJavaObject mWindow;
+	#endif //UNITY_ANDROID
 	
 	public string curUIFromMain = string.Empty;
 	public bool isFirstToMain = true;
 	private bool isShowVideoIcon = false;
 	private bool hasRewardBuck = false;
 	public int missionBuckCount = 0;
-	#endif //UNITY_ANDROID
 
 	public static Adunion4Unity Instance {
 		get {
@@ -210,7 +210,7 @@ public class Adunion4Unity
 
 
 
-		if (nowTime.Month!=lastTime.Month || (nowTime.Day != lastTime.Day))
+		if (nowTime.Year!=lastTime.Year || nowTime.Month!=lastTime.Month || (nowTime.Day != lastTime.Day))
 		{
 			return true;
 		}
@@ -355,7 +355,11 @@ public class Adunion4Unity
 			if(Input.GetTouch(0).phase == TouchPhase.Began){
 				float x = Input.GetTouch(0).position.x;
 				float y = Input.GetTouch(0).position.y;
+				#if UNITY_ANDROID
 				bool flag = mAndroidAdClass.CallStatic<bool>("checkVideoIconClick", x, y);
+				#else
+				bool flag = false;
+				#endif
 				Debug.Log("+++ CheckInVideoIconArea : x: " + x + " y: " + y + "flag: " + flag);
 				
 				return flag;

@@ -47,7 +47,7 @@ namespace Jalrinor.Ai.BehaviorTree.Nodes
         {
             for (int i = 0; i < weightMap.Length; i++)
             {
-                if (weightMap[i] > randomWeight)
+                if (weightMap[i] > randomWeight || weightMap[i] >= weightMap[weightMap.Length - 1])
                 {
                     return i;
                 }

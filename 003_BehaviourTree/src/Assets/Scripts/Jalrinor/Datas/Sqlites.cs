@@ -142,7 +142,8 @@ namespace Jalrinor.Datas.Sqlites.YxSqlite
 			}
 			if (type.IsArray)
 			{
-				string[] parts = Convert.ToString(value, CultureInfo.InvariantCulture).Split(',');
+				string text = Convert.ToString(value, CultureInfo.InvariantCulture);
+				string[] parts = text.Length == 0 ? new string[0] : text.Split(',');
 				Array array = Array.CreateInstance(type.GetElementType(), parts.Length);
 				for (int i = 0; i < parts.Length; i++)
 				{

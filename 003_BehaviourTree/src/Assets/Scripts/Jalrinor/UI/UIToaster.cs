@@ -121,7 +121,10 @@ namespace Jalrinor.UI
 		{
 			this.Show(uiToastEvent);
 			yield return new WaitForSeconds(showTime);
-			this.Hide(uiToastEvent);
+			if (this.uiToastEvent == uiToastEvent)
+			{
+				this.Hide(uiToastEvent);
+			}
 		}
 
 		/// <summary>
