@@ -428,7 +428,7 @@ public class CombatTests : Scene
         tricker.idleRotateT = 5;
         tricker.idleFov = 45;
         tricker.timeScale = 0.5f;
-        Scenes.Add<ShooterGameTrikerUI>("tuner").OnGUI();
+        Scenes.Add<ShooterGameTrickerUI>("tuner").OnGUI();
         Frames(1);
         Assert.True(idle.rotateScale == 100 && idle.rotateT == 1 && idle.cameraFov == 45 && Time.timeScale == 0.5f);
         UICamera.Drag(GameObjectPool.Instance.Find("drag"), new Vector2(240, 0));

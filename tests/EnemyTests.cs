@@ -391,6 +391,11 @@ public class EnemyTests : Scene
         camera.GetComponent<NightVisionEffectWrapper>().Enabled = false;
         camera.GetComponent<BlurEffectWrapper>().Begin();
         Assert.Equal(new[] { false, true, true }, new[] { camera.GetComponent<NightVision>().enabled, camera.GetComponent<BlurEffect>().enabled, camera.GetComponent<TweenBlurEffect>().enabled });
+        Frames(40);
+        Assert.False(camera.GetComponent<BlurEffect>().enabled);
+        camera.GetComponent<TweenBlurEffect>().Play(false);
+        Frames(40);
+        Assert.True(camera.GetComponent<BlurEffect>().enabled && camera.GetComponent<BlurEffect>().iterations == 3);
         System.Environment.SetEnvironmentVariable("UNITY_SYSTEM_MEMORY", "512");
         try
         {

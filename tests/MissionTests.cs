@@ -309,6 +309,8 @@ public class MissionTests : Scene
         Frames(30);
         Assert.Equal("STATE_READY", Ui.currentStateName);
         Assert.Equal("ready_01_start01_guide", guider.currentGuide.name);
+        guider.ShowArrowDuplicate("ready_01_change01", UIGuider.ArrowDirection.TopLeft);
+        Assert.Equal(5, GameObjectPool.Instance.Find("ready_01_change01").transform.childCount);
         var ui = Ui;
         UICamera.Click(guider.currentGuide);
         Assert.Equal("STATE_LOADING_MISSION", ui.currentStateName);

@@ -87,7 +87,7 @@ public class NetTests
     }
 
     [Fact]
-    public void Connect_ToClosedPort_ReportsError()
+    public void Connect_ToClosedPortOrAResetWhileReceiving_ReportsError()
     {
         var listener = new TcpListener(IPAddress.Parse(Host), 0);
         listener.Start();
@@ -96,6 +96,19 @@ public class NetTests
         var client = new SocketClient("test", Host, port);
         client.Connect();
         Assert.Equal(NetworkState.ERROR, client.netWorkState);
+        listener = new TcpListener(IPAddress.Parse(Host), 0);
+        listener.Start();
+        port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        foreach (var receiving in new[] { new SocketClient("test", Host, port), new ProtocolSocketClient("test", Host, port) })
+        {
+            var failed = new ManualResetEvent(false);
+            receiving.onNetWorkStateChange += (c, state) => { if (state == NetworkState.ERROR) failed.Set(); };
+            receiving.Connect();
+            using (var peer = listener.AcceptSocket())
+                peer.LingerState = new LingerOption(true, 0);
+            Assert.True(failed.WaitOne(5000));
+        }
+        listener.Stop();
     }
 
     /// <summary>Clients whose socket is closed (as the receive side closes it after the reply) just before a send or receive ends.</summary>

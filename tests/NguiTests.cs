@@ -40,5 +40,10 @@ public class NguiTests : Scene
         Assert.Equal(1, counter.clicks);
         Frames(30);
         Assert.NotEqual(0f, wheel.transform.localEulerAngles.z);
+        Frames(30 * 40);
+        float z = wheel.transform.localEulerAngles.z;
+        Frames(1);
+        Assert.Equal(z, wheel.transform.localEulerAngles.z);
+        Assert.InRange(Mathf.Repeat(z, 45f), 22.5f - 5f, 22.5f + 5f);
     }
 }

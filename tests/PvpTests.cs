@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using com.veltevia.gameserver.shooter;
 using UnityEngine;
 using Xunit;
@@ -7,7 +8,11 @@ using static PvpScenes;
 
 public class PvpTests : Scene
 {
-    public PvpTests() { FreePort(); }
+    public PvpTests()
+    {
+        FreePort();
+        typeof(PvpEnemiesAdapter).GetField("missionGroups", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+    }
 
     string State { get { return ShooterUIManager.Instance.currentStateName; } }
 
@@ -104,6 +109,8 @@ public class PvpTests : Scene
     public void Fight_AnEnemysFireOpensReadyThenPvpWinAndLoseGrantTheEnemysRewards()
     {
         Fight(Pvp());
+        var scenes = (string[])typeof(PvpEnemiesAdapter).GetField("sScenes", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        foreach (var group in ShooterData.Instance.SelectAll<Jalrinor.Excel.MissionGroup>()) group.download_urls = string.Join(",", scenes);
         using (Server())
         {
             OpenPvp();
@@ -111,6 +118,7 @@ public class PvpTests : Scene
             Reach("STATE_READY");
             var param = ShooterSceneParam.GetSceneParam<PlayingSceneParam>("ShooterPlaying");
             Assert.Equal("MissionInfo_Pvp 5 Bot3", param.missionInfo.ID + " " + param.missionInfo.type + " " + param.enemyInfo.Name);
+            Assert.Contains(param.missionInfo.mission_scene, scenes);
             Assert.Equal("Bot3", Find<ReadyAdapter>("_UI").enemyName.text);
             var gold = ShooterData.Instance.GetItemInfo("item02");
             int before = gold.count, reward = param.enemyInfo.Rewards.GetReward(2).ItemCount;

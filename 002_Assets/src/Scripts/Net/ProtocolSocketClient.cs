@@ -53,6 +53,12 @@ namespace jalriNor.Net {
                 int read;
                 try { read = socket.EndReceive(asyncRecv); }
                 catch (ObjectDisposedException) { return; }
+                catch (SocketException e) {
+                    Dev.Log.E("c:" + e);
+                    NetWorkChanged(NetworkState.ERROR);
+                    Dispose();
+                    return;
+                }
                 if (read > stateObject.totalBuffer.Length - stateObject.currentOffset) {
                     Disconnect();
                     return;

@@ -46,7 +46,7 @@ namespace jalriNor.Net {
             this.port = port;
             this.timeoutMSec = timeoutMSec;
         }
-        void NetWorkChanged(NetworkState state) {
+        protected void NetWorkChanged(NetworkState state) {
             netWorkState = state;
             if (onNetWorkStateChange != null) {
                 onNetWorkStateChange(this, state);
@@ -128,6 +128,12 @@ namespace jalriNor.Net {
             if (socket != null) {
                 try { socket.EndSend(asyncSend); }
                 catch (ObjectDisposedException) { return; }
+                catch (SocketException e) {
+                    Dev.Log.E("d:" + e);
+                    NetWorkChanged(NetworkState.ERROR);
+                    Dispose();
+                    return;
+                }
                 if (postSend != null) {
                     postSend(this);
                 }
@@ -147,6 +153,12 @@ namespace jalriNor.Net {
                 int read;
                 try { read = socket.EndReceive(asyncRecv); }
                 catch (ObjectDisposedException) { return; }
+                catch (SocketException e) {
+                    Dev.Log.E("c:" + e);
+                    NetWorkChanged(NetworkState.ERROR);
+                    Dispose();
+                    return;
+                }
                 if (read > stateObject.totalBuffer.Length - stateObject.currentOffset) {
                     Disconnect();
                     return;

@@ -326,14 +326,18 @@ public class UIGuider : SingletonScript<UIGuider> {
         }
 
         point.depth = maxDepth + 1;
+        if (anchor != null) {
         point.container = anchor.container;
         point.relativeOffset = anchor.relativeOffset;
+        }
         point.enabled = true;
         arrow.enabled = true;
         arrow.parent = go.transform;
         point.parent = go.transform;
+        if (anchor != null) {
         arrow.camera = anchor.uiCamera;
         point.camera = anchor.uiCamera;
+        }
     }
 
     public void Show(string name, string newName = "") {

@@ -71,9 +71,14 @@ namespace Jalrinor.Res
 				if (www.error != null)
 				{
 					Dev.Log.E(url + ": " + www.error);
+					www.Dispose();
 					yield break;
 				}
-				bundle = sBundles[bundleName] = www.assetBundle;
+				if (!sBundles.TryGetValue(bundleName, out bundle))
+				{
+					bundle = sBundles[bundleName] = www.assetBundle;
+				}
+				www.Dispose();
 			}
 			GameObject instance = (GameObject)Object.Instantiate(bundle.LoadAsset<GameObject>(name.Substring(bundleName.Length + 1)));
 			if (done != null)

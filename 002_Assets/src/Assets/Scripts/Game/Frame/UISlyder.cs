@@ -22,6 +22,8 @@ public class UISlyder : MonoBehaviour {
 	public float dec = 10;
 	public float targetAngles = 360 * 12;
 
+	bool isRotating;
+
 	void Start() {
 		if(theTransform == null) {
 			theTransform = transform;
@@ -41,7 +43,9 @@ public class UISlyder : MonoBehaviour {
 	}
 
 	void OnClick(GameObject go) {
-		Random();
+		if(!isRotating) {
+			Random();
+		}
 	}
 
 	public void Random() {
@@ -105,12 +109,14 @@ public class UISlyder : MonoBehaviour {
 	}
 
 	IEnumerator RotateC(Transform trans, float targetVelocity, float acc, float dec, float targetAngles, bool isClockwise, System.Action onFinish = null) {
+		isRotating = true;
 		targetAngles += trans.localEulerAngles.z;
 
 		// 从t0(0)到t1(speedup_time)匀加速，这段时间内累计角度S1
 		//      从t1(speedup_time)到t2(speedup_time + @)匀速，这段时间内累计角度S2
 		// 从t2(speedup_time + @)到t3(speedup_time + @ + speeddown_time)匀减速，这段时间内累计角度S3
 		// S1 + S2 + S3的角度等于目标角度
+		targetVelocity = Mathf.Min(targetVelocity, Mathf.Sqrt(2 * targetAngles * acc * dec / (acc + dec)));// 目标角度不够加速到最快速度时降低最快速度: 匀加速后直接匀减速
 		float speedup_time = targetVelocity / acc;// 匀加速运动的时长
 		float speeddown_time = targetVelocity / dec;// 匀减速运动的时长
 		float speedup_angle = 0.5f * acc * Mathf.Pow(speedup_time, 2);// 匀加速运动的总角度
@@ -141,6 +147,7 @@ public class UISlyder : MonoBehaviour {
 			t += deltaTime;
 			yield return null;
 		}
+		isRotating = false;
 		if(onFinish != null) {
 			onFinish();
 		}

@@ -65,8 +65,9 @@ public class PvpEnemiesAdapter : AbsListAdapter<ShooterResponse.Types.ShooterUse
 	static List<MissionGroup> missionGroups = null;
 	static string GetScene(){
 		string ret = sScenes[(int)Random.Range (0, sScenes.Length - 0.01f)];
-		while (!SceneExist (ret)) {
-			ret = sScenes[(int)Random.Range (0, sScenes.Length - 0.01f)];
+		string[] scenes = System.Array.FindAll (sScenes, SceneExist);
+		if (!SceneExist (ret) && scenes.Length > 0) {
+			ret = scenes[(int)Random.Range (0, scenes.Length - 0.01f)];
 		}
 		return ret;
 	}

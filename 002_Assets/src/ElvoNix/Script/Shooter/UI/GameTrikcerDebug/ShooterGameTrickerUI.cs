@@ -1,7 +1,7 @@
 using UnityEngine;
 using Yx.Cs;
 
-public class ShooterGameTrikerUI : MonoBehaviour
+public class ShooterGameTrickerUI : MonoBehaviour
 {
     private float width = 200;
     private float height = 30;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 改变BlurEffect的迭代次数; 降到0时关掉模糊.
+/// 改变BlurEffect的迭代次数; 降到0时关掉模糊, 大于0时打开.
 /// </summary>
 public class TweenBlurEffect : UITweener
 {
@@ -19,6 +19,10 @@ public class TweenBlurEffect : UITweener
 			if (isFinished && blur.iterations == 0)
 			{
 				blur.enabled = false;
+			}
+			else if (blur.iterations > 0)
+			{
+				blur.enabled = true;
 			}
 		}
 	}
