@@ -42,6 +42,10 @@ public class UISlyder : MonoBehaviour {
 		UIEventListener.Get(gameObject).onClick += OnClick;
 	}
 
+	void OnDisable() {
+		isRotating = false;
+	}
+
 	void OnClick(GameObject go) {
 		if(!isRotating) {
 			Random();
