@@ -39,7 +39,6 @@ public static class CombatScenes
     /// <summary>The player's aim rig (camera point and arm under the spine, as AimAction turns them) and the covers' camera limits.</summary>
     static void Rig(BattleScene scene)
     {
-        scene.player.weaponIndex = 0;
         Scenes.Go("war_01_crouch_01", scene.ui, typeof(UISprite));
         scene.player.rpg.GetComponent<Rpg>().missile = Scenes.Go("missile", scene.player.rpg.gameObject);
         scene.player.rpg.weaponInfo = new Jalrinor.Excel.WeaponInfo { cart = 1, currentCart = 1, accList = new[] { 100 } };

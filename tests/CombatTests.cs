@@ -128,6 +128,13 @@ public class CombatTests : Scene
         Assert.InRange(camera.fieldOfView, 15f, 25f);
         Frames(2);
         Assert.Equal(30, camera.fieldOfView, 3);
+        var strafe = (StrafeAction)scene.cameraAction.FindCameraAction(typeof(StrafeAction));
+        strafe.ikChildTrans = strafe.ftTargetTransform = scene.player.leftInfo.cameraTrans;
+        strafe.ikParentTrans = ((AimAction)scene.cameraAction.FindCameraAction(typeof(AimAction))).ikParentTrans;
+        strafe.ikRefrenceTrans = scene.player.transform;
+        Vector3 target = strafe.ikChildTrans.position + new Vector3(10, 5, 20);
+        scene.cameraAction.SetCurrentAction(typeof(StrafeAction), target);
+        Assert.InRange(Vector3.Angle(scene.player.transform.rotation * Quaternion.Euler(strafe.euler) * Vector3.forward, target - strafe.ikChildTrans.position), 0f, 0.1f);
     }
 
     [Fact]
@@ -238,6 +245,18 @@ public class CombatTests : Scene
         Assert.Equal(300 - 2 * player.Get<int>("POWER"), enemy.characterInfo.currentHp);
         Assert.Equal(0, ShooterData.Instance.GetItemInfo("SkillInfo_04").count);
         Assert.NotEqual(player.rpg, player.weapon);
+        ShooterData.Instance.GetItemInfo("SkillInfo_04").count = 1;
+        Frames(450);
+        UICamera.Click(GameObjectPool.Instance.Find("war_01_item_bg_02")); // the enemy is dead: the aim meets nothing
+        Frames(95);
+        Assert.Equal(player.rpg, player.weapon);
+        Frames(30);
+        Assert.NotEqual(player.rpg, player.weapon);
+        Transform projector = ((Jalrinor.Shooter.Skills.RpgSkill)player.GetSkill(1)).projector.transform, cam = Camera.main.transform;
+        Vector3 left = projector.position;
+        Scenes.Go("wall", scene.root, typeof(BoxCollider)).transform.position = cam.position + cam.forward * 60;
+        Frames(30);
+        Assert.Equal(left, projector.position);
     }
 
     [Fact]

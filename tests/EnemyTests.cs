@@ -172,6 +172,9 @@ public class EnemyTests : Scene
         var states = new HashSet<CombatantStateType>();
         Assert.True(EnemyScenes.Until(() => { states.Add(boss.CurrentEnum); return states.Contains(CombatantStateType.UseSkill); }, 1800));
         Assert.DoesNotContain(CombatantStateType.Goto, states);
+        boss.characterInfo.rage = 0; // its own aim never fires: only the aim the player's state queues
+        Context.playerState = CombatantStateType.Aim;
+        Assert.True(EnemyScenes.Until(() => boss.CurrentEnum == CombatantStateType.Aim, 1800));
     }
 
     [Fact]
@@ -360,6 +363,17 @@ public class EnemyTests : Scene
         int pooled = fx.GetComponentsInChildren<ParticleTimer>(true).Length;
         fx.Effect(Vector3.one, Quaternion.identity, EffectsManager.EffectType.WFXM_BImpactSoftBodyHole, 1f);
         Assert.Equal(new[] { pooled, 1 }, new[] { fx.GetComponentsInChildren<ParticleTimer>(true).Length, fx.currentEffectCount });
+        Scenes.Go("camera", null, typeof(Camera)).tag = "MainCamera";
+        var trail = Scenes.Go(EffectsManager.EffectType.BulletTrajectory_Black.ToString(), go, typeof(BulletTrajectory)).GetComponent<BulletTrajectory>();
+        (trail.headTran = Scenes.Go("head", trail.gameObject).transform).localPosition = new Vector3(0, 0, 0.5f);
+        trail.tailTran = Scenes.Go("tail", trail.gameObject).transform;
+        trail.gameObject.SetActive(false);
+        fx.goRecycles.Add(new GameObjectRecycle { origGo = trail.gameObject });
+        fx.BulletTrajectory(null, new Vector3(0, 0, 20), Scenes.Go("muzzle").transform, EffectsManager.EffectType.BulletTrajectory_Black);
+        Frames(1);
+        Assert.Equal(2, fx.currentEffectCount);
+        Frames(15); // 20 at 50 a second
+        Assert.Equal(1, fx.currentEffectCount);
     }
 
     [Fact]
@@ -386,6 +400,10 @@ public class EnemyTests : Scene
         bool done = false;
         Time.timeScale = 0;
         loop.StartCoroutine(crane.animation.PlayC("open", false, () => done = true));
+        Assert.True(EnemyScenes.Until(() => done, 40));
+        done = false;
+        Time.timeScale = 1;
+        loop.StartCoroutine(crane.animation.PlayC("open", true, () => done = true));
         Assert.True(EnemyScenes.Until(() => done, 40));
         var camera = Scenes.Go("camera", null, typeof(NightVisionEffectWrapper), typeof(BlurEffectWrapper));
         camera.GetComponent<NightVisionEffectWrapper>().Enabled = false;

@@ -28,6 +28,21 @@ public class EngineTests : Scene
         ik.dummyLookAt.enabled = false;
         Frames(1);
         Assert.InRange(Vector3.Distance(new Vector3(20 - Mathf.Sqrt(2), 1, 0), ik.dummyLookAt.target), 0f, 1e-3f);
+        Assert.InRange(Vector3.Distance(cam.transform.forward, MathUtils.forwardAxis(cam.transform.rotation)), 0f, 1e-5f);
+    }
+
+    [Fact]
+    public void OffsetDirectorKeepsItsTurnFromTheTargetWithinItsRanges()
+    {
+        OffsetDirector director = Put<OffsetDirector>("director", new Vector3(0, 0, -5));
+        director.targetTransform = new GameObject("target").transform;
+        director.targetTransform.rotation = Quaternion.Euler(0, 90, 0);
+        director.transform.rotation = Quaternion.Euler(0, 120, 0);
+        Frames(1);
+        Assert.Equal(120f, director.transform.eulerAngles.y, 1);
+        director.rotationYRange = new Vector2(0, 10);
+        Frames(1);
+        Assert.Equal(100f, director.transform.eulerAngles.y, 1);
     }
 
     [Fact]

@@ -10,6 +10,10 @@ public static class AnimationExt {
     public static IEnumerator PlayC(this Animation animation, string name, bool useTimeScale, Action onComplete) {
         if (useTimeScale) {
             animation.Play(name);
+            yield return new WaitForSeconds(animation[name].length);
+            if (onComplete != null) {
+                onComplete();
+            }
             yield break;
         }
         AnimationState anim = animation[name];

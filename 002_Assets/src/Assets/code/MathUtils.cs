@@ -405,8 +405,8 @@ public class MathUtils
         float num5 = x * num;
         float num6 = x * num4;
         float num7 = y * num4;
-        float num15 = ((num6 - (w * num2)));
-        float num14 = ((num7 + (w * num)));
+        float num15 = ((num6 + (w * num2)));
+        float num14 = ((num7 - (w * num)));
         float num13 = (float)((float)1.0 - ((num5 + num3)));
         return new Vector3(num15, num14, num13);
     }

@@ -74,7 +74,7 @@ public class BulletTrajectory : Up2Camera, CollisionWrapper.ICollisionHandler
         {
             selfTransform.position += selfTransform.rotation * velocity * Time.deltaTime;
 
-            if (Vector3.Distance(selfTransform.position, target) < .1f)
+            if (Vector3.Dot(target - selfTransform.position, selfTransform.rotation * velocity) <= 0)
             {
                 this.BulletTrajectoryDestroy();
             }

@@ -99,7 +99,7 @@ public class AISoldierBehaviorTree : AbsCombatantBehaviorTree
 			if (input.LastEnum == CombatantStateType.Die ||
 				input.CurrentEnum == CombatantStateType.Die ||
 				input.NextEnum == CombatantStateType.Die ||
-				input.NextEnum != CombatantStateType.None ||
+				(input.NextEnum != CombatantStateType.None && !input.NextEnum.Equals(theEnum)) ||
 				(input.itemController.messageTickers != null &&
 				input.itemController.messageTickers.FindTicker(messageType) != null &&
 				!input.itemController.messageTickers.IsVisitable(messageType, input.itemController)))

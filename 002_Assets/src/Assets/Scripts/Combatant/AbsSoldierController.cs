@@ -329,13 +329,13 @@ public abstract class AbsSoldierController : AbsCombatantController
         if (weapon != null)
         {
             weapon.Fire(this);
-        }
 
-        AbsShooterHit hit = null;
-        Ray ray = new Ray(weapon.firePosition.transform.position, weapon.firePosition.transform.forward);
-        if (ShooterHitHelper.Raycast(ray, out hit))
-        {
-            GameManager.Instance.Attack(hit.gameObject, this.gameObject, hit);
+            AbsShooterHit hit = null;
+            Ray ray = new Ray(weapon.firePosition.transform.position, weapon.firePosition.transform.forward);
+            if (ShooterHitHelper.Raycast(ray, out hit))
+            {
+                GameManager.Instance.Attack(hit.gameObject, this.gameObject, hit);
+            }
         }
 
         yield return null;
@@ -438,7 +438,7 @@ public abstract class AbsSoldierController : AbsCombatantController
                     break;
             }
         }
-        if (!anim.Contains("left") && !anim.Contains("right") && !anim.Contains("front"))
+        if (!anim.Contains("left") && !anim.Contains("right") && !anim.Contains("front") && !anim.Contains("run"))
         {
             float rate = Random.value;
             {

@@ -195,6 +195,7 @@ public class StrafeAction : AbsCameraAction
 		ikTempParentTrans.position = ikParentTrans.position;
 		ikTempParentTrans.rotation = ikParentTrans.rotation;
 		ikTempChildTrans.parent = ikTempParentTrans;
+		ikTempChildTrans.LookAt(ikTempTargetTrans);
 		ikTempChildTrans.parent = ikRefrenceTrans;
 		zero = ikTempChildTrans.localEulerAngles;
 		ikTempParentTrans.parent = ikTransform;

@@ -34,7 +34,7 @@ public class OffsetDirector : MonoBehaviour
 		vector.y = Mathf.Min(Mathf.Max(vector.y, positionYRange.x), positionYRange.y);
 		vector.z = Mathf.Min(Mathf.Max(vector.z, positionZRange.x), positionZRange.y);
 		selfTransform.position = Vector3.Lerp(selfTransform.position, targetTransform.position + vector, tPosition);
-		Vector3 eulerAngles = Quaternion.FromToRotation(targetTransform.rotation.eulerAngles, selfTransform.rotation.eulerAngles).eulerAngles;
+		Vector3 eulerAngles = (Quaternion.Inverse(targetTransform.rotation) * selfTransform.rotation).eulerAngles;
 		eulerAngles.x = Mathf.Min(Mathf.Max(eulerAngles.x, rotationXRange.x), rotationXRange.y);
 		eulerAngles.y = Mathf.Min(Mathf.Max(eulerAngles.y, rotationYRange.x), rotationYRange.y);
 		eulerAngles.z = Mathf.Min(Mathf.Max(eulerAngles.z, rotationZRange.x), rotationZRange.y);

@@ -28,7 +28,7 @@ public class InputSoldierController : AbsSoldierController, IInputController, IM
     public bool canDrag = true;
     private AbsShooterHit aimHit = null;
     private AbsItem oldAimItem;
-    public int weaponIndex = 1;
+    public int weaponIndex = 0;
     //滑动的灵敏度
     private float dpi;
 
@@ -1043,8 +1043,14 @@ public class InputSoldierController : AbsSoldierController, IInputController, IM
         }
         combatantAnimation.CrossFade(oldClip);
         yield return new WaitForSeconds(0.3f);
-        GetAimHit(out hit);
-        SingletonScript<CameraAction>.Instance.SetCurrentAction(typeof(AimAction), hit.point);
+        if (GetAimHit(out hit))
+        {
+            SingletonScript<CameraAction>.Instance.SetCurrentAction(typeof(AimAction), hit.point);
+        }
+        else
+        {
+            SingletonScript<CameraAction>.Instance.SetCurrentAction(typeof(AimAction));
+        }
         ChangeWeapon(rpg);
         combatantAnimation.CrossFade(currentAnimInfo.rpgAnim);
         theSkill.EnableProjector(true);
@@ -1061,10 +1067,12 @@ public class InputSoldierController : AbsSoldierController, IInputController, IM
                 theSkill.UpdateProjector(hit.point);
             }
         });
+        runningSkillDisposable = disposable;
         yield return new WaitForSeconds(3);
+        disposable.Dispose();
+        runningSkillDisposable = null;
         if (GetAimHit(out hit) && hit.distance < 100)
         {
-            disposable.Dispose();
             theSkill.target = hit.point;
             theSkill.firePosition = rpg.firePosition;
             theSkill.missile = rpg.GetComponent<Rpg>().missile;
@@ -1219,8 +1227,7 @@ public class InputSoldierController : AbsSoldierController, IInputController, IM
     public static Vector3 GetProjectorPoint(float distance)
     {
         AbsShooterHit hit = null;
-        GetAimHit(out hit);
-        if (hit.distance > distance)
+        if (!GetAimHit(out hit) || hit.distance > distance)
         {
             var ray = Camera.main.ScreenPointToRay(GetAimScreenPosition());
             return ray.origin + ray.direction.normalized * distance;
