@@ -113,7 +113,8 @@ public class FrameworkTests : Scene
         public void AyncPostprocess(IMessage msg, ref IMessageCtrl ctrl) { }
     }
 
-    public class PrefHandler : IMessageHandler
+    /// <summary>Reads two attribute types on the same set call, as a pref and a flurry aspect would.</summary>
+    public class AttributeHandler : IMessageHandler
     {
         public void SyncPreprocess(IMessage msg) { }
         public void SyncPostprocess(IMessage msg, ref IMessage retMsg)
@@ -121,17 +122,6 @@ public class FrameworkTests : Scene
             if (!AopAttributeHelper.IsSetMethod(msg)) return;
             var pref = AopAttributeHelper.GetAttr<AopPrefAttribute>((IMethodCallMessage)msg);
             if (pref != null) record.Add("pref:" + pref.Key);
-        }
-        public void AyncPreprocess(IMessage msg) { }
-        public void AyncPostprocess(IMessage msg, ref IMessageCtrl ctrl) { }
-    }
-
-    public class FlurryHandler : IMessageHandler
-    {
-        public void SyncPreprocess(IMessage msg) { }
-        public void SyncPostprocess(IMessage msg, ref IMessage retMsg)
-        {
-            if (!AopAttributeHelper.IsSetMethod(msg)) return;
             var flurry = AopAttributeHelper.GetAttr<AopFlurryAttribute>((IMethodCallMessage)msg);
             if (flurry != null) flurry.LogEvent(((IMethodCallMessage)msg).GetArg(0));
         }
@@ -142,7 +132,7 @@ public class FrameworkTests : Scene
     [Serializable]
     public class Loadout { public string weapon = "M4"; public string skill; }
 
-    [AopClass(MessageHandlerTypes = new[] { typeof(RecordHandler), typeof(PrefHandler), typeof(FlurryHandler) })]
+    [AopClass(MessageHandlerTypes = new[] { typeof(RecordHandler), typeof(AttributeHandler) })]
     public class Intercepted : ContextBoundObject
     {
         public int Twice(int x) { record.Add("body"); return 2 * x; }
