@@ -10,12 +10,12 @@ public class Adunion4Unity
 {
 	private static Adunion4Unity mInstance;
 	#if UNITY_ANDROID
-	private readonly string AdndroidAdPackageName = "obey.quiet.ShowApi";
+	private readonly string AndroidAdClassName = "obey.quiet.ShowApi";
 	private readonly string UnityPlayerName = "com.unity3d.player.UnityPlayer";
 	private readonly string AndroidPayClassName = "obey.quiet.PayApi";
 	private AndroidJavaClass mAndroidAdClass;
 	private AndroidJavaClass mAndroidPayClass;
-	private AndroidJavaObject mAdnroidGameObj;
+	private AndroidJavaObject mAndroidGameObj;
 	private AndroidJavaObject mActivity;
 	private AndroidJavaObject mWindow;
 	#endif //UNITY_ANDROID
@@ -42,7 +42,7 @@ public class Adunion4Unity
 		#if UNITY_ANDROID
 
 		if (mAndroidAdClass == null) {
-			mAndroidAdClass = new AndroidJavaClass (AdndroidAdPackageName);
+			mAndroidAdClass = new AndroidJavaClass (AndroidAdClassName);
 		}
 
 		if (mAndroidPayClass == null) {
@@ -65,11 +65,11 @@ public class Adunion4Unity
 			mWindow = mActivity.Call<AndroidJavaObject> ("getWindow");
 		}
 
-		GameObject tmp = new GameObject ();
+		GameObject videoCallback = new GameObject ();
 
-		tmp.name = "AdVedioCallBack";
-		this.SetHandleName (tmp.name);
-		tmp.AddComponent<AdVedioCallBack> ();
+		videoCallback.name = "AdVedioCallBack";
+		this.SetHandleName (videoCallback.name);
+		videoCallback.AddComponent<AdVedioCallBack> ();
 
 		GameObject payCallback = new GameObject ();
 		payCallback.name = "PayCallback";
