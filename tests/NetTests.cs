@@ -8,9 +8,9 @@ using System.Threading;
 using System.Threading.Tasks;
 using com.veltevia.gameserver.shooter;
 using Google.ProtocolBuffers;
-using jalriNor.Net;
-using jalriNor.Net.Protobuf;
-using jalriNor.Net.Protocol;
+using Jalrinor.Net;
+using Jalrinor.Net.Protobuf;
+using Jalrinor.Net.Protocol;
 using Xunit;
 
 public class NetTests

@@ -9,7 +9,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using com.veltevia.gameserver.shooter;
-using jalriNor.Net.Protobuf;
+using Jalrinor.Net.Protobuf;
 using Types = com.veltevia.gameserver.shooter.ShooterResponse.Types;
 
 public class ShooterGameServer : IDisposable {

@@ -1,6 +1,6 @@
 using System;
 
-namespace jalriNor.Net {
+namespace Jalrinor.Net {
     /// <summary>
     /// 客户端接口。
     /// </summary>

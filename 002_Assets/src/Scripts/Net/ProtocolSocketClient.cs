@@ -1,9 +1,9 @@
 using System;
 using System.Linq;
 using System.Net.Sockets;
-using jalriNor.Net.Protocol;
+using Jalrinor.Net.Protocol;
 
-namespace jalriNor.Net {
+namespace Jalrinor.Net {
     /// <summary>
     /// 协议socket 客户端。
     /// </summary>

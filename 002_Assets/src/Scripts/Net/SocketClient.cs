@@ -4,7 +4,7 @@ using System.Net.Sockets;
 using System.IO;
 using System.Threading;
 
-namespace jalriNor.Net {
+namespace Jalrinor.Net {
     public enum NetworkState {
         CLOSED,
         CONNECTING,

@@ -1,8 +1,8 @@
 using System.Net.Sockets;
 using System.Text;
 using UnityEngine;
-using jalriNor.Net;
-using jalriNor.Net.Protocol;
+using Jalrinor.Net;
+using Jalrinor.Net.Protocol;
 
 
 public class yXClientTest : MonoBehaviour {
@@ -10,7 +10,7 @@ public class yXClientTest : MonoBehaviour {
     // Use this for initialization
     void Start() {
         ProtocolSocketClient client = new ProtocolSocketClient("key", GameServerSetting.HOST, GameServerSetting.PORT);
-        client.onNetWorkStateChange += (jalriNor.Net.SocketClient arg1, jalriNor.Net.NetworkState arg2) => {
+        client.onNetWorkStateChange += (Jalrinor.Net.SocketClient arg1, Jalrinor.Net.NetworkState arg2) => {
             Debug.Log("state:" + arg2);
         };
 

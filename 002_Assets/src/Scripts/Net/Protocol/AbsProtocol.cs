@@ -1,4 +1,4 @@
-namespace jalriNor.Net.Protocol {
+namespace Jalrinor.Net.Protocol {
     /// <summary>
     /// 协议抽象。
     /// </summary>

@@ -1,6 +1,6 @@
 using System.Text;
 
-namespace jalriNor.Net.Protocol {
+namespace Jalrinor.Net.Protocol {
     /// <summary>
     /// 默认协议。
     /// </summary>

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace jalriNor.Net.Protocol {
+namespace Jalrinor.Net.Protocol {
     public abstract class MultiProtocol : AbsProtocol {
         protected List<AbsEncoder> encoders;
         protected List<AbsDecoder> decoders;

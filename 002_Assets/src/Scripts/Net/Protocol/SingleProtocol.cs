@@ -1,4 +1,4 @@
-namespace jalriNor.Net.Protocol {
+namespace Jalrinor.Net.Protocol {
     public class SingleProtocol : AbsProtocol {
         protected AbsEncoder encoder;
         protected AbsDecoder decoder;

@@ -5,7 +5,7 @@ using Dev;
 using UnityEngine;
 using Jalrinor;
 using Jalrinor.Cs;
-using jalriNor.Net;
+using Jalrinor.Net;
 using Jalrinor.UI;
 
 public class NetState : AbsShooterDialogCoroutineUIState

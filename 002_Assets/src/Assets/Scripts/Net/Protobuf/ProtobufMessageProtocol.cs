@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using Google.ProtocolBuffers;
-using jalriNor.Net.Protocol;
+using Jalrinor.Net.Protocol;
 
-namespace jalriNor.Net.Protobuf {
+namespace Jalrinor.Net.Protobuf {
     /// <summary>
     /// yX 协议: 发送 TSend, 接收 TRecv; 头为消息长度 (4 字节小端)。
     /// 客户端用 &lt;ShooterRequest, ShooterResponse&gt;。

@@ -1,9 +1,9 @@
 using System.Linq;
 using System.IO;
-using jalriNor.Net.Protocol;
+using Jalrinor.Net.Protocol;
 using Google.ProtocolBuffers;
 
-namespace jalriNor.Net.Protobuf {
+namespace Jalrinor.Net.Protobuf {
     public abstract class ProtobufSocketProtocol : MultiProtocol{
         public ProtobufSocketProtocol() {
 

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using com.veltevia.gameserver.shooter;
-using jalriNor.Net;
-using jalriNor.Net.Protobuf;
+using Jalrinor.Net;
+using Jalrinor.Net.Protobuf;
 using Jalrinor.Excel;
 
 /// <summary>
