@@ -57,8 +57,8 @@ namespace Jalrinor.Net {
             NetWorkChanged(NetworkState.CONNECTING);
             IPAddress ip = null;
             try {
-                IPAddress[] add = System.Net.Dns.GetHostEntry(host).AddressList;
-                foreach (IPAddress addr in add) {
+                IPAddress[] addresses = System.Net.Dns.GetHostEntry(host).AddressList;
+                foreach (IPAddress addr in addresses) {
                     if (addr.AddressFamily == AddressFamily.InterNetwork) { //只取ip4 地址
                         ip = addr;
                         break;

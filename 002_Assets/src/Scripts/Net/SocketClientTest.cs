@@ -5,7 +5,7 @@ using Jalrinor.Net;
 using Jalrinor.Net.Protocol;
 
 
-public class yXClientTest : MonoBehaviour {
+public class SocketClientTest : MonoBehaviour {
 
     // Use this for initialization
     void Start() {

@@ -4,10 +4,10 @@ using Jalrinor.Net.Protocol;
 
 namespace Jalrinor.Net.Protobuf {
     /// <summary>
-    /// yX 协议: 发送 TSend, 接收 TRecv; 头为消息长度 (4 字节小端)。
+    /// Yx 协议: 发送 TSend, 接收 TRecv; 头为消息长度 (4 字节小端)。
     /// 客户端用 &lt;ShooterRequest, ShooterResponse&gt;。
     /// </summary>
-    public class ProtobufMessageProtocol<TSend, TRecv> : yXProtobufSocketProtocol {
+    public class ProtobufMessageProtocol<TSend, TRecv> : YxProtobufSocketProtocol {
         public ProtobufMessageProtocol() {
             encoders = new List<AbsEncoder> { new ProtobufNetSocketEncoder<TSend>() };
             decoders = new List<AbsDecoder> { new ProtobufNetSocketDecoder<TRecv>() };

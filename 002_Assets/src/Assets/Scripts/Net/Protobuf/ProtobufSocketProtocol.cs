@@ -30,16 +30,15 @@ namespace Jalrinor.Net.Protobuf {
         }
     }
 
-    public abstract class yXProtobufSocketProtocol : ProtobufSocketProtocol {
+    public abstract class YxProtobufSocketProtocol : ProtobufSocketProtocol {
         public abstract byte[] GetHeader(object obj);
 
-        public yXProtobufSocketProtocol() {
+        public YxProtobufSocketProtocol() {
         }
         public override byte[] Encode(object obj) {
             var arrayHeader = GetHeader(obj);
             var arrayContent = FindEncoder(obj).Encode(obj);
-            var array= arrayHeader.Concat(arrayContent).ToArray();
-            return GetHeader(obj).Concat(FindEncoder(obj).Encode(obj)).ToArray();
+            return arrayHeader.Concat(arrayContent).ToArray();
         }
 
         public override object Decode(byte[] bytes) {
