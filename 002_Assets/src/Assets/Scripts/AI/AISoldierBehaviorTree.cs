@@ -118,8 +118,7 @@ public class AISoldierBehaviorTree : AbsCombatantBehaviorTree
 			{
 				return false;
 			}
-			bool result = _Evaluate(input);
-			return result;
+			return _Evaluate(input);
 		}
 
 		public virtual bool _Evaluate (ItemInput<CombatantStateType> input)
@@ -216,8 +215,7 @@ public class AISoldierBehaviorTree : AbsCombatantBehaviorTree
 			{
 				return false;
 			}
-			bool result = controller.IsSkillAvailable(skillIndex) && _Evaluate(input);
-			return result;
+			return controller.IsSkillAvailable(skillIndex) && _Evaluate(input);
 		}
 
 		public override bool _Evaluate (ItemInput<CombatantStateType> input)
@@ -281,7 +279,7 @@ public class AISoldierBehaviorTree : AbsCombatantBehaviorTree
 		{
 			if (messageType == MessageType.UseSkill)
 			{
-				AbsCombatantController controller = (AbsCombatantController)input.itemController;;
+				AbsCombatantController controller = (AbsCombatantController)input.itemController;
 				messageType = controller.GetSkillType(skillIndex);
 				skill = controller.GetSkill(skillIndex);
 			}
@@ -354,34 +352,34 @@ public class AISoldierBehaviorTree : AbsCombatantBehaviorTree
 			switch (theEnum)
 			{
 			case CombatantStateType.Attack:
-				ActionNode<ItemInput<CombatantStateType>> node0 = new ActionNode<ItemInput<CombatantStateType>>(new SoldierBehaviorTree.SoldierEvaluater(theEnum), new ItemStateTicker<CombatantStateType>(CombatantStateType.Attack, CombatantStateType.Crouch));
-				rootNode.AddChild(node0);
+				ActionNode<ItemInput<CombatantStateType>> attackNode = new ActionNode<ItemInput<CombatantStateType>>(new SoldierBehaviorTree.SoldierEvaluater(theEnum), new ItemStateTicker<CombatantStateType>(CombatantStateType.Attack, CombatantStateType.Crouch));
+				rootNode.AddChild(attackNode);
 				break;
 			case CombatantStateType.Aim:
-				ActionNode<ItemInput<CombatantStateType>> node1 = new ActionNode<ItemInput<CombatantStateType>>(new AimEvaluater(), new MessageTicker(CombatantStateType.Aim, CombatantStateType.Attack, MessageType.Aim));
-				rootNode.AddChild(node1);
+				ActionNode<ItemInput<CombatantStateType>> aimNode = new ActionNode<ItemInput<CombatantStateType>>(new AimEvaluater(), new MessageTicker(CombatantStateType.Aim, CombatantStateType.Attack, MessageType.Aim));
+				rootNode.AddChild(aimNode);
 				break;
 			case CombatantStateType.Crouch:
 			case CombatantStateType.Change:
 			case CombatantStateType.Reload:
-				ActionNode<ItemInput<CombatantStateType>> node2 = new ActionNode<ItemInput<CombatantStateType>>(new SoldierBehaviorTree.SoldierEvaluater(theEnum), new ItemStateTicker<CombatantStateType>(theEnum));
-				rootNode.AddChild(node2);
+				ActionNode<ItemInput<CombatantStateType>> stateNode = new ActionNode<ItemInput<CombatantStateType>>(new SoldierBehaviorTree.SoldierEvaluater(theEnum), new ItemStateTicker<CombatantStateType>(theEnum));
+				rootNode.AddChild(stateNode);
 				break;
 			case CombatantStateType.UseSkill:
-				var node3 = new ActionNode<ItemInput<CombatantStateType>>(new UseSkillEvaluater(0), new UseSkillTicker(0));
-				var node4 = new ActionNode<ItemInput<CombatantStateType>>(new UseSkillEvaluater(1), new UseSkillTicker(1));
-				var node5 = new ActionNode<ItemInput<CombatantStateType>>(new UseSkillEvaluater(2), new UseSkillTicker(2));
-				var node6 = new ActionNode<ItemInput<CombatantStateType>>(new UseSkillEvaluater(3), new UseSkillTicker(3));
-				var node7 = new ActionNode<ItemInput<CombatantStateType>>(new UseSkillEvaluater(4), new UseSkillTicker(4));
-				rootNode.AddChild(node3);
-				rootNode.AddChild(node4);
-				rootNode.AddChild(node5);
-				rootNode.AddChild(node6);
-				rootNode.AddChild(node7);
+				var skill0Node = new ActionNode<ItemInput<CombatantStateType>>(new UseSkillEvaluater(0), new UseSkillTicker(0));
+				var skill1Node = new ActionNode<ItemInput<CombatantStateType>>(new UseSkillEvaluater(1), new UseSkillTicker(1));
+				var skill2Node = new ActionNode<ItemInput<CombatantStateType>>(new UseSkillEvaluater(2), new UseSkillTicker(2));
+				var skill3Node = new ActionNode<ItemInput<CombatantStateType>>(new UseSkillEvaluater(3), new UseSkillTicker(3));
+				var skill4Node = new ActionNode<ItemInput<CombatantStateType>>(new UseSkillEvaluater(4), new UseSkillTicker(4));
+				rootNode.AddChild(skill0Node);
+				rootNode.AddChild(skill1Node);
+				rootNode.AddChild(skill2Node);
+				rootNode.AddChild(skill3Node);
+				rootNode.AddChild(skill4Node);
 				break;
 			default:
-				AbsNode<ItemInput<CombatantStateType>> node8 = new ActionNode<ItemInput<CombatantStateType>>(new SoldierBehaviorTree.SoldierEvaluater(theEnum), new ItemStateTicker<CombatantStateType>(theEnum, CombatantStateType.Crouch));
-				rootNode.AddChild(node8);
+				AbsNode<ItemInput<CombatantStateType>> node = new ActionNode<ItemInput<CombatantStateType>>(new SoldierBehaviorTree.SoldierEvaluater(theEnum), new ItemStateTicker<CombatantStateType>(theEnum, CombatantStateType.Crouch));
+				rootNode.AddChild(node);
 				break;
 			}
 		}
