@@ -413,10 +413,10 @@ public abstract class AbsSoldierController : AbsCombatantController
             {"stand_run_right",5},
         };}
         var cAnim = combatantAnimation.currentAnim;
-        int x = -1;
-        if (cAnim != null && dieAnim.TryGetValue(cAnim, out x))
+        int animGroup = -1;
+        if (cAnim != null && dieAnim.TryGetValue(cAnim, out animGroup))
         {
-            switch (x)
+            switch (animGroup)
             {
                 case 0://crouch_left
                     anim = "special_crouch2dead_left";
