@@ -132,7 +132,7 @@ public class InputSoldierController : AbsSoldierController, IInputController, IM
             var skill = AbsSkill.CreateSkill(data);
             AbsSkill.SetSkillIcon(data, iconName);
             AddSkill(skill);
-            messageTickers.AddTicker(skillMessage, (float)data.cold);
+            messageTickers.AddTicker(skillMessage, data.cold);
             var tempData = ShooterData.Instance.GetItemInfo(data.ID);
             var dataProvider = new FuncData<float>();
             var icon = GameObjectPool.Instance.FindComponent<UISprite>(iconName);
@@ -552,7 +552,7 @@ public class InputSoldierController : AbsSoldierController, IInputController, IM
     /// <returns>状态运行过程，可迭代</returns>
     public override IEnumerator ChangeC()
     {
-        string showAnim = currentAnimInfo.hideChangeAnim; ;
+        string showAnim = currentAnimInfo.hideChangeAnim;
         string hideAnim = currentAnimInfo.hideAnim;
         switch (TempLastEnum)
         {
@@ -1012,7 +1012,7 @@ public class InputSoldierController : AbsSoldierController, IInputController, IM
     IEnumerator UseHeal(HealSkill theSkill)
     {
         CameraOut();
-        if (((float)characterInfo.currentHp / (float)Get<int>("HP")) <= 0.05f)
+        if (((float)characterInfo.currentHp / Get<int>("HP")) <= 0.05f)
         {
             GameContext.Instance.st_heal_intime++;
         }
