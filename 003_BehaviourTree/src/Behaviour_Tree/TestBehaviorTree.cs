@@ -9,7 +9,7 @@ using Jalrinor.Ai.BehaviorTree.Tickers;
 
 public class TestBehaviorTree : AbsBehaviorTree<TestInput>
 {
-    private TestEnumerator te = new TestEnumerator();
+    private TestEnumerator testEnumerator = new TestEnumerator();
 
     public TestBehaviorTree() { }
 
@@ -48,7 +48,7 @@ public class TestBehaviorTree : AbsBehaviorTree<TestInput>
         {
             if (Input.GetKeyDown(KeyCode.Alpha1))
             {
-                IEnumerator e = te.Test1(1);
+                IEnumerator e = testEnumerator.Test1(1);
                 while (e.MoveNext())
                 {
                     Dev.Log.D("Test 1");
@@ -57,7 +57,7 @@ public class TestBehaviorTree : AbsBehaviorTree<TestInput>
             }
             if (Input.GetKeyDown(KeyCode.Alpha2))
             {
-                IEnumerator e = te.Test2(1);
+                IEnumerator e = testEnumerator.Test2(1);
                 while (e.MoveNext())
                 {
                     Dev.Log.D("Test 2");
@@ -66,7 +66,7 @@ public class TestBehaviorTree : AbsBehaviorTree<TestInput>
             }
             if (Input.GetKeyDown(KeyCode.Alpha3))
             {
-                IEnumerator e = te.Test3(this);
+                IEnumerator e = testEnumerator.Test3(this);
                 while (e.MoveNext())
                 {
                     Dev.Log.D("Test 3");
@@ -92,8 +92,7 @@ public class TestBehaviorTree : AbsBehaviorTree<TestInput>
 
     public ActionNode<TestInput> NewActionNode(string debugName)
     {
-        ActionNode<TestInput> action = new ActionNode<TestInput>(new TestEvaluater(debugName), new TestTicker(debugName));
-        return action;
+        return new ActionNode<TestInput>(new TestEvaluater(debugName), new TestTicker(debugName));
     }
 
     public class TestEvaluater : AbsEvaluater<TestInput>

@@ -12,12 +12,12 @@ namespace Jalrinor.Ai.BehaviorTree.Nodes
         public override bool Evaluate(TInput input)
         {
             LoopNode<TInput> loopNode = Node as LoopNode<TInput>;
-            bool flag = false;
+            bool result = false;
             if (loopNode.NeedLoop() && loopNode.IsValid(0))
             {
-                flag = loopNode.Children[0].Evaluate(input);
+                result = loopNode.Children[0].Evaluate(input);
             }
-            return flag;
+            return result;
         }
     }
 }

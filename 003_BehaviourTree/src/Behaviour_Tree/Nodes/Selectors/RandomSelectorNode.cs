@@ -24,23 +24,23 @@ namespace Jalrinor.Ai.BehaviorTree.Nodes
             int index = 0;
 
             // 加和元素的总权重
-            float num = 0f;
-            float[] array = new float[ChildrenCount];
+            float totalWeight = 0f;
+            float[] weightMap = new float[ChildrenCount];
             for (int i = 0; i < ChildrenCount; i++)
             {
                 AbsNode<TInput> child = GetChild(i);
-                num += child.Weight;
-                array[index] = child.Weight;
+                totalWeight += child.Weight;
+                weightMap[index] = child.Weight;
                 if (index > 0)
                 {
-                    array[index] += array[index - 1];
+                    weightMap[index] += weightMap[index - 1];
                 }
                 index++;
             }
             index = 0;
-            float randomWeight = UnityEngine.Random.Range(0f, num);
+            float randomWeight = UnityEngine.Random.Range(0f, totalWeight);
 
-            return MapWeight(randomWeight, array);
+            return MapWeight(randomWeight, weightMap);
         }
 
         protected int MapWeight(float randomWeight, float[] weightMap)

@@ -13,9 +13,9 @@ namespace Jalrinor.Ai.BehaviorTree.Nodes
         {
             SelectorNode<TInput> selectorNode = Node as SelectorNode<TInput>;
             selectorNode.CurrentSelectNode = 0;
-            for (int i = 0; i < (Node as SelectorNode<TInput>).ChildrenCount; i++)
+            for (int i = 0; i < selectorNode.ChildrenCount; i++)
             {
-                AbsNode<TInput> child = (Node as SelectorNode<TInput>).GetChild(i);
+                AbsNode<TInput> child = selectorNode.GetChild(i);
                 if (child.Evaluate(input))
                 {
                     return true;
