@@ -87,32 +87,32 @@ namespace Jalrinor.Aop
         }
         public static bool IsSetMethod(IMessage message)
         {
-            bool flag = false;
+            bool isSet = false;
 
             if (message is IMethodCallMessage)
             {
                 var callMsg = message as IMethodCallMessage;
 
                 if (callMsg.MethodName.StartsWith("set_"))
-                    flag = true;
+                    isSet = true;
             }
 
-            return flag;
+            return isSet;
         }
 
         public static bool IsGetMethod(IMessage message)
         {
-            bool flag = false;
+            bool isGet = false;
 
             if (message is IMethodCallMessage)
             {
                 var callMsg = message as IMethodCallMessage;
 
                 if (callMsg.MethodName.StartsWith("get_"))
-                    flag = true;
+                    isGet = true;
             }
 
-            return flag;
+            return isGet;
         }
     }
 
@@ -224,12 +224,12 @@ namespace Jalrinor.Aop
             if (LogOnce)
                 Logged = true;
 
-            var val = (int)obj;
+            var value = (int)obj;
             var target = Range[Range.Length - 1] + "+";
             var dic = new Dictionary<string, string>();
             for (int i = 0; i < Range.Length; i++)
             {
-                if (Range[i] > val)
+                if (Range[i] > value)
                 {
                     if (i == 0)
                         target = Range[0] + "-";

@@ -114,15 +114,15 @@ public class UIActionHandler : MonoBehaviour
 	public void HandleAction(UIAction uiAction, string actionValue, UIEvent uiEvent)
 	{
 		// GameObjectPool实例对象。
-		GameObjectPool mgop = GameObjectPool.Instance;
+		GameObjectPool gameObjectPool = GameObjectPool.Instance;
 		// 判断监听是否已处理。
-		bool ret = false;
+		bool handled = false;
 		if (handleAction != null)
 		{
-			ret = handleAction(uiAction, actionValue, uiEvent);
+			handled = handleAction(uiAction, actionValue, uiEvent);
 		}
 		// 如果监听没有处理。
-		if (!ret)
+		if (!handled)
 		{
 			switch (uiAction)
 			{
@@ -132,19 +132,19 @@ public class UIActionHandler : MonoBehaviour
 					break;
 				// 显示面板。
 				case UIAction.ShowPanel:
-					mgop.Find(actionValue).SetActiveRecursively(true);
+					gameObjectPool.Find(actionValue).SetActiveRecursively(true);
 					break;
 				// 隐藏面板。
 				case UIAction.HidePanel:
-					mgop.Find(actionValue).SetActiveRecursively(false);
+					gameObjectPool.Find(actionValue).SetActiveRecursively(false);
 					break;
 				// 显示弹出面板。
 				case UIAction.ShowPopup:
-					mgop.Find(actionValue).SetActiveRecursively(true);
+					gameObjectPool.Find(actionValue).SetActiveRecursively(true);
 					break;
 				// 隐藏弹出面板。
 				case UIAction.HidePopup:
-					mgop.Find(actionValue).SetActiveRecursively(false);
+					gameObjectPool.Find(actionValue).SetActiveRecursively(false);
 					break;
 			}
 		}

@@ -65,8 +65,8 @@ namespace Jalrinor.UI
 			// 显示队首消息
 			if (uiToastEvents.Count > 0 && uiToastEvents[0] != uiToastEvent)
 			{
-				UIToastEvent uiToastEvent = uiToastEvents[0];
-				StartCoroutine(Process(uiToastEvent));
+				UIToastEvent nextEvent = uiToastEvents[0];
+				StartCoroutine(Process(nextEvent));
 			}
 		}
 		#endregion
@@ -152,19 +152,19 @@ namespace Jalrinor.UI
 		/// <summary>
 		/// 事件接收
 		/// </summary>
-		/// <param name="ute">toast事件</param>
-		public void OnToastEvent(UIToastEvent ute)
+		/// <param name="toastEvent">toast事件</param>
+		public void OnToastEvent(UIToastEvent toastEvent)
 		{
 			lock (uiToastEvents)
 			{
-				switch (ute.toastType)
+				switch (toastEvent.toastType)
 				{
 					case UIToastType.Now:
 						this.Hide(uiToastEvent);
-						uiToastEvents.Insert(0, ute);
+						uiToastEvents.Insert(0, toastEvent);
 						break;
 					case UIToastType.Queue:
-						uiToastEvents.Add(ute);
+						uiToastEvents.Add(toastEvent);
 						break;
 				}
 			}
