@@ -309,8 +309,7 @@ public class MathUtils
     /// <param name="b">Target angle.</param>
     public static float RotationDir(float a, float b)
     {
-        float d = MathUtils.WrapDegrees(b - a);
-        return d;
+        return MathUtils.WrapDegrees(b - a);
     }
 
     /// <summary>
@@ -375,16 +374,16 @@ public class MathUtils
     /// <param name="q">Quaternion.</param>
     public static float Angle(Quaternion q)
     {
-        float num = q.w;
-        if (num < -1)
+        float w = q.w;
+        if (w < -1)
         {
-            num = -1f;
+            w = -1f;
         }
-        else if (num > 1)
+        else if (w > 1)
         {
-            num = 1f;
+            w = 1f;
         }
-        return (Mathf.Acos(num) * 2 * Mathf.Rad2Deg);
+        return (Mathf.Acos(w) * 2 * Mathf.Rad2Deg);
     }
 
     /// <summary>
@@ -398,17 +397,14 @@ public class MathUtils
         float y = q.y;
         float z = q.z;
         float w = q.w;
-        float num = x + x;
-        float num2 = y + y;
-        float num3 = y * num2;
-        float num4 = z + z;
-        float num5 = x * num;
-        float num6 = x * num4;
-        float num7 = y * num4;
-        float num15 = ((num6 + (w * num2)));
-        float num14 = ((num7 - (w * num)));
-        float num13 = (float)((float)1.0 - ((num5 + num3)));
-        return new Vector3(num15, num14, num13);
+        float x2 = x + x;
+        float y2 = y + y;
+        float yy2 = y * y2;
+        float z2 = z + z;
+        float xx2 = x * x2;
+        float xz2 = x * z2;
+        float yz2 = y * z2;
+        return new Vector3(xz2 + w * y2, yz2 - w * x2, 1f - (xx2 + yy2));
     }
 
     /// <summary>
