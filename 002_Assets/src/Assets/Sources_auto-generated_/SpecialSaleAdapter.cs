@@ -58,20 +58,20 @@ public class SpecialSaleAdapter : MonoBehaviour
 		{
 			item = SingletonScript<BgTimer>.Instance.GetItem("WEAPON_SPECIAL" + weaponInfo.ID);
 			ItemInfo itemInfo = ShooterData.Instance.GetItemInfo(weaponInfo.ID);
-			ItemInfo itemInfo2 = ShooterData.Instance.GetItemInfo(weaponInfo.special_price_tye);
+			ItemInfo priceItemInfo = ShooterData.Instance.GetItemInfo(weaponInfo.special_price_tye);
 			NGUIRes.SetIcon(icon, weaponInfo.icon_id);
-			NGUIRes.SetIcon(priceIcon, itemInfo2.icon);
+			NGUIRes.SetIcon(priceIcon, priceItemInfo.icon);
 			NGUIRes.SetText(priceBefore, itemInfo.price_count.ToString());
 			NGUIRes.SetText(priceAfter, weaponInfo.special_price.ToString());
 			NGUIRes.SetText(name, weaponInfo.name);
-			int num = ShooterData.Instance.Weapon1().power + ShooterData.Instance.Weapon2().power;
-			if (num >= weaponInfo.power_init)
+			int currentPower = ShooterData.Instance.Weapon1().power + ShooterData.Instance.Weapon2().power;
+			if (currentPower >= weaponInfo.power_init)
 			{
 				NGUIRes.SetText(power, "Power " + weaponInfo.power_init + "/" + weaponInfo.powerMax);
 			}
 			else
 			{
-				NGUIRes.SetText(power, "Power " + num + "->" + weaponInfo.power_init);
+				NGUIRes.SetText(power, "Power " + currentPower + "->" + weaponInfo.power_init);
 			}
 			buy.obj = weaponInfo;
 		}
@@ -83,7 +83,7 @@ public class SpecialSaleAdapter : MonoBehaviour
 		{
 			TimeSpan timeSpan = item.time - DateTime.UtcNow;
 			timeSpan = new TimeSpan(timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds);
-			time.text = "Time Left:\n" + timeSpan.ToString();
+			time.text = sTimeLeft + timeSpan.ToString();
 		}
 	}
 
