@@ -163,7 +163,7 @@ public class SlyderAdapter : MonoBehaviour
 	{
 		NGUIRes.SetIcon(collectionRollView.icon, itemInfo.icon);
 		NGUIRes.SetText(collectionRollView.label, itemInfo.count + "/" + cost);
-		NGUIRes.SetColor(collectionRollView.label, (!(cost <= itemInfo.count)) ? Color.red : Color.white);
+		NGUIRes.SetColor(collectionRollView.label, cost > itemInfo.count ? Color.red : Color.white);
 	}
 
 	private void UpdateReward(RewardView rewardView, RewardInfo rewardInfo)
@@ -221,14 +221,14 @@ public class SlyderAdapter : MonoBehaviour
 
 	private void OnStart()
 	{
-		GameObjectPool.Instance.Find("slyder_black").SetActiveRecursively(state: true);
+		GameObjectPool.Instance.Find("slyder_black").SetActiveRecursively(true);
 	}
 
 	private void OnFinish()
 	{
 		SingletonScript<ShooterSoundManager>.Instance.StopEffect("fx_lottery");
 		isRunning = false;
-		GameObjectPool.Instance.Find("slyder_black").SetActiveRecursively(state: false);
+		GameObjectPool.Instance.Find("slyder_black").SetActiveRecursively(false);
 		UpdateInfo();
 	}
 
@@ -266,8 +266,7 @@ public class SlyderAdapter : MonoBehaviour
 		int rounds = 1;
 		for (int i = 0; i < rewardInfos.Count; i++)
 		{
-			RewardInfo current = rewardInfos[i];
-			totalWeight += current.weight;
+			totalWeight += rewardInfos[i].weight;
 		}
 		for (int j = 0; j < rounds; j++)
 		{
@@ -321,8 +320,7 @@ public class SlyderAdapter : MonoBehaviour
 		for (int n = 0; n < picked.Count; n++)
 		{
 			RewardInfo reward = picked[n];
-			int amount = reward.min;
-			ShooterData.Instance.UpdateItemInfo("Lottery", reward.ItemInfo_ID, amount, logFlurry: true, !reward.ItemInfo_ID.Equals("item03"));
+			ShooterData.Instance.UpdateItemInfo("Lottery", reward.ItemInfo_ID, reward.min, logFlurry: true, !reward.ItemInfo_ID.Equals("item03"));
 		}
 		return result;
 	}
