@@ -17,13 +17,13 @@ public class SpecialSaleTime : MonoBehaviour
 		item = SingletonScript<WeaponAssembler>.Instance.GetSpecialSale();
 		if (item != null)
 		{
-			us.gameObject.SetActiveRecursively(state: true);
-			ul.gameObject.SetActiveRecursively(state: true);
+			us.gameObject.SetActiveRecursively(true);
+			ul.gameObject.SetActiveRecursively(true);
 		}
 		else
 		{
-			us.gameObject.SetActiveRecursively(state: false);
-			ul.gameObject.SetActiveRecursively(state: false);
+			us.gameObject.SetActiveRecursively(false);
+			ul.gameObject.SetActiveRecursively(false);
 		}
 	}
 

@@ -27,7 +27,7 @@ public class TestUIGalleryItem : AbsUIGalleryItem
 	{
 		if (icon == null)
 		{
-			icon = base.gameObject;
+			icon = gameObject;
 		}
 		iconScale = new UIStretchScale();
 		iconScale.uiStretch = ComponentHelper.Get<UIStretch>(icon);

@@ -24,7 +24,7 @@ public class UIBallon : SingletonScript<UIBallon>
 	{
 		NGUIRes.SetIcon(iconSprite, iconRes);
 		NGUIRes.SetText(contentLabel, content);
-		go.SetActiveRecursively(state: true);
+		go.SetActiveRecursively(true);
 		TweenAlpha tweenIconAlpha = iconSprite.GetComponent<TweenAlpha>();
 		TweenAlpha tweenLabelAlpha = contentLabel.GetComponent<TweenAlpha>();
 		tweenIconAlpha.ResetToBeginning();
@@ -40,7 +40,7 @@ public class UIBallon : SingletonScript<UIBallon>
 		tweenAnchor.ResetToBeginning();
 		tweenAnchor.enabled = true;
 		yield return new WaitForSeconds(time);
-		go.SetActiveRecursively(state: false);
+		go.SetActiveRecursively(false);
 		tweenAnchor.enabled = false;
 	}
 }
