@@ -26,7 +26,7 @@ public class PvpEnemiesAdapter : AbsListAdapter<ShooterResponse.Types.ShooterUse
 		if (response == null) {
 			return;
 		}
-		if (response.Code == 257 || response.Code == 258 || response.Code == 259) {
+		if (response.Code == ShooterClientPool.ADD_OR_UPDATE_USER || response.Code == ShooterClientPool.REFRESH_USER || response.Code == ShooterClientPool.FIGHT) {
 			if("STATE_NET".Equals(ShooterUIManager.Instance.currentStateName) || 
 			   "STATE_PVP".Equals(ShooterUIManager.Instance.currentStateName) || 
 			   "STATE_PVP_SHOP".Equals(ShooterUIManager.Instance.currentStateName) || 

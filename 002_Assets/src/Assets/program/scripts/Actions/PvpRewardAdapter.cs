@@ -43,7 +43,7 @@ public class PvpRewardAdapter : AbsUITableListAdapter<ShooterResponse.Types.Rewa
 		if (response == null) {
 			return;
 		}
-		if (response.Code == 1026 || response.Code == 257 || response.Code == 258 || response.Code == 259) {
+		if (response.Code == ShooterClientPool.REWARDED || response.Code == ShooterClientPool.ADD_OR_UPDATE_USER || response.Code == ShooterClientPool.REFRESH_USER || response.Code == ShooterClientPool.FIGHT) {
 			Items = response.RewardInfos.RewardInfoList.ToList();
 			System.Comparison<ShooterResponse.Types.RewardInfo> com = (r1, r2) => { return r1.RankMax - r2.RankMax; };
 			Items.Sort (com);

@@ -23,9 +23,9 @@ public class PvpShopAdapter : AbsListAdapter<ShooterResponse.Types.ShopItem> {
 		if (response == null) {
 			return;
 		}
-		if (response.Code == 770 || response.Code == 257 || response.Code == 258 || response.Code == 259) {
+		if (response.Code == 770 || response.Code == ShooterClientPool.ADD_OR_UPDATE_USER || response.Code == ShooterClientPool.REFRESH_USER || response.Code == ShooterClientPool.FIGHT) {
 			Items = response.ShopItems.ShopItemList.ToList(); Reset();
-		} else if (response.Code == 769) {
+		} else if (response.Code == ShooterClientPool.CONSUME) {
 		}
 	}
 	
