@@ -30,8 +30,7 @@ public class MainUIHandler : ShooterUIHandler
     {
         try
         {
-            var type = itemInfoEvent.type;
-            if (type != ShooterData.ItemInfoEvent.Type.NotEnough)
+            if (itemInfoEvent.type != ShooterData.ItemInfoEvent.Type.NotEnough)
             {
                 return;
             }
@@ -316,70 +315,70 @@ public class MainUIHandler : ShooterUIHandler
                     {
                         break;
                     }
-                    var obj = list.gameObjects[list.currentIndex];
-                    var offset = obj.transform.Find("Weapon/Camera_All");
+                    var weaponGo = list.gameObjects[list.currentIndex];
+                    var cameraPoint = weaponGo.transform.Find("Weapon/Camera_All");
                     switch (uiEvent.transform.parent.name)
                     {
                         case "weapon_01_panel51":
-                            offset = obj.transform.Find("Weapon/Camera_GongJi");
+                            cameraPoint = weaponGo.transform.Find("Weapon/Camera_GongJi");
                             list.positionOffset = Vector3.zero;
                             list.eulerOffset = Vector3.zero;
                             list.currentPart = "PART_ATT";
                             break;
 
                         case "weapon_01_panel52":
-                            offset = obj.transform.Find("Weapon/Camera_BaoJi");
+                            cameraPoint = weaponGo.transform.Find("Weapon/Camera_BaoJi");
                             list.positionOffset = Vector3.forward;
                             list.eulerOffset = Vector3.forward;
                             list.currentPart = "PART_CRI";
                             break;
 
                         case "weapon_01_panel53":
-                            offset = obj.transform.Find("Weapon/Camera_Danjia");
+                            cameraPoint = weaponGo.transform.Find("Weapon/Camera_Danjia");
                             list.positionOffset = Vector3.forward * 2;
                             list.eulerOffset = Vector3.forward * 2;
                             list.currentPart = "PART_RLD";
                             break;
 
                         case "weapon_01_panel54":
-                            offset = obj.transform.Find("Weapon/Camera_Jingzhun");
+                            cameraPoint = weaponGo.transform.Find("Weapon/Camera_Jingzhun");
                             list.positionOffset = Vector3.forward*3;
                             list.eulerOffset = Vector3.forward*3;
                             list.currentPart = "PART_ACC";
                             break;
 
                         default:
-                            offset = obj.transform.Find("Weapon/Camera_All");
+                            cameraPoint = weaponGo.transform.Find("Weapon/Camera_All");
                             list.positionOffset = Vector3.zero;
                             list.eulerOffset = Vector3.zero;
                             list.currentPart = string.Empty;
                             break;
                     }
-                    Submit(new GotoTask(list.goCamera.transform, offset, 0.5f));
+                    Submit(new GotoTask(list.goCamera.transform, cameraPoint, 0.5f));
 
                     list.UpdateInfo();
                     break;
                 // Upgrade.
                 case "weapon_01_btn10":
-                    var list1 = GameObjectPool.Instance.FindComponent<WeaponGoList>("_UI");
-                    var info2 = list1.GetCurrent();
-                    SingletonScript<WeaponAssembler>.Instance.UpdateWeapon(info2, list1.currentPart);
-                    list1.UpdateInfo();
+                    var upgradeList = GameObjectPool.Instance.FindComponent<WeaponGoList>("_UI");
+                    var upgradeWeapon = upgradeList.GetCurrent();
+                    SingletonScript<WeaponAssembler>.Instance.UpdateWeapon(upgradeWeapon, upgradeList.currentPart);
+                    upgradeList.UpdateInfo();
                     break;
                 // Option Upgrade.
                 case "weapon_01_btn10option":
-                    var list2 = GameObjectPool.Instance.FindComponent<WeaponGoList>("_UI");
-                    var info3 = list2.GetCurrent();
-                    SingletonScript<WeaponAssembler>.Instance.UpdateWeaponOption(info3, list2.currentPart);
-                    list2.UpdateInfo();
+                    var optionList = GameObjectPool.Instance.FindComponent<WeaponGoList>("_UI");
+                    var optionWeapon = optionList.GetCurrent();
+                    SingletonScript<WeaponAssembler>.Instance.UpdateWeaponOption(optionWeapon, optionList.currentPart);
+                    optionList.UpdateInfo();
                     break;
 
 
                 // Reset weapon.
                 case "weapon_01_btn11":
                     SingletonScript<WeaponAssembler>.Instance.DeliveryNow();
-                    var list3 = GameObjectPool.Instance.FindComponent<WeaponGoList>("_UI");
-                    list3.Reset(list3.GetCurrent());
+                    var resetList = GameObjectPool.Instance.FindComponent<WeaponGoList>("_UI");
+                    resetList.Reset(resetList.GetCurrent());
                     break;
                 case "quitgame_01_btn01":
                     BackState();
@@ -391,10 +390,10 @@ public class MainUIHandler : ShooterUIHandler
                     break;
 
                 case "quitgame_01_btn03":
-                    var sprite = GameObjectPool.Instance.Find("black");
-                    sprite.GetComponent<UISprite>().enabled = true;
-                    sprite.SetActiveRecursively(true);
-                    UIHelper.Begin(sprite.GetComponent<TweenAlpha>(), 1, 0, 0.15f, UITweener.Style.Once, delegate
+                    var black = GameObjectPool.Instance.Find("black");
+                    black.GetComponent<UISprite>().enabled = true;
+                    black.SetActiveRecursively(true);
+                    UIHelper.Begin(black.GetComponent<TweenAlpha>(), 1, 0, 0.15f, UITweener.Style.Once, delegate
                     {
                         Resources.UnloadUnusedAssets();
                         System.GC.Collect();
@@ -500,7 +499,7 @@ public class MainUIHandler : ShooterUIHandler
 
                                 ShooterData.Instance.UpdateItemInfo("Reward",reward.ItemId, reward.ItemCount, true, false);
                             }
-                            Action<ShooterResponse> action = response1 =>
+                            Action<ShooterResponse> action = rewardedResponse =>
                             {
                                 ShooterUIManager.Instance.Next("STATE_PVP");
                             };
