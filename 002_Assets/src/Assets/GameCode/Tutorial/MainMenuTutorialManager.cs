@@ -18,8 +18,8 @@ public class MainMenuTutorialManager : AbsTutorialManager
     /// </summary>
     public void StartUpgrade()
     {
-        WeaponGoList wl = GameObjectPool.Instance.FindComponent<WeaponGoList>("_UI");
-        if (!Singleton<GameContext>.Instance.tutorials_upgrade && wl != null && wl.weaponInfo != null && wl.weaponInfo.isOwned)
+        WeaponGoList weaponGoList = GameObjectPool.Instance.FindComponent<WeaponGoList>("_UI");
+        if (!Singleton<GameContext>.Instance.tutorials_upgrade && weaponGoList != null && weaponGoList.weaponInfo != null && weaponGoList.weaponInfo.isOwned)
             StartTutorial();
     }
 
@@ -249,18 +249,18 @@ public class MainMenuTutorialManager : AbsTutorialManager
 
     private class LevelButton : MssionTutorial
     {
-        MissionInfo mi;
+        MissionInfo missionInfo;
         public override void OnStart()
         {
             SingletonScript<Handler>.Instance.HandleDelay((_) =>
             {
                 SingletonScript<UIGuider>.Instance.ShowContent("Select a mission!");
-                mi = ShooterData.Instance.GetMissionInfos()[0];
+                missionInfo = ShooterData.Instance.GetMissionInfos()[0];
                 UIActionHandler.Instance.onHandleAction += OnHandleAction;
-                MissionGroupAdapter cmp = GameObjectPool.Instance.FindComponent<MissionGroupAdapter>("_UI");
-                GameObject go = cmp.missionInfoAdapter.views[0];
-                SingletonScript<UIGuider>.Instance.Show(go, "MissionInfo001");
-                SingletonScript<UIGuider>.Instance.ShowArrow(go.transform.Find("missioninfo_01_panelbtn01/missioninfo_01_btn201").gameObject, UIGuider.ArrowDirection.BottomRight);
+                MissionGroupAdapter missionGroupAdapter = GameObjectPool.Instance.FindComponent<MissionGroupAdapter>("_UI");
+                GameObject missionView = missionGroupAdapter.missionInfoAdapter.views[0];
+                SingletonScript<UIGuider>.Instance.Show(missionView, "MissionInfo001");
+                SingletonScript<UIGuider>.Instance.ShowArrow(missionView.transform.Find("missioninfo_01_panelbtn01/missioninfo_01_btn201").gameObject, UIGuider.ArrowDirection.BottomRight);
             }, 1);
         }
 
@@ -275,7 +275,7 @@ public class MainMenuTutorialManager : AbsTutorialManager
             switch (uiEvent.name)
             {
                 case "missioninfo_01_btn201":
-                    GameObjectPool.Instance.FindComponent<MissionGroupAdapter>("_UI").missionInfoAdapter.OnMissionClick(uiEvent.gameObject, mi);
+                    GameObjectPool.Instance.FindComponent<MissionGroupAdapter>("_UI").missionInfoAdapter.OnMissionClick(uiEvent.gameObject, missionInfo);
                     stopPropalgation = true;
                     
                     SingletonScript<UIGuider>.Instance.HideGuide();
@@ -319,8 +319,8 @@ public class MainMenuTutorialManager : AbsTutorialManager
                     if (!done)
                     {
                         done = true;
-                        SkillAdapter cmp = GameObjectPool.Instance.FindComponent<SkillAdapter>("_UI");
-                        cmp.OnRandomSkillClick(cmp.randomSkill.buy.gameObject, cmp.randomSkill.buy.obj);
+                        SkillAdapter skillAdapter = GameObjectPool.Instance.FindComponent<SkillAdapter>("_UI");
+                        skillAdapter.OnRandomSkillClick(skillAdapter.randomSkill.buy.gameObject, skillAdapter.randomSkill.buy.obj);
                         stopPropalgation = true;
                         this.EndTutorial();
                     }
@@ -358,8 +358,8 @@ public class MainMenuTutorialManager : AbsTutorialManager
                         done = true;
                         Singleton<GameContext>.Instance.tutorials_mission = true;
                         stopPropalgation = true;
-                        PlayingSceneParam spp = ShooterSceneParam.GetSceneParam<PlayingSceneParam>("ShooterPlaying");
-                        Singleton<Jalrinor.Tasks.TaskManager>.Instance.Submit(new UIStartMission(spp.missionInfo));
+                        PlayingSceneParam playingSceneParam = ShooterSceneParam.GetSceneParam<PlayingSceneParam>("ShooterPlaying");
+                        Singleton<Jalrinor.Tasks.TaskManager>.Instance.Submit(new UIStartMission(playingSceneParam.missionInfo));
                         Singleton<GameContext>.Instance.st_finish_totourial = 1;
                     }
                     break;
