@@ -83,12 +83,12 @@ public class InputCarrierController : AbsCarrierController, IInputController {
         UISprite icon = GameObjectPool.Instance.FindComponent<UISprite>("war_01_shield_01");
         data.func = () =>
         {
-            float per = messageTickers.CountDownPercent(MessageType.Shield);
-            if (per >= 1)
+            float percent = messageTickers.CountDownPercent(MessageType.Shield);
+            if (percent >= 1)
                 icon.alpha = 1f;
             else
                 icon.alpha = 0.5f;
-            return per;
+            return percent;
         };
         GameObjectPool.Instance.FindComponent<FuncProgress>("war_01_shield_01").theData = data;
         dpi = Screen.dpi;
@@ -349,10 +349,10 @@ public class InputCarrierController : AbsCarrierController, IInputController {
 
     public override void Damage(IWeapon weapon)
     {
-        AbsShooterHit ash = null;
-        if (InputSoldierController.GetAimHit(out ash))
+        AbsShooterHit targetHit = null;
+        if (InputSoldierController.GetAimHit(out targetHit))
         {
-            SingletonScript<GameManager>.Instance.Attack(ash.gameObject, this.gameObject, ash);
+            SingletonScript<GameManager>.Instance.Attack(targetHit.gameObject, this.gameObject, targetHit);
         }
         Singleton<GameContext>.Instance.og_shot_count++;
         UpdateCart();
@@ -432,8 +432,7 @@ public class InputCarrierController : AbsCarrierController, IInputController {
 
             hurVal = (int)((1f - Singleton<GameContext>.Instance.player_shield_def) * hurVal);
 			
-			T newValue = (T)Convert.ChangeType(oldVal - hurVal, typeof(T));
-			value = newValue;
+			value = (T)Convert.ChangeType(oldVal - hurVal, typeof(T));
             base.OnValueDictChange(key, ref value, oldValue, valueOperator);
         }
         else
