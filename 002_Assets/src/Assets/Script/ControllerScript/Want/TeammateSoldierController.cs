@@ -29,12 +29,12 @@ public class TeammateSoldierController : AbsSoldierController
         characterInfo.currentHp = 10;
         characterInfo.atk = 1000;
         {
-            GameObject enemy_infopanel = GameObjectPool.Instance.Find("enemy_info_02panel");
-            GameObject gameObject = Instantiate(enemy_infopanel) as GameObject;
-            gameObject.transform.parent = enemy_infopanel.transform.parent;
-            gameObject.transform.eulerAngles = Vector3.zero;
-            gameObject.transform.localScale = Vector3.one;
-            teammateTag = new TeammateTag(this, Camera.mainCamera, transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1/Bip001 Neck/Bip001 Head/UITag"), gameObject, characterInfo);
+            GameObject infoPanelTemplate = GameObjectPool.Instance.Find("enemy_info_02panel");
+            GameObject infoPanel = Instantiate(infoPanelTemplate) as GameObject;
+            infoPanel.transform.parent = infoPanelTemplate.transform.parent;
+            infoPanel.transform.eulerAngles = Vector3.zero;
+            infoPanel.transform.localScale = Vector3.one;
+            teammateTag = new TeammateTag(this, Camera.mainCamera, transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1/Bip001 Neck/Bip001 Head/UITag"), infoPanel, characterInfo);
             teammateTag.Enabled = true;
         }
         dummyLookAt = GetComponent<DummyLookAt>();
