@@ -176,11 +176,11 @@ public class WeaponAssembler : AbsBgTimerTask<WeaponAssembler>
 
     public void DeliveryWeapon(BgTimer.BgTimerItem item)
     {
-        var info = item.tag;
-        if (!string.IsNullOrEmpty(info))
+        var tag = item.tag;
+        if (!string.IsNullOrEmpty(tag))
         {
-            var arr = info.Split('-');
-            DeliveryWeapon(arr[0], arr[1], int.Parse(arr[2]));
+            var tagParts = tag.Split('-');
+            DeliveryWeapon(tagParts[0], tagParts[1], int.Parse(tagParts[2]));
         }
     }
 
@@ -224,13 +224,13 @@ public class WeaponAssembler : AbsBgTimerTask<WeaponAssembler>
         item = SingletonScript<BgTimer>.Instance.GetItem(WEAPON_UPDATE);
         if (item != null)
         {
-            var info = item.tag;
-            if (!string.IsNullOrEmpty(info))
+            var tag = item.tag;
+            if (!string.IsNullOrEmpty(tag))
             {
-                var arr = info.Split('-');
-                var id = arr[0];
-                var part = arr[1];
-                var level = int.Parse(arr[2]);
+                var tagParts = tag.Split('-');
+                var id = tagParts[0];
+                var part = tagParts[1];
+                var level = int.Parse(tagParts[2]);
 
                 var weaponInfo = ShooterData.Instance.GetWeaponInfo(id);
 
@@ -262,9 +262,9 @@ public class WeaponAssembler : AbsBgTimerTask<WeaponAssembler>
             var timerItem = GetSpecialSale();
             if (timerItem != null)
             {
-                var temp = ShooterData.Instance.GetWeaponInfo(timerItem.tag);
-                temp.isSpecialSale = false;
-                ShooterData.Instance.Update(temp);
+                var oldSaleWeapon = ShooterData.Instance.GetWeaponInfo(timerItem.tag);
+                oldSaleWeapon.isSpecialSale = false;
+                ShooterData.Instance.Update(oldSaleWeapon);
 
                 RemoveSpecialSale(timerItem);
             }
