@@ -26,8 +26,8 @@ public class SpecialSaleState : AbsShooterDialogCoroutineUIState
 	public override IEnumerator Usurp(AbsUIState state, params object[] messages)
 	{
 		msgs = messages;
-		SpecialSaleAdapter ssa = GameObjectPool.Instance.FindComponent<SpecialSaleAdapter> ("SpecialSaleAdapter");
-		ssa.Show ((WeaponInfo)messages [0]);
+		SpecialSaleAdapter specialSaleAdapter = GameObjectPool.Instance.FindComponent<SpecialSaleAdapter> ("SpecialSaleAdapter");
+		specialSaleAdapter.Show ((WeaponInfo)messages [0]);
 		IEnumerator baseUsurp = base.Usurp (state, msgs);
 		while (baseUsurp.MoveNext ())
 			yield return baseUsurp.Current;

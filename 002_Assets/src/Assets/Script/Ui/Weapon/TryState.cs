@@ -18,8 +18,8 @@ public class TryState : AbsShooterDialogCoroutineUIState
 	
 	public override IEnumerator Usurp(AbsUIState state, params object[] messages)
 	{
-		TryAdapter try_adapter = GameObjectPool.Instance.FindComponent<TryAdapter> ("TryAdapter");
-		try_adapter.Show ((Jalrinor.Excel.WeaponInfo)messages [0]);
+		TryAdapter tryAdapter = GameObjectPool.Instance.FindComponent<TryAdapter> ("TryAdapter");
+		tryAdapter.Show ((Jalrinor.Excel.WeaponInfo)messages [0]);
 		IEnumerator baseUsurp = base.Usurp (state, messages);
 		while (baseUsurp.MoveNext ())
 			yield return baseUsurp.Current;

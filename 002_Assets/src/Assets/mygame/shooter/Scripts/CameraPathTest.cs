@@ -22,12 +22,12 @@ public class CameraPathTest : MonoBehaviour
     {
         cameraPath.Evaluate(mPathT, ref mPathPosition, ref mPathRotation, ref lookConstraints);
 
-        Vector3 Eulers = Vector3.zero;
+        Vector3 eulers = Vector3.zero;
         Quaternion rotation = Quaternion.identity;
 
-        Eulers = mPathRotation.eulerAngles;
+        eulers = mPathRotation.eulerAngles;
         Vector3 position = mPathPosition;
-        rotation = Quaternion.Euler(Eulers);
+        rotation = Quaternion.Euler(eulers);
         transform.position = position;
         transform.rotation = rotation;
     }
