@@ -11,7 +11,6 @@ namespace Jalrinor.LL { }
 namespace Jalrinor.Mission { }
 namespace Jalrinor.Cs.Extesions { }
 namespace Jalrinor.ARVO { }
-namespace Com.VelteVia.GameServer.Shooter { }
 namespace Yx.Utils { }
 namespace Yx.Extension { }
 namespace Util { }

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Com.VelteVia.GameServer.Shooter;
 using Dev;
 using UnityEngine;
 using Yx.Cs;

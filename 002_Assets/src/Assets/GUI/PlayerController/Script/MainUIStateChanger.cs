@@ -1,4 +1,4 @@
-using Com.VelteVia.GameServer.Shooter;
+using com.veltevia.gameserver.shooter;
 using UnityEngine;
 using Yx.Cs;
 using com.veltevia.gameserver.shooter;
