@@ -20,7 +20,7 @@ public class DailyChallengeCount : MonoBehaviour
         EventManager.Instance.Unregister<DailyChallengeInfo>(OnDailyChallenge);
     }
 
-    void OnDailyChallenge(DailyChallengeInfo achievementInfo)
+    void OnDailyChallenge(DailyChallengeInfo challengeInfo)
     {
         Check();
     }

@@ -31,7 +31,7 @@ public class DailyRewardCount : MonoBehaviour
         EventManager.Instance.Unregister<DailyRewardInfo>(OnDailyReward);
     }
 
-    void OnDailyReward(DailyRewardInfo achievementInfo)
+    void OnDailyReward(DailyRewardInfo rewardInfo)
     {
         Check();
     }
