@@ -53,14 +53,14 @@ public class UIGuider : SingletonScript<UIGuider> {
         }
 
         public Arrow Duplicate() {
-            Arrow arrow1 = new Arrow();
+            Arrow copy = new Arrow();
             GameObject go = UnityEngine.Object.Instantiate(arrowSprite.gameObject) as GameObject;
-            arrow1.arrowSprite = go.GetComponent<UISprite>();
-            arrow1.arrowAnchor = go.GetComponent<UIAnchor>();
-            arrow1.arrowTween = go.GetComponent<TweenAnchor>();
-            arrow1.arrowAlpha = go.GetComponent<TweenAlpha>();
-            arrow1.arrowScale = go.GetComponent<TweenScale>();
-            return arrow1;
+            copy.arrowSprite = go.GetComponent<UISprite>();
+            copy.arrowAnchor = go.GetComponent<UIAnchor>();
+            copy.arrowTween = go.GetComponent<TweenAnchor>();
+            copy.arrowAlpha = go.GetComponent<TweenAlpha>();
+            copy.arrowScale = go.GetComponent<TweenScale>();
+            return copy;
         }
     }
 
@@ -138,12 +138,12 @@ public class UIGuider : SingletonScript<UIGuider> {
         }
 
         public Point Duplicate() {
-            Point point1 = new Point();
-            point1.point = UnityEngine.Object.Instantiate(point) as UISprite;
-            point1.frame1 = UnityEngine.Object.Instantiate(frame1) as UISprite;
-            point1.frame2 = UnityEngine.Object.Instantiate(frame2) as UISprite;
-            point1.frame3 = UnityEngine.Object.Instantiate(frame3) as UISprite;
-            return point1;
+            Point copy = new Point();
+            copy.point = UnityEngine.Object.Instantiate(point) as UISprite;
+            copy.frame1 = UnityEngine.Object.Instantiate(frame1) as UISprite;
+            copy.frame2 = UnityEngine.Object.Instantiate(frame2) as UISprite;
+            copy.frame3 = UnityEngine.Object.Instantiate(frame3) as UISprite;
+            return copy;
         }
     }
 
@@ -200,8 +200,8 @@ public class UIGuider : SingletonScript<UIGuider> {
         UIWidget[] guideWidgets = currentGuide.GetComponentsInChildren<UIWidget>();
         UIWidget[] widgets = go.GetComponentsInChildren<UIWidget>();
         int maxDepth = widget.depth;
-        foreach (UIWidget font in widgets) {
-            maxDepth = Mathf.Max(maxDepth, font.depth);
+        foreach (UIWidget childWidget in widgets) {
+            maxDepth = Mathf.Max(maxDepth, childWidget.depth);
         }
         foreach (UIWidget guideWidget in guideWidgets) {
             maxDepth = Mathf.Max(maxDepth, guideWidget.depth);
@@ -274,8 +274,8 @@ public class UIGuider : SingletonScript<UIGuider> {
         UIWidget widget = go.GetComponent<UIWidget>();
         UIWidget[] widgets = go.GetComponentsInChildren<UIWidget>();
         int maxDepth = widget.depth;
-        foreach (UIWidget font in widgets) {
-            maxDepth = Mathf.Max(maxDepth, font.depth);
+        foreach (UIWidget childWidget in widgets) {
+            maxDepth = Mathf.Max(maxDepth, childWidget.depth);
         }
 
         Arrow arrow = null;
