@@ -240,15 +240,15 @@ public class WeaponGoList : AbsGameObjectList<WeaponInfo> {
 				WeaponInfo weaponInfo = GetItem(j);
 				AbsWeapon.CreateWeapon(weaponInfo.ID, (AbsWeapon weapon) => {
 					if(weapon != null && weapon.gameObject != null) {
-						GameObject w = weapon.gameObject;
-						w.name = "Weapon";
-						Transform t = w.transform.Find("Dummy_Rotate");
-						t.parent = null;
-						w.transform.parent = t;
-						GameObjectHelper.SetLayerRecursively(w, LayerMask.NameToLayer("Weapon"));
-						t.transform.parent = transform;
+						GameObject weaponGo = weapon.gameObject;
+						weaponGo.name = "Weapon";
+						Transform tParent = weaponGo.transform.Find("Dummy_Rotate");
+						tParent.parent = null;
+						weaponGo.transform.parent = tParent;
+						GameObjectHelper.SetLayerRecursively(weaponGo, LayerMask.NameToLayer("Weapon"));
+						tParent.transform.parent = transform;
 
-						gameObjects[j] = t.gameObject;
+						gameObjects[j] = tParent.gameObject;
 
 						gameObjects[j].SetActiveRecursively(false);
 					}
@@ -670,7 +670,7 @@ public class WeaponGoList : AbsGameObjectList<WeaponInfo> {
 		}
 		weaponInfo = GetItem(index);
 		if("STATE_WEAPON".Equals(SingletonScript<ShooterUIManager>.Instance.currentStateName)) {
-			((WeaponState)(object)SingletonScript<ShooterUIManager>.Instance.currentState).msgs = new object[]{weaponInfo};
+			((WeaponState)SingletonScript<ShooterUIManager>.Instance.currentState).msgs = new object[]{weaponInfo};
 		}
 
 		if(SysInfoManager.IsSysLevelHigh && !string.IsNullOrEmpty(weaponInfo.download_url)
@@ -738,19 +738,19 @@ public class WeaponGoList : AbsGameObjectList<WeaponInfo> {
 			yield break;
 		tempGo.transform.position = gameObjects[currentIndex].transform.position;
 		tempGo.transform.parent = goCamera.transform;
-		Vector3 p = tempGo.transform.localPosition;
-		Vector3 e = tempGo.transform.localEulerAngles;
+		Vector3 startPosition = tempGo.transform.localPosition;
+		Vector3 startEuler = tempGo.transform.localEulerAngles;
 
 		for(float t = 0; t <= time; t += Time.deltaTime) {
 			Vector3 pos = goCamera.transform.position + goCamera.transform.rotation
-				* Vector3.Lerp(p, positionOffset, t / time);
+				* Vector3.Lerp(startPosition, positionOffset, t / time);
 			for(int i = 0; i < gameObjects.Length; i++) {
 				GameObject go = gameObjects[i];
 				if(go == null)
 					continue;
 				go.transform.position = pos + goCamera.transform.rotation * ((i - currentIndex) * gameObjectGap);
 
-				go.transform.eulerAngles = goCamera.transform.eulerAngles + Vector3.Lerp(e, eulerOffset, t / time);
+				go.transform.eulerAngles = goCamera.transform.eulerAngles + Vector3.Lerp(startEuler, eulerOffset, t / time);
 			}
 
 			yield return null;
