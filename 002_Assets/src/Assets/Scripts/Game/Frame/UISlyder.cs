@@ -125,18 +125,18 @@ public class UISlyder : MonoBehaviour {
 		float speeddown_time = targetVelocity / dec;// 匀减速运动的时长
 		float speedup_angle = 0.5f * acc * Mathf.Pow(speedup_time, 2);// 匀加速运动的总角度
 		float speeddown_angle = 0.5f * dec * Mathf.Pow(speeddown_time, 2);// 匀减速运动的总角度
-		float v_angle = ((targetAngles - speedup_angle - speeddown_angle) / targetVelocity);// t1到t2段，匀速运动的总时长
+		float uniform_time = ((targetAngles - speedup_angle - speeddown_angle) / targetVelocity);// t1到t2段，匀速运动的总时长
 		float acceleration = 0;// 瞬时加速度
 		float t = 0;
 		float deltaTime;
 		float deltaAngles;
 		float cumulativeAngles = 0;
 		Vector3 localEuler;
-		while(t <= speedup_time + v_angle + speeddown_time) {
+		while(t <= speedup_time + uniform_time + speeddown_time) {
 			deltaTime = Time.deltaTime;
 			if(t <= speedup_time) {
 				acceleration = CalcAcc(acceleration, 0, targetVelocity, acc, deltaTime);
-			} else if(t >= speedup_time + v_angle) {
+			} else if(t >= speedup_time + uniform_time) {
 				acceleration = CalcAcc(acceleration, 0, targetVelocity, -dec, deltaTime);
 			}
 			deltaAngles = acceleration * deltaTime;
