@@ -717,9 +717,9 @@ public class WeaponGoList : AbsGameObjectList<WeaponInfo> {
 	}
 
 	public override IEnumerator ScrollToC(int index) {
-		IEnumerator enumerator = base.ScrollToC(index);
-		while(enumerator.MoveNext()) {
-			yield return enumerator.Current;
+		IEnumerator scrollTo = base.ScrollToC(index);
+		while(scrollTo.MoveNext()) {
+			yield return scrollTo.Current;
 		}
 		UpdateInfo();
 	}
