@@ -14,10 +14,6 @@ using Jalrinor.Res;
 using Jalrinor.Uis;
 public class AISoldierController : AbsSoldierController, IAIInfo
 {
-	public AISoldierController()
-	{
-	}
-
 	[HideInInspector]
 	public AbsUITag infoTag;
 	public AbsBlindageGroup blindageGroup;
@@ -84,14 +80,14 @@ public class AISoldierController : AbsSoldierController, IAIInfo
 
 		var missionType = GameManager.Instance.playingSceneParam.missionInfo.type;
 
-		var go1 = GameObjectPool.Instance.Find(SysInfoManager.IsSysLevelHigh ? "enemy_info_02panel" : "enemy_info_01panel");
-		var go = UnityEngine.Object.Instantiate(go1) as GameObject;
-		go.transform.parent = go1.transform.parent;
-		go.transform.eulerAngles = Vector3.zero;
-		go.transform.localScale = Vector3.one;
-		go.GetComponent<UIAnchor>().enabled = true;
+		var tagTemplate = GameObjectPool.Instance.Find(SysInfoManager.IsSysLevelHigh ? "enemy_info_02panel" : "enemy_info_01panel");
+		var tagPanel = UnityEngine.Object.Instantiate(tagTemplate) as GameObject;
+		tagPanel.transform.parent = tagTemplate.transform.parent;
+		tagPanel.transform.eulerAngles = Vector3.zero;
+		tagPanel.transform.localScale = Vector3.one;
+		tagPanel.GetComponent<UIAnchor>().enabled = true;
 
-		infoTag = new EnemyTag(this, Camera.main, transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1/Bip001 Neck/Bip001 Head/UITag"), go, characterInfo, Info, missionType == 3 && !GameContext.Instance.og_assault_used && !GameContext.Instance.og_sniper_used && GameContext.Instance.og_bomber_used <= 0 && !(GameContext.Instance.og_grenade_used > 0), missionType == 3);
+		infoTag = new EnemyTag(this, Camera.main, transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1/Bip001 Neck/Bip001 Head/UITag"), tagPanel, characterInfo, Info, missionType == 3 && !GameContext.Instance.og_assault_used && !GameContext.Instance.og_sniper_used && GameContext.Instance.og_bomber_used <= 0 && !(GameContext.Instance.og_grenade_used > 0), missionType == 3);
 		if ("TNT".Equals(aiInfo.tag))
 		{
 			infoTag.Enabled = true;
@@ -111,10 +107,10 @@ public class AISoldierController : AbsSoldierController, IAIInfo
 			if (!string.IsNullOrEmpty(mask) && !mask.Contains("none"))
 			{
 				var maskPath = "Prefabs/Enemy/mask/" + mask;
-				var go2 = ResManager.Instantiate(maskPath) as GameObject;
-				go2.transform.parent = head;
-				go2.transform.localPosition = Vector3.zero;
-				go2.transform.localEulerAngles = Vector3.zero;
+				var maskGo = ResManager.Instantiate(maskPath) as GameObject;
+				maskGo.transform.parent = head;
+				maskGo.transform.localPosition = Vector3.zero;
+				maskGo.transform.localEulerAngles = Vector3.zero;
 			}
 		}
 	}
@@ -228,29 +224,29 @@ public class AISoldierController : AbsSoldierController, IAIInfo
 
 	public override IEnumerator OnTick(CombatantStateType stateType, ItemInput<CombatantStateType> input)
 	{
-		IEnumerator obj = null;
+		IEnumerator routine = null;
 
 		if ("TNT".Equals(aiInfo.tag))
 		{
 			switch (stateType)
 			{
 				case CombatantStateType.Init:
-					obj = Init();
+					routine = Init();
 					break;
 				case CombatantStateType.Goto:
 					if (input.messages != null && input.messages.Length >= 1 && input.messages[0] is AbsBlindage)
 					{
-						obj = GotoC((AbsBlindage)input.messages[0]);
+						routine = GotoC((AbsBlindage)input.messages[0]);
 					}
 					break;
 				case CombatantStateType.Idle:
-					obj = IdleC();
+					routine = IdleC();
 					break;
 				case CombatantStateType.Die:
-					obj = DieC(input.messages);
+					routine = DieC(input.messages);
 					break;
 				case CombatantStateType.TNT:
-					obj = TNTC();
+					routine = TNTC();
 					break;
 			}
 		}
@@ -259,20 +255,20 @@ public class AISoldierController : AbsSoldierController, IAIInfo
 			switch (stateType)
 			{
 				case CombatantStateType.Patrol:
-					obj = PatrolC();
+					routine = PatrolC();
 					break;
 				case CombatantStateType.Idle1:
-					obj = Idle1C();
+					routine = Idle1C();
 					break;
 			}
 
-			if (obj == null)
+			if (routine == null)
 			{
-				obj = base.OnTick(stateType, input);
+				routine = base.OnTick(stateType, input);
 			}
 		}
 
-		if (obj == null)
+		if (routine == null)
 		{
 			yield return null;
 			yield break;
@@ -283,9 +279,9 @@ public class AISoldierController : AbsSoldierController, IAIInfo
 			onItemEvent(this, stateType);
 		}
 
-		while (obj.MoveNext())
+		while (routine.MoveNext())
 		{
-			yield return obj.Current;
+			yield return routine.Current;
 		}
 	}
 
@@ -533,7 +529,7 @@ public class AISoldierController : AbsSoldierController, IAIInfo
 
 		running = false;
 
-		(navMeshAgent as NavMeshAgent).enabled = false;
+		navMeshAgent.enabled = false;
 
 		for (int i = 0; i < skills.Count; i++)
 		{
@@ -868,15 +864,15 @@ public class AISoldierController : AbsSoldierController, IAIInfo
 			Info.generateTime += SingletonScript<GameManager>.Instance.DeltaTimeGame;
 
 
-			AIInfo.AbsAITrigger absAITrigger = Info.NextTrigger();
-			if (absAITrigger != null)
+			AIInfo.AbsAITrigger trigger = Info.NextTrigger();
+			if (trigger != null)
 			{
-				switch (absAITrigger.actionName)
+				switch (trigger.actionName)
 				{
 					case "Disappear":
 					case "Disappear_failed":
-						absAITrigger.triggered = true;
-						GameContext.Instance.SetKv<string>("tmp_event_trigger", absAITrigger.actionName);
+						trigger.triggered = true;
+						GameContext.Instance.SetKv<string>("tmp_event_trigger", trigger.actionName);
 						if (CurrentBlindage != null)
 						{
 							blindage.onItemEvent -= OnBlindageEvent;
@@ -887,22 +883,22 @@ public class AISoldierController : AbsSoldierController, IAIInfo
 						recycleItem.Release();
 						return;
 					case "Patrol":
-						absAITrigger.triggered = true;
+						trigger.triggered = true;
 						ChangeState(CombatantStateType.Patrol);
 						return;
 					case "Idle":
-						absAITrigger.triggered = true;
+						trigger.triggered = true;
 						ChangeState(CombatantStateType.Idle1);
 						return;
 					case "Boss":
-						absAITrigger.triggered = true;
+						trigger.triggered = true;
 						TaskManager.Instance.Submit(new UIBossComingTask());
 						return;
 					case "GrenadeSkill":
 						commander.messageTickers.ResetTicker(MessageType.UseGrenade);
 						commander.messagelockers.ResetTicker(MessageType.UseGrenade);
 						messageTickers.ResetTicker(MessageType.UseGrenade);
-						absAITrigger.triggered = true;
+						trigger.triggered = true;
 						behaviorTree.input.tags = new object[] { MessageType.UseGrenade };
 						ChangeState(CombatantStateType.UseSkill, FindSkill<GrenadeSkill>());
 						return;
@@ -910,7 +906,7 @@ public class AISoldierController : AbsSoldierController, IAIInfo
 						commander.messageTickers.ResetTicker(MessageType.UseHeal);
 						commander.messagelockers.ResetTicker(MessageType.UseHeal);
 						messageTickers.ResetTicker(MessageType.UseHeal);
-						absAITrigger.triggered = true;
+						trigger.triggered = true;
 						behaviorTree.input.tags = new object[] { MessageType.UseHeal };
 						ChangeState(CombatantStateType.UseSkill, FindSkill<HealSkill>());
 						return;
@@ -918,26 +914,26 @@ public class AISoldierController : AbsSoldierController, IAIInfo
 						commander.messageTickers.ResetTicker(MessageType.UseRpg);
 						commander.messagelockers.ResetTicker(MessageType.UseRpg);
 						messageTickers.ResetTicker(MessageType.UseRpg);
-						absAITrigger.triggered = true;
+						trigger.triggered = true;
 						behaviorTree.input.tags = new object[] { MessageType.UseRpg };
 						ChangeState(CombatantStateType.UseSkill, FindSkill<RpgSkill>());
 						return;
 					case "Gen":
-						absAITrigger.triggered = true;
+						trigger.triggered = true;
 						GameContext.Instance.SetKv<string>("carrier_gen", aiInfo.character_id);
 						return;
 					case "TNT":
-						absAITrigger.triggered = true;
+						trigger.triggered = true;
 						ChangeState(CombatantStateType.TNT);
 						return;
 				}
 
-				MissionPoint missionPoint = SingletonScript<MissionTerrain>.Instance.FindMissionPoint(absAITrigger.actionName);
-				AbsBlindage component = missionPoint.GetComponent<AbsBlindage>();
-				if (component != null && (component.IsAvailable || component.CurrentShirker == this))
+				MissionPoint missionPoint = SingletonScript<MissionTerrain>.Instance.FindMissionPoint(trigger.actionName);
+				AbsBlindage pointBlindage = missionPoint.GetComponent<AbsBlindage>();
+				if (pointBlindage != null && (pointBlindage.IsAvailable || pointBlindage.CurrentShirker == this))
 				{
-					absAITrigger.triggered = true;
-					ChangeState(CombatantStateType.Goto, component);
+					trigger.triggered = true;
+					ChangeState(CombatantStateType.Goto, pointBlindage);
 				}
 			}
 		}
@@ -967,7 +963,7 @@ public class AISoldierController : AbsSoldierController, IAIInfo
 			blindage = dstBlindage;
 
 			navMeshAgent.speed = 1f;
-			((NavMeshAgent)navMeshAgent).enabled = true;
+			navMeshAgent.enabled = true;
 			navMeshAgent.SetDestination(dstBlindage.shirkerPosition.position);
 
 			yield return null;
@@ -975,10 +971,10 @@ public class AISoldierController : AbsSoldierController, IAIInfo
 			yield return new WaitForSeconds(0.2f);
 
 			while (dstBlindage != null && selfTransform != null &&
-				((NavMeshAgent)navMeshAgent).remainingDistance > 0.1f &&
-				!(((NavMeshAgent)navMeshAgent).remainingDistance != float.PositiveInfinity &&
-				((NavMeshAgent)navMeshAgent).pathStatus == NavMeshPathStatus.PathComplete &&
-				((NavMeshAgent)navMeshAgent).remainingDistance <= 0.1f)
+				navMeshAgent.remainingDistance > 0.1f &&
+				!(navMeshAgent.remainingDistance != float.PositiveInfinity &&
+				navMeshAgent.pathStatus == NavMeshPathStatus.PathComplete &&
+				navMeshAgent.remainingDistance <= 0.1f)
 				)
 			{
 				targetBlindage.OnGoto(this);
