@@ -202,8 +202,8 @@ public class MissionInfoAdapter : AbsListAdapter<Jalrinor.Excel.MissionInfo> {
 
 			Transform tf = view.transform.FindChild ("missioninfo_01_panelbtn01/missioninfo_01_nub101");
 			if (tf != null) {
-				UILabel num101 = tf.GetComponent<UILabel> ();
-				num101.text = missionInfo.mission_code.Contains(".") ? missionInfo.mission_code.Split ('.') [0] : missionInfo.mission_code;
+				UILabel missionCode = tf.GetComponent<UILabel> ();
+				missionCode.text = missionInfo.mission_code.Contains(".") ? missionInfo.mission_code.Split ('.') [0] : missionInfo.mission_code;
 			}
 
 			// 2. 点击事件
@@ -212,8 +212,8 @@ public class MissionInfoAdapter : AbsListAdapter<Jalrinor.Excel.MissionInfo> {
 			clickBtn.obj = missionInfo;
 			clickBtn.onClick += OnMissionClick;
 
-			foreach (UIAnchor uistretch in view.GetComponentsInChildren<UIAnchor>()) {
-				uistretch.uiCamera = uiCamera;
+			foreach (UIAnchor uianchor in view.GetComponentsInChildren<UIAnchor>()) {
+				uianchor.uiCamera = uiCamera;
 			}
 			foreach (UIStretch uistretch in view.GetComponentsInChildren<UIStretch>()) {
 				uistretch.uiCamera = uiCamera;
@@ -281,16 +281,16 @@ public class MissionInfoAdapter : AbsListAdapter<Jalrinor.Excel.MissionInfo> {
 			}
 
 			if (missionInfo.IsAvailable ()) {
-				foreach (UISprite uistretch in view.GetComponentsInChildren<UISprite>()) {
-					uistretch.color = sColorAvailable;
+				foreach (UISprite uisprite in view.GetComponentsInChildren<UISprite>()) {
+					uisprite.color = sColorAvailable;
 				}
 
 				GetChild<UISprite> (view, "missioninfo_01_panelbtn01/missioninfo_01_lock01").enabled = false;
 				view.transform.FindChild ("missioninfo_01_panelbtn01/missioninfo_01_nub101").GetComponent<UILabel> ().enabled = true;
 			} else {
 
-				foreach (UISprite uistretch in view.GetComponentsInChildren<UISprite>()) {
-					uistretch.color = sColorInavailable;
+				foreach (UISprite uisprite in view.GetComponentsInChildren<UISprite>()) {
+					uisprite.color = sColorInavailable;
 				}
 
 				if (isAllLocked) {

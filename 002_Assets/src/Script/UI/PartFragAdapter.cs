@@ -28,17 +28,17 @@ public class PartFragAdapter : AbsListAdapter<Jalrinor.Excel.MissionInfo> {
 
 			view.SetActiveRecursively (true);
 
-			UILabel MissionDetail = GetViewComponent<UILabel>(view, "missiondialog_text3");
-			MissionDetail.text = "Chapter" + missionInfo.mission_group;
-			MissionDetail.enabled = false;
+			UILabel missionDetail = GetViewComponent<UILabel>(view, "missiondialog_text3");
+			missionDetail.text = "Chapter" + missionInfo.mission_group;
+			missionDetail.enabled = false;
 
-			UILabel MissionName = GetViewComponent<UILabel> (view, "missiondialog_text4");
-			MissionName.text = missionInfo.name;
+			UILabel missionName = GetViewComponent<UILabel> (view, "missiondialog_text4");
+			missionName.text = missionInfo.name;
 
-			NGUIClick MissionBtn = GetViewComponent<NGUIClick> (view, "missiondialog_btn01");
-            MissionBtn.ClearListener();
-			MissionBtn.obj = missionInfo;
-			MissionBtn.onClick += OnClick;
+			NGUIClick missionBtn = GetViewComponent<NGUIClick> (view, "missiondialog_btn01");
+            missionBtn.ClearListener();
+			missionBtn.obj = missionInfo;
+			missionBtn.onClick += OnClick;
 
 		} else {
 			view.SetActiveRecursively (false);

@@ -92,8 +92,7 @@ public abstract class AbsCombatantController : AbsItemController<CombatantStateT
 
             // 武器攻击力随机上下浮动.
             float atk = Random.Range(weapon.weaponInfo.dmg * (1 - weapon.weaponInfo.dmg_range), weapon.weaponInfo.dmg * (1 + weapon.weaponInfo.dmg_range)) * Get<float>("SCALE_ATK") * atkScale;
-            int result = (int) atk;
-            return result;
+            return (int) atk;
         });
         valueDict.Register("IS_CRI", delegate
         {
@@ -259,8 +258,8 @@ public abstract class AbsCombatantController : AbsItemController<CombatantStateT
                 {
                     if (hit is ShooterSkinnedMeshHit)
                     {
-                        var temp = (ShooterSkinnedMeshHit) hit;
-                        switch (temp.hitTag)
+                        var skinnedHit = (ShooterSkinnedMeshHit) hit;
+                        switch (skinnedHit.hitTag)
                         {
                             case HIT_TAG_HEAD:
                                 atk = (int)(atk * 1.5f);
@@ -321,8 +320,8 @@ public abstract class AbsCombatantController : AbsItemController<CombatantStateT
                 worldPoint = hit.point;
                 if (hit is ShooterSkinnedMeshHit)
                 {
-                    var temp = (ShooterSkinnedMeshHit)hit;
-                    switch (temp.hitTag)
+                    var skinnedHit = (ShooterSkinnedMeshHit)hit;
+                    switch (skinnedHit.hitTag)
                     {
                         case HIT_TAG_HEAD:
                             isHead = true;
@@ -665,12 +664,12 @@ public abstract class AbsCombatantController : AbsItemController<CombatantStateT
         return targetBlindage == null ? new Quaternion() : targetBlindage.transform.rotation;
     }
 
-    public virtual void OnBlindageEvent(AbsItemController<BlindageStateType> combatant, BlindageStateType combatantType)
+    public virtual void OnBlindageEvent(AbsItemController<BlindageStateType> blindageItem, BlindageStateType stateType)
     {
-        switch (combatantType)
+        switch (stateType)
         {
             case BlindageStateType.Die:
-                if (blindage == combatant)
+                if (blindage == blindageItem)
                 {
                     blindage = null;
                 }

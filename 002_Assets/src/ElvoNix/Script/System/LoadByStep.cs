@@ -34,11 +34,11 @@ public class LoadByStep : MonoBehaviour
                 }
                 if (SysInfoManager.IsSysLevelHigh)
                 {
-                    string[] p = path.Split('/');
-                    ResManager.InstantiateAsync("r://" + AssetBundleLoader.Instance.GetAssetBundleName(p[p.Length - 1]) + "." + p[p.Length - 1],
-                        (obj1) =>
+                    string[] parts = path.Split('/');
+                    ResManager.InstantiateAsync("r://" + AssetBundleLoader.Instance.GetAssetBundleName(parts[parts.Length - 1]) + "." + parts[parts.Length - 1],
+                        (instance) =>
                         {
-                            (obj1 as Transform).transform.parent = t;
+                            (instance as Transform).transform.parent = t;
                         });
                     yield return null;
                     yield return null;
@@ -48,11 +48,11 @@ public class LoadByStep : MonoBehaviour
 				{
 				    if (i <= lowIndex)
 					{
-				        string[] p = path.Split('/');
-				        ResManager.InstantiateAsync("r://" + AssetBundleLoader.Instance.GetAssetBundleName(p[p.Length - 1]) + "." + p[p.Length - 1], 
-				            (obj1) =>
+				        string[] parts = path.Split('/');
+				        ResManager.InstantiateAsync("r://" + AssetBundleLoader.Instance.GetAssetBundleName(parts[parts.Length - 1]) + "." + parts[parts.Length - 1], 
+				            (instance) =>
 				            {
-				                (obj1 as Transform).transform.parent = t;
+				                (instance as Transform).transform.parent = t;
 				            });
 				        yield return null;
 				        yield return null;

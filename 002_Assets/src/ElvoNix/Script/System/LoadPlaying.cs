@@ -38,7 +38,7 @@ public class LoadPlaying : MonoBehaviour
                 ResManager.InstantiateAsync("r://" + AssetBundleLoader.Instance.GetAssetBundleName(s_terrain[s_terrain.Length - 1]) + "." + s_terrain[s_terrain.Length - 1],
                     (obj) =>
                     {
-                        StartCoroutine(Loading2());
+                        StartCoroutine(LoadingManagers());
                     });
 
             yield break;
@@ -81,22 +81,22 @@ public class LoadPlaying : MonoBehaviour
         }
 
         yield return null;
-        StartCoroutine(Loading2());
+        StartCoroutine(LoadingManagers());
     }
 
-    IEnumerator Loading2()
+    IEnumerator LoadingManagers()
     {
         ResManager.Instantiate<GameObject>("Prefabs/_Global");
 
         if (SysInfoManager.IsSysLevelHigh)
         {
-            GameObject eff = ResManager.Instantiate<GameObject>("Prefabs/_EffectsManager");
-            eff.name = "_EffectsManager";
+            GameObject effectsManager = ResManager.Instantiate<GameObject>("Prefabs/_EffectsManager");
+            effectsManager.name = "_EffectsManager";
         }
         else
         {
-            GameObject eff = ResManager.Instantiate<GameObject>("Prefabs/low/_EffectsManager");
-            eff.name = "_EffectsManager";
+            GameObject effectsManager = ResManager.Instantiate<GameObject>("Prefabs/low/_EffectsManager");
+            effectsManager.name = "_EffectsManager";
         }
 
         yield return new WaitForSeconds(1.5f);

@@ -10,8 +10,7 @@ public class ShooterDebug
     {
         get
         {
-            List<AIInfo> list = new List<AIInfo>();
-            return list;
+            return new List<AIInfo>();
         }
     }
 
@@ -22,8 +21,7 @@ public class ShooterDebug
     {
         get
         {
-            List<CharacterInfo> list = new List<CharacterInfo>();
-            return list;
+            return new List<CharacterInfo>();
         }
     }
     

@@ -39,8 +39,8 @@ public class CarrierIn : SingletonScript<CarrierIn>
         var currentTime = 0f;
         var lastTime = Time.realtimeSinceStartup;
 
-        var interval1 = carrierToTime - carrierFromTime;
-        var interval2 = cameraToTime - cameraFromTime;
+        var carrierInterval = carrierToTime - carrierFromTime;
+        var cameraInterval = cameraToTime - cameraFromTime;
 
         carrierTrans.position = carrierFromTrans.position;
         carrierTrans.rotation = carrierFromTrans.rotation;
@@ -54,8 +54,8 @@ public class CarrierIn : SingletonScript<CarrierIn>
             {
                 var localTime = currentTime - carrierFromTime;
 
-                carrierTrans.position = Vector3.Lerp(carrierFromTrans.position, carrierToTrans.position, localTime / interval1);
-                carrierTrans.eulerAngles = Vector3.Lerp(carrierFromTrans.eulerAngles, carrierToTrans.eulerAngles, localTime / interval1);
+                carrierTrans.position = Vector3.Lerp(carrierFromTrans.position, carrierToTrans.position, localTime / carrierInterval);
+                carrierTrans.eulerAngles = Vector3.Lerp(carrierFromTrans.eulerAngles, carrierToTrans.eulerAngles, localTime / carrierInterval);
             }
 
             if (currentTime > cameraFromTime && cameraTrans!= null)
@@ -63,8 +63,8 @@ public class CarrierIn : SingletonScript<CarrierIn>
                 var localTime = currentTime - cameraFromTime;
 
 
-                cameraTrans.position = Vector3.Lerp(cameraFromTrans.position, cameraToTrans.position, cameraCurve.Evaluate(localTime / interval2));
-                cameraTrans.eulerAngles = Vector3.Lerp(cameraFromTrans.eulerAngles, cameraToTrans.eulerAngles, cameraCurve.Evaluate(localTime / interval2));
+                cameraTrans.position = Vector3.Lerp(cameraFromTrans.position, cameraToTrans.position, cameraCurve.Evaluate(localTime / cameraInterval));
+                cameraTrans.eulerAngles = Vector3.Lerp(cameraFromTrans.eulerAngles, cameraToTrans.eulerAngles, cameraCurve.Evaluate(localTime / cameraInterval));
             }
 
             currentTime += Time.deltaTime;
