@@ -10,10 +10,10 @@ public class GameCommander : SingletonScript<GameCommander> {
 	{
 		for(int i = 0; i < campCommanders.Count; i ++)
 		{
-			CampCommander campController = campCommanders[i];
-			if(campController.camp == camp)
+			CampCommander campCommander = campCommanders[i];
+			if(campCommander.camp == camp)
 			{
-				return campController;
+				return campCommander;
 			}
 		}
 		
@@ -24,10 +24,10 @@ public class GameCommander : SingletonScript<GameCommander> {
 	{
 		for(int i = 0; i < campCommanders.Count; i ++)
 		{
-			CampCommander campController = campCommanders[i];
-			if(campController.camp != selfCamp)
+			CampCommander campCommander = campCommanders[i];
+			if(campCommander.camp != selfCamp)
 			{
-				return campController.combatants;
+				return campCommander.combatants;
 			}
 		}
 		
@@ -38,10 +38,10 @@ public class GameCommander : SingletonScript<GameCommander> {
 	{
 		for(int i = 0; i < campCommanders.Count; i ++)
 		{
-			CampCommander campController = campCommanders[i];
-			if(campController.camp != selfCamp)
+			CampCommander campCommander = campCommanders[i];
+			if(campCommander.camp != selfCamp)
 			{
-				return campController.RandomCombatant();
+				return campCommander.RandomCombatant();
 			}
 		}
 		
@@ -52,8 +52,8 @@ public class GameCommander : SingletonScript<GameCommander> {
 	{
 		for(int i = 0; i < campCommanders.Count; i ++)
 		{
-			CampCommander campController = campCommanders[i];
-			if(campController != null && campController.camp != selfCamp && campController.combatants.Count > 0)
+			CampCommander campCommander = campCommanders[i];
+			if(campCommander != null && campCommander.camp != selfCamp && campCommander.combatants.Count > 0)
 			{
 				return false;
 			}
@@ -68,13 +68,13 @@ public class GameCommander : SingletonScript<GameCommander> {
 		AbsCombatantController current = null;
 		for(int i = 0; i < campCommanders.Count; i ++)
 		{
-			CampCommander campController = campCommanders[i];
-			if(campController != null && campController.Done && campController.camp != source.camp)
+			CampCommander campCommander = campCommanders[i];
+			if(campCommander != null && campCommander.Done && campCommander.camp != source.camp)
 			{
-				availableCount += campController.GetAvailableCount();
-				if(campController.GetAvailableCount() == 1)
+				availableCount += campCommander.GetAvailableCount();
+				if(campCommander.GetAvailableCount() == 1)
 				{
-					current = campController.GetAvailableOne();
+					current = campCommander.GetAvailableOne();
 		}
 	}
 		}
@@ -107,10 +107,10 @@ public class GameCommander : SingletonScript<GameCommander> {
 	{
 		for(int i = 0; i < campCommanders.Count; i ++)
 		{
-			CampCommander campController = campCommanders[i];
-			if(campController != null && campController.camp != selfCamp)
+			CampCommander campCommander = campCommanders[i];
+			if(campCommander != null && campCommander.camp != selfCamp)
 		{
-				campController.Handle<T>(source, messageType, messages);
+				campCommander.Handle<T>(source, messageType, messages);
 		}
 	}
 }
