@@ -26,8 +26,8 @@ public abstract class AbsVideoAds<T> : Singleton<T> where T : AbsVideoAds<T>, ne
 	{
 		try {
 			currentId = id;
-			UnityEngine.AndroidJavaClass UnityPlayer = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			UnityEngine.AndroidJavaObject activity = UnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity");
+			UnityEngine.AndroidJavaClass unityPlayer = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			UnityEngine.AndroidJavaObject activity = unityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity");
 			activity.Call("ShowVideo");
 		}
 		catch(System.Exception e)
@@ -40,8 +40,8 @@ public abstract class AbsVideoAds<T> : Singleton<T> where T : AbsVideoAds<T>, ne
 	public virtual bool CanShowVideo ()
 	{
 		try {
-			UnityEngine.AndroidJavaClass UnityPlayer = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			UnityEngine.AndroidJavaObject activity = UnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity");
+			UnityEngine.AndroidJavaClass unityPlayer = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			UnityEngine.AndroidJavaObject activity = unityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity");
 			return activity.Call<bool>("CanShowVideo");
 		}
 		catch(System.Exception e)

@@ -6,11 +6,11 @@ public class ParticleLateUpdater : MonoBehaviour {
 		ParticleSystem.Particle[] particles;
 		particles = new ParticleSystem.Particle[particleSystem.particleCount + 1];
 		
-		int num = particleSystem.GetParticles(particles);
+		int count = particleSystem.GetParticles(particles);
 		
-		for(int i = 0; i < num; i++) {
+		for(int i = 0; i < count; i++) {
 			particles[i].position = transform.position;
 		}
-		particleSystem.SetParticles(particles, num);
+		particleSystem.SetParticles(particles, count);
 	}
 }
