@@ -44,21 +44,21 @@ public class ShopAdapter : AbsListAdapter<Jalrinor.Excel.ItemInfo>
 		Jalrinor.Excel.ItemInfo item = (Jalrinor.Excel.ItemInfo)obj;
 		ShooterData.Instance.BuyItemInfo(item, 1,
 			info => {
-			List<RewardInfo> items = ShooterData.Instance.GetRewardInfos(item.ID);
-			for (int __i = 0; __i<items.Count; ++__i) {
-				WeaponInfo weapon = ShooterData.Instance.GetWeaponInfo(items[__i].ItemInfo_ID);
+			List<RewardInfo> rewards = ShooterData.Instance.GetRewardInfos(item.ID);
+			for (int i = 0; i<rewards.Count; ++i) {
+				WeaponInfo weapon = ShooterData.Instance.GetWeaponInfo(rewards[i].ItemInfo_ID);
 				if (weapon != null && ! weapon.isOwned) {
 					Jalrinor.Cs.Singleton<GameContext>.Instance.st_weapon_owned ++;
 				}
 			}
 			ShooterData.Instance.Reward(item.ID, 1, true);
-			List<RewardInfo> items1 = ShooterData.Instance.GetRewardInfos(item.ID + "_display");
-			for (int __i = 0; __i<items1.Count; ++__i) {
-				RewardInfo reward = items1[__i];
+			List<RewardInfo> displayRewards = ShooterData.Instance.GetRewardInfos(item.ID + "_display");
+			for (int i = 0; i<displayRewards.Count; ++i) {
+				RewardInfo reward = displayRewards[i];
 				reward.rewardCount = reward.min;
 			}
 			ChestRewardAdapter adapter = GameObjectPool.Instance.FindComponent<ChestRewardAdapter>("ChestRewardAdapter5");
-			adapter.Items = items1;
+			adapter.Items = displayRewards;
 			adapter.Reset();
 			SingletonScript<ShooterUIManager>.Instance.currentState.IsAvailable = true;
 			SingletonScript<ShooterUIManager>.Instance.Next("STATE_CHEST_REWARD5");
