@@ -95,7 +95,7 @@ public class MainState : AbsShooterMainCoroutineUIState
                 //展示每日礼包。
                 if (ShooterDailyBonus.Instance.IsAvailable())
                 {
-                    ShooterDailyBonus dialogAd = ShooterDailyBonus.Instance;
+                    ShooterDailyBonus dailyBonus = ShooterDailyBonus.Instance;
                 }
             }, 0.05f);
         }
