@@ -18,25 +18,24 @@ public static class AnimationExt {
         }
         AnimationState anim = animation[name];
         bool isPlaying = true;
-        float time = 0.0f;
-        float m_PreviousTime = 0.0f;
-        float m_DeltaTime = 0.0f;
-        float m_RealTime = 0.0f;
-        float m_Time = 0.0f;
+        float previousTime = 0.0f;
+        float deltaTime = 0.0f;
+        float realTime = 0.0f;
+        float elapsed = 0.0f;
         animation.Play(name);
-        m_PreviousTime = Time.realtimeSinceStartup;
+        previousTime = Time.realtimeSinceStartup;
         while (isPlaying) {
-            m_RealTime = Time.realtimeSinceStartup;
-            m_DeltaTime = m_RealTime - m_PreviousTime;
-            m_PreviousTime = m_RealTime;
-            m_Time = m_Time + m_DeltaTime;
-            anim.normalizedTime = m_Time / anim.length;
+            realTime = Time.realtimeSinceStartup;
+            deltaTime = realTime - previousTime;
+            previousTime = realTime;
+            elapsed = elapsed + deltaTime;
+            anim.normalizedTime = elapsed / anim.length;
             animation.Sample();
-            if (m_Time >= anim.length) {
+            if (elapsed >= anim.length) {
                 if (anim.wrapMode != WrapMode.Loop) {
                     isPlaying = false;
                 } else {
-                    m_Time = 0f;
+                    elapsed = 0f;
                 }
             }
             yield return new WaitForEndOfFrame();
@@ -69,34 +68,33 @@ public static class AnimationExt {
         Queue<AnimationListener> queue = new Queue<AnimationListener>(listeners);
         AnimationState anim = animation[name];
         bool isPlaying = true;
-        float time = 0.0f;
-        float m_PreviousTime = 0.0f;
-        float m_DeltaTime = 0.0f;
-        float m_RealTime = 0.0f;
-        float m_Time = 0.0f;
+        float previousTime = 0.0f;
+        float deltaTime = 0.0f;
+        float realTime = 0.0f;
+        float elapsed = 0.0f;
         animation.Play(name);
-        m_PreviousTime = Time.realtimeSinceStartup;
+        previousTime = Time.realtimeSinceStartup;
         while (isPlaying) {
-            m_RealTime = Time.realtimeSinceStartup;
-            m_DeltaTime = m_RealTime - m_PreviousTime;
-            m_PreviousTime = m_RealTime;
-            m_Time = m_Time + m_DeltaTime;
-            anim.normalizedTime = m_Time / anim.length;
+            realTime = Time.realtimeSinceStartup;
+            deltaTime = realTime - previousTime;
+            previousTime = realTime;
+            elapsed = elapsed + deltaTime;
+            anim.normalizedTime = elapsed / anim.length;
             animation.Sample();
             if (queue != null && queue.Count > 0) {
                 float next = queue.Peek().time;
-                if (m_Time >= next || next < 0f) {
+                if (elapsed >= next || next < 0f) {
                     AnimationListener listener = queue.Dequeue();
                     if (listener.action != null) {
                         listener.action();
                     }
                 }
             }
-            if (m_Time >= anim.length) {
+            if (elapsed >= anim.length) {
                 if (anim.wrapMode != WrapMode.Loop) {
                     isPlaying = false;
                 } else {
-                    m_Time = 0f;
+                    elapsed = 0f;
                     queue = new Queue<AnimationListener>(listeners);
                 }
             }
