@@ -62,9 +62,8 @@ public class SoldierBehaviorTree : AbsCombatantBehaviorTree {
                 if (IsHighPriority(input.NextEnum, theEnum)) {
                     return false;
                 } else {
-                    bool result = input.RunningEnum.Equals(CombatantStateType.None) && input.NextEnum.Equals(theEnum)
+                    return input.RunningEnum.Equals(CombatantStateType.None) && input.NextEnum.Equals(theEnum)
                         || input.RunningEnum.Equals(theEnum);
-                    return result;
                 }
             }
         }
@@ -88,8 +87,7 @@ public class SoldierBehaviorTree : AbsCombatantBehaviorTree {
 
         public override bool Evaluate(ItemInput<CombatantStateType> input) {
             KeyTickers<MessageType> tickers = ((AbsCombatantController)input.itemController).messageTickers;
-            bool result = tickers == null ? false : tickers.IsRunning(MessageType.Aimed);
-            return result;
+            return tickers == null ? false : tickers.IsRunning(MessageType.Aimed);
         }
     }
 
