@@ -9,8 +9,7 @@ public class ShopAlpha : MonoBehaviour
 
     void Awake()
     {
-        bool value = Singleton<GameContext>.Instance.setting_shop;
-        ut.enabled = value;
+        ut.enabled = Singleton<GameContext>.Instance.setting_shop;
         Singleton<GameContext>.Instance.RegisterKvListener<bool>("setting_shop", OnChange);
     }
 

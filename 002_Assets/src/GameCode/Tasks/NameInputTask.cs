@@ -19,8 +19,7 @@ public class NameInputTask : AbsCoroutineTask
     {
         nameText = GameObjectPool.Instance.FindComponent<UILabel>(goName);
 
-        string name = nameText.text;
-        nameKey = TouchScreenKeyboard.Open(name, TouchScreenKeyboardType.NamePhonePad);
+        nameKey = TouchScreenKeyboard.Open(nameText.text, TouchScreenKeyboardType.NamePhonePad);
 
         while (nameText != null && nameText.gameObject.active)
         {

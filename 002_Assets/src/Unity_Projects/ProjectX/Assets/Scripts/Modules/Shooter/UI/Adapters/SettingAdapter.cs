@@ -75,8 +75,7 @@ public class SettingAdapter : MonoBehaviour
 
 	public void OnControllChange()
 	{
-		float value = controllSlider.value;
-		Singleton<GameContext>.Instance.setting_controll = value;
+		Singleton<GameContext>.Instance.setting_controll = controllSlider.value;
 		controllLabel.text = ((int)(controllSlider.value * 100)).ToString();
 	}
 }
