@@ -6,7 +6,7 @@ using Jalrinor;
 
 public class NameInputTask : AbsCoroutineTask
 {
-    TouchScreenKeyboard nameKey;
+    TouchScreenKeyboard nameKeyboard;
     private UILabel nameText;
     string goName;
 
@@ -19,16 +19,16 @@ public class NameInputTask : AbsCoroutineTask
     {
         nameText = GameObjectPool.Instance.FindComponent<UILabel>(goName);
 
-        nameKey = TouchScreenKeyboard.Open(nameText.text, TouchScreenKeyboardType.NamePhonePad);
+        nameKeyboard = TouchScreenKeyboard.Open(nameText.text, TouchScreenKeyboardType.NamePhonePad);
 
         while (nameText != null && nameText.gameObject.active)
         {
-            if (nameKey != null && nameText != null && !string.IsNullOrEmpty(nameKey.text))
+            if (nameKeyboard != null && nameText != null && !string.IsNullOrEmpty(nameKeyboard.text))
             {
-                if (nameKey.text.Length >= 20)
-                    nameText.text = StringUtils.Name(nameKey.text.Substring(0, 20));
+                if (nameKeyboard.text.Length >= 20)
+                    nameText.text = StringUtils.Name(nameKeyboard.text.Substring(0, 20));
                 else
-                    nameText.text = StringUtils.Name(nameKey.text);
+                    nameText.text = StringUtils.Name(nameKeyboard.text);
             }
             yield return new WaitForSeconds(0.1f);
         }
