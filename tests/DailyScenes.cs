@@ -69,9 +69,9 @@ public static class DailyScenes
         return settings;
     }
 
-    static yXUIToggle Toggle(string name, GameObject panel)
+    static YxUIToggle Toggle(string name, GameObject panel)
     {
-        yXUIToggle toggle = Scenes.Go(name, panel).AddComponent<yXUIToggle>();
+        YxUIToggle toggle = Scenes.Go(name, panel).AddComponent<YxUIToggle>();
         toggle.onButton = Scenes.Button(name + "_on", toggle.gameObject);
         toggle.offButton = Scenes.Button(name + "_off", toggle.gameObject);
         return toggle;

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// 开关: 开着时显示onButton(点击关闭, 发Off), 关着时显示offButton(点击打开, 发On).
 /// </summary>
-public class yXUIToggle : MonoBehaviour
+public class YxUIToggle : MonoBehaviour
 {
 	public NGUIClick onButton;
 	public NGUIClick offButton;

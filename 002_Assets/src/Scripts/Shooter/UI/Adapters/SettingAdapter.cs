@@ -4,9 +4,9 @@ using Jalrinor.Tasks;
 
 public class SettingAdapter : MonoBehaviour 
 {
-	public yXUIToggle musicToggle;
-	public yXUIToggle soundToggle;
-	public yXUIToggle notifyToggle;
+	public YxUIToggle musicToggle;
+	public YxUIToggle soundToggle;
+	public YxUIToggle notifyToggle;
 
 	public UISlider controllSlider;
 	public UILabel controllLabel;
