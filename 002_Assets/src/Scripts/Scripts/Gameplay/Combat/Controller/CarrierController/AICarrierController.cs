@@ -74,12 +74,12 @@ public class AICarrierController : AbsCarrierController, IAIInfo
 		                        infoPanelObject, 
 		                        characterInfo,
 		                        Info, 
-		                        missionType == 3 &&
+		                        missionType == (int)MissionType.Old &&
 		                        !Singleton<GameContext>.Instance.og_assault_used &&
 		                        !Singleton<GameContext>.Instance.og_sniper_used &&
 		                        Singleton<GameContext>.Instance.og_bomber_used <= 0 &&
 		                        !(Singleton<GameContext>.Instance.og_grenade_used > 0),
-		                        missionType == 3);
+		                        missionType == (int)MissionType.Old);
 		valueDict.Register("ATK", () => characterInfo.atk);
 		missile = ResManager.Instantiate("Prefabs/Skill/WP_RPG_missle") as GameObject;
 		missile.gameObject.transform.position = new Vector3 (0, -1f, 0);
@@ -122,7 +122,7 @@ public class AICarrierController : AbsCarrierController, IAIInfo
 			{
 				var type = SingletonScript<GameManager>.Instance.playingSceneParam.missionInfo.type;
 				switch(type){
-				case 3 :
+				case (int)MissionType.Old :
 					if(infoTag != null){
 						if(infoTag is EnemyTag && ((EnemyTag)infoTag).isScannable && SingletonScript<CameraAction>.Instance.IsCameraAction(typeof(SniperAction))){
 							infoTag.Enabled = true;
@@ -278,13 +278,13 @@ public class AICarrierController : AbsCarrierController, IAIInfo
 		
 		Singleton<TaskManager>.Instance.Submit (new SoundEffectTask ("fx_explode2", gameObject.transform.position, false));
 		gameObject.GetComponent<MeshRenderer> ().enabled = false;
-		var centroid = ResManager.Instantiate<GameObject> ("Prefabs/Enemy/carrier_destroyed");
-		centroid.transform.parent = transform;
-		centroid.transform.position = gameObject.transform.position;
-		centroid.transform.rotation = gameObject.transform.rotation;
+		var wreck = ResManager.Instantiate<GameObject> ("Prefabs/Enemy/carrier_destroyed");
+		wreck.transform.parent = transform;
+		wreck.transform.position = gameObject.transform.position;
+		wreck.transform.rotation = gameObject.transform.rotation;
 		
 		yield return new WaitForSeconds (5f);
-		Destroy (centroid);
+		Destroy (wreck);
 		if (blindage != null) {
 			blindage.onItemEvent -= OnBlindageEvent;
 			blindage.OnLeave(this);
@@ -392,65 +392,64 @@ public class AICarrierController : AbsCarrierController, IAIInfo
 				Info.warningTime += SingletonScript<GameManager>.Instance.DeltaTimeGame;
 			}
 			Info.generateTime += SingletonScript<GameManager>.Instance.DeltaTimeGame;
-			AIInfo.AbsAITrigger tempState = null;
-			tempState = Info.NextTrigger();
-			if(tempState != null){
-				switch(tempState.actionName){
+			AIInfo.AbsAITrigger trigger = Info.NextTrigger();
+			if(trigger != null){
+				switch(trigger.actionName){
 				case "Disappear":
-						tempState.triggered = true;
-						Singleton<GameContext>.Instance.SetKv<string> ("tmp_event_trigger", tempState.actionName);
+						trigger.triggered = true;
+						Singleton<GameContext>.Instance.SetKv<string> ("tmp_event_trigger", trigger.actionName);
 						onItemEvent(this, CombatantStateType.Disappear);
                         recycleItem.Release();
 					    break;
 
 				case "Disappear_failed":
-						tempState.triggered = true;
-					    Singleton<GameContext>.Instance.SetKv<string> ("tmp_event_trigger", tempState.actionName);
+						trigger.triggered = true;
+					    Singleton<GameContext>.Instance.SetKv<string> ("tmp_event_trigger", trigger.actionName);
 						onItemEvent(this, CombatantStateType.DisappearFailed);
 						recycleItem.Release(); 
 						break;
 
 				case "Patrol":
-					    tempState.triggered = true;
+					    trigger.triggered = true;
 					    ChangeState(CombatantStateType.Patrol);
 					    break;
 				case "Idle":
-					    tempState.triggered = true;
+					    trigger.triggered = true;
 					    ChangeState(CombatantStateType.Idle1);
 					    break;
 				case "Boss":
-					    tempState.triggered = true;
+					    trigger.triggered = true;
 					    Singleton<TaskManager>.Instance.Submit(new UIBossComingTask());
 					break;
 
 				case "GrenadeSkill":
-					    tempState.triggered = true;
+					    trigger.triggered = true;
 						behaviorTree.input.tags = new object[]{MessageType.UseGrenade};
 						ChangeState(CombatantStateType.UseSkill, FindSkill<GrenadeSkill>());
 					break;
 				case "HealSkill":
-						tempState.triggered = true;
+						trigger.triggered = true;
 						behaviorTree.input.tags = new object[]{MessageType.UseHeal};
 						ChangeState(CombatantStateType.UseSkill, FindSkill<HealSkill>());
 						break;
 
 				case "RpgSkill":
-						tempState.triggered = true;
+						trigger.triggered = true;
 						behaviorTree.input.tags = new object[]{MessageType.UseRpg};
 						ChangeState(CombatantStateType.UseSkill, FindSkill<RpgSkill>());
 						break;
 
 				case "Gen":
-						tempState.triggered = true;
+						trigger.triggered = true;
 						Singleton<GameContext>.Instance.SetKv<string> ("carrier_gen", aiInfo.ID);
 					break;
 					
 				//read the mission_point else
 				default:
-						var missionPoint = SingletonScript<MissionTerrain>.Instance.FindMissionPoint(tempState.actionName);
+						var missionPoint = SingletonScript<MissionTerrain>.Instance.FindMissionPoint(trigger.actionName);
 						var blindage = missionPoint.GetComponent<AbsBlindage>();
 						if(blindage != null && blindage.IsAvailable){
-							tempState.triggered = true;
+							trigger.triggered = true;
 							ChangeState(CombatantStateType.Goto, blindage);
 						}
 					break;
