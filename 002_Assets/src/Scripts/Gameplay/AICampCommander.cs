@@ -27,7 +27,6 @@ public class AICampCommander : CampCommander
 	{
 		get
 		{
-			bool flag = true;
 			for (int i = 0; i < aiInfos.Count; i++)
 			{
 				AIInfo info = aiInfos[i];
@@ -47,7 +46,7 @@ public class AICampCommander : CampCommander
 					}
 				}
 			}
-			return flag;
+			return true;
 		}
 	}
 
@@ -92,30 +91,21 @@ public class AICampCommander : CampCommander
 	{
 		yield return null;
 		HashSet<string> keys = new HashSet<string>(gorDict.Keys);
-		HashSet<string>.Enumerator enumerator = keys.GetEnumerator();
-		try
+		foreach (string key in keys)
 		{
-			while (enumerator.MoveNext())
+			if (key != null)
 			{
-				string key = enumerator.Current;
-				if (!(key == null))
+				GameObjectRecycle gor = gorDict[key];
+				for (int i = 0; i < gor.count; i++)
 				{
-					GameObjectRecycle gor = gorDict[key];
-					for (int i = 0; i < gor.count; i++)
-					{
-						GameObjectRecycle.GoRecycleItem goRecycleItem = gor.Retain(false);
-					}
-					yield return null;
+					gor.Retain(false);
 				}
+				yield return null;
 			}
 		}
-		finally
+		for (int i = 0; i < aiInfos.Count; i++)
 		{
-			((IDisposable)enumerator).Dispose();
-		}
-		for (int k = 0; k < aiInfos.Count; k++)
-		{
-			AIInfo aiInfo = aiInfos[k];
+			AIInfo aiInfo = aiInfos[i];
 			aiInfo.StartListeningGen();
 		}
 	}
@@ -126,8 +116,8 @@ public class AICampCommander : CampCommander
 		if (combatant is IAIInfo)
 		{
 			AIInfo aiInfo = ((IAIInfo)combatant).Info;
-			string k0 = "group_" + StringUtils.FloatStrToIntStr(aiInfo.group_id) + "_killed";
-			GameContext.Instance.SetKv(k0, (int groupKilled) => groupKilled + 1);
+			string groupKilledKey = "group_" + StringUtils.FloatStrToIntStr(aiInfo.group_id) + "_killed";
+			GameContext.Instance.SetKv(groupKilledKey, (int groupKilled) => groupKilled + 1);
 			GameContext.Instance.SetKv(aiInfo.character_id + "_killed", (int killed) => killed + 1);
 		}
 	}
@@ -144,7 +134,7 @@ public class AICampCommander : CampCommander
 			RemoveCombatant(dead);
 			if (Done && GetAvailableCount() <= 0)
 			{
-				if (SingletonScript<GameManager>.Instance.playingSceneParam.missionInfo.type == 5)
+				if (SingletonScript<GameManager>.Instance.playingSceneParam.missionInfo.type == (int)MissionType.PVP)
 				{
 					SingletonScript<Handler>.Instance.HandleDelay(delegate
 					{
@@ -156,7 +146,7 @@ public class AICampCommander : CampCommander
 					SingletonScript<Handler>.Instance.HandleDelay(delegate
 					{
 						GameManager.Post(global::GameEvent.GameEventType.GameOver, "STATE_WIN");
-					}, (!(dead is AISoldierController)) ? 0.1f : 0.3f);
+					}, (dead is AISoldierController) ? 0.3f : 0.1f);
 				}
 			}
 			if (SysInfoManager.IsSysLevelHigh)
@@ -220,13 +210,13 @@ public class AICampCommander : CampCommander
 		}
 		PlayingSceneParam playingSceneParam = SceneManager.Instance.GetSceneParam("ShooterPlaying") as PlayingSceneParam;
 		GameObjectRecycle.GoRecycleItem goRecycleItem = null;
-		if (playingSceneParam != null && playingSceneParam.missionInfo.type == 5 && playingSceneParam.enemyInfo != null && pvpCount > 0 && UnityEngine.Random.value > 0.5f)
+		if (playingSceneParam != null && playingSceneParam.missionInfo.type == (int)MissionType.PVP && playingSceneParam.enemyInfo != null && pvpCount > 0 && UnityEngine.Random.value > 0.5f)
 		{
 			aiInfo.generated = true;
 		}
 		else
 		{
-			goRecycleItem = ((AbsRecycle<GameObjectRecycle.GoRecycleItem>)gorDict[aiInfo.characterInfo.path]).Retain();
+			goRecycleItem = gorDict[aiInfo.characterInfo.path].Retain();
 		}
 		if (goRecycleItem == null || goRecycleItem.go == null)
 		{
@@ -235,7 +225,7 @@ public class AICampCommander : CampCommander
 		GameObject go = goRecycleItem.go;
 		go.SetActiveRecursively(true);
 		go.name = aiInfo.ID;
-		go.transform.parent = base.transform;
+		go.transform.parent = transform;
 		go.transform.position = spawnPoint.transform.position;
 		AbsCombatantController combatant = go.GetComponent<AbsCombatantController>();
 		if (combatant != null)
@@ -274,7 +264,7 @@ public class AICampCommander : CampCommander
 			controller.Info.generateTime = 0f;
 			controller.Info.warningTime = 0f;
 			controller.Info.CalcAI();
-			if (sceneParam != null && sceneParam.missionInfo.type == 5 && sceneParam.enemyInfo != null)
+			if (sceneParam != null && sceneParam.missionInfo.type == (int)MissionType.PVP && sceneParam.enemyInfo != null)
 			{
 				if (pvpCount == 0)
 				{
@@ -286,8 +276,8 @@ public class AICampCommander : CampCommander
 					WeaponInfo weapon2Info = ShooterData.Instance.GetDataItem<WeaponInfo>(aiInfo.characterInfo.weapon2);
 					string[] weapon1Levels = sceneParam.enemyInfo.Weapon1Levels.Split(',');
 					string[] weapon2Levels = sceneParam.enemyInfo.Weapon2Levels.Split(',');
-					int power1 = (int)((float)weapon1Info.power_init * (1f + (float)(int.Parse(weapon1Levels[0]) + int.Parse(weapon1Levels[1]) + int.Parse(weapon1Levels[2]) + int.Parse(weapon1Levels[3])) * weapon1Info.power_up_percent));
-					int power2 = (int)((float)weapon2Info.power_init * (1f + (float)(int.Parse(weapon2Levels[0]) + int.Parse(weapon2Levels[1]) + int.Parse(weapon2Levels[2]) + int.Parse(weapon2Levels[3])) * weapon2Info.power_up_percent));
+					int power1 = (int)(weapon1Info.power_init * (1f + (int.Parse(weapon1Levels[0]) + int.Parse(weapon1Levels[1]) + int.Parse(weapon1Levels[2]) + int.Parse(weapon1Levels[3])) * weapon1Info.power_up_percent));
+					int power2 = (int)(weapon2Info.power_init * (1f + (int.Parse(weapon2Levels[0]) + int.Parse(weapon2Levels[1]) + int.Parse(weapon2Levels[2]) + int.Parse(weapon2Levels[3])) * weapon2Info.power_up_percent));
 					aiInfo.characterInfo.power = power1 + power2;
 					aiInfo.characterInfo.atk = (power1 + power2) / 15;
 					aiInfo.characterInfo.hp = levelup.hp * 1;
@@ -303,8 +293,8 @@ public class AICampCommander : CampCommander
 					WeaponInfo weapon2Info = ShooterData.Instance.GetDataItem<WeaponInfo>(aiInfo.characterInfo.weapon2);
 					string[] weapon1Levels = sceneParam.enemyInfo.Weapon1Levels.Split(',');
 					string[] weapon2Levels = sceneParam.enemyInfo.Weapon2Levels.Split(',');
-					int power1 = (int)((float)weapon1Info.power_init * (1f + (float)(int.Parse(weapon1Levels[0]) + int.Parse(weapon1Levels[1]) + int.Parse(weapon1Levels[2]) + int.Parse(weapon1Levels[3])) * weapon1Info.power_up_percent));
-					int power2 = (int)((float)weapon2Info.power_init * (1f + (float)(int.Parse(weapon2Levels[0]) + int.Parse(weapon2Levels[1]) + int.Parse(weapon2Levels[2]) + int.Parse(weapon2Levels[3])) * weapon2Info.power_up_percent));
+					int power1 = (int)(weapon1Info.power_init * (1f + (int.Parse(weapon1Levels[0]) + int.Parse(weapon1Levels[1]) + int.Parse(weapon1Levels[2]) + int.Parse(weapon1Levels[3])) * weapon1Info.power_up_percent));
+					int power2 = (int)(weapon2Info.power_init * (1f + (int.Parse(weapon2Levels[0]) + int.Parse(weapon2Levels[1]) + int.Parse(weapon2Levels[2]) + int.Parse(weapon2Levels[3])) * weapon2Info.power_up_percent));
 					aiInfo.characterInfo.power = (power1 + power2) / 6;
 					aiInfo.characterInfo.atk = (power1 + power2) / 160;
 					aiInfo.characterInfo.hp = levelup.hp / 4;
@@ -344,7 +334,7 @@ public class AICampCommander : CampCommander
 				{
 					AbsWeapon.CreateWeapon(weaponInfo1.ID, delegate(AbsWeapon weapon)
 					{
-						if ((bool)weapon)
+						if (weapon)
 						{
 							weapon.isRandomTrajectory = true;
 							weapon.SetWeaponInfo(weaponInfo1);
@@ -354,7 +344,7 @@ public class AICampCommander : CampCommander
 							{
 								AbsWeapon.CreateWeapon(weaponInfo2.ID, delegate(AbsWeapon w)
 								{
-									if ((bool)w)
+									if (w)
 									{
 										w.isRandomTrajectory = true;
 										w.SetWeaponInfo(weaponInfo2);
@@ -409,9 +399,9 @@ public class AICampCommander : CampCommander
 			MeshRenderer[] renderers = controller.GetComponentsInChildren<MeshRenderer>();
 			if (renderers != null && renderers.Length > 0)
 			{
-				for (int l = 0; l < renderers.Length; l++)
+				for (int i = 0; i < renderers.Length; i++)
 				{
-					renderers[l].enabled = true;
+					renderers[i].enabled = true;
 				}
 			}
 		});
@@ -429,16 +419,16 @@ public class AICampCommander : CampCommander
 
 	public override int GetAvailableCount()
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < combatants.Count; i++)
 		{
 			AbsCombatantController combatant = combatants[i];
 			if (!(combatant is AIHostageController))
 			{
-				num++;
+				count++;
 			}
 		}
-		return num;
+		return count;
 	}
 
 	public override AbsCombatantController GetAvailableOne()
