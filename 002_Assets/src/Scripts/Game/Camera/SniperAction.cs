@@ -54,39 +54,39 @@ public class SniperAction : IdleAction
 
 	public override Transform Calc(float time)
 	{
-		float num = ((!(enterTime > 0f) || !(enterTime - currentTime > 0f)) ? 1f : (Jalrinor.Cs.SingletonScript<GameManager>.Instance.DeltaTime / (enterTime - currentTime)));
+		float currentLerp = ((enterTime > 0f && enterTime - currentTime > 0f) ? (Jalrinor.Cs.SingletonScript<GameManager>.Instance.DeltaTime / (enterTime - currentTime)) : 1f);
 		currentTime += Jalrinor.Cs.SingletonScript<GameManager>.Instance.DeltaTime;
 		if (currentTime > enterTime)
 		{
-			num = ((!(time > 0f)) ? 1f : (Jalrinor.Cs.SingletonScript<GameManager>.Instance.DeltaTime / time));
+			currentLerp = ((time > 0f) ? (Jalrinor.Cs.SingletonScript<GameManager>.Instance.DeltaTime / time) : 1f);
 		}
 		else
 		{
 			euler = CalcEuler(tempTarget);
 		}
-		float value = Mathf.Max(Time.time - tempTime - enterTime, 0f);
-		Vector3 vector = tempTransform.rotation * (withAccurate ? (new Vector3(accurateCurveX.Evaluate(value * accurateTimeScale), accurateCurveY.Evaluate(value * accurateTimeScale), 0f) * accurate) : Vector3.zero);
-		Vector3 vector2 = tempTransform.rotation * ((!withRecoil || !(recoilTime > 0f)) ? Vector3.zero : (new Vector3(recoilCurveX.Evaluate(recoilTime), recoilCurveY.Evaluate(recoilTime), 0f) * recoil));
-		LerpFov(targetCamera.fieldOfView, cameraFov, num);
-		tempEuler.x = Mathf.Min(Mathf.Max(eulerXRange.x, euler.x), eulerXRange.y) + ((!(shakeTime > 0f)) ? 0f : (UnityEngine.Random.Range(0.5f, 1f) * shake * shakeTime));
-		tempEuler.y = Mathf.Min(Mathf.Max(eulerYRange.x, euler.y), eulerYRange.y) + ((!(shakeTime > 0f)) ? 0f : (UnityEngine.Random.Range(0.5f, 1f) * shake * shakeTime));
+		float accurateTime = Mathf.Max(Time.time - tempTime - enterTime, 0f);
+		Vector3 accurateOffset = tempTransform.rotation * (withAccurate ? (new Vector3(accurateCurveX.Evaluate(accurateTime * accurateTimeScale), accurateCurveY.Evaluate(accurateTime * accurateTimeScale), 0f) * accurate) : Vector3.zero);
+		Vector3 recoilOffset = tempTransform.rotation * ((withRecoil && recoilTime > 0f) ? (new Vector3(recoilCurveX.Evaluate(recoilTime), recoilCurveY.Evaluate(recoilTime), 0f) * recoil) : Vector3.zero);
+		LerpFov(targetCamera.fieldOfView, cameraFov, currentLerp);
+		tempEuler.x = Mathf.Min(Mathf.Max(eulerXRange.x, euler.x), eulerXRange.y) + ((shakeTime > 0f) ? (UnityEngine.Random.Range(0.5f, 1f) * shake * shakeTime) : 0f);
+		tempEuler.y = Mathf.Min(Mathf.Max(eulerYRange.x, euler.y), eulerYRange.y) + ((shakeTime > 0f) ? (UnityEngine.Random.Range(0.5f, 1f) * shake * shakeTime) : 0f);
 		tempEuler.z = Mathf.Min(Mathf.Max(eulerZRange.x, euler.z), eulerZRange.y);
 		shakeTime -= Jalrinor.Cs.SingletonScript<GameManager>.Instance.DeltaTime;
 		recoilTime -= Jalrinor.Cs.SingletonScript<GameManager>.Instance.DeltaTime * recoilTime * recoilTimeScale;
 		recoilTime = Mathf.Max(0f, recoilTime);
-		Vector3 vector3 = refrenceTrans.rotation * Quaternion.Euler(euler) * new Vector3(0f, 0f, 0f - distance);
-		Vector3 vector4 = leverTransform.position + refrenceTrans.rotation * Quaternion.Euler(tempEuler) * new Vector3(0f, 0f, -10f);
-		Vector3 vector5 = Vector3.Lerp(theTransform.position, leverTransform.position + vector3, num);
-		if (Vector3.Angle(targetTransform.position - vector4, targetTransform.position - vector5) < 1f || Vector3.Angle(targetTransform.position - vector4, targetTransform.position - vector5) > 179f)
+		Vector3 leverOffset = refrenceTrans.rotation * Quaternion.Euler(euler) * new Vector3(0f, 0f, 0f - distance);
+		Vector3 lookFromPosition = leverTransform.position + refrenceTrans.rotation * Quaternion.Euler(tempEuler) * new Vector3(0f, 0f, -10f);
+		Vector3 nextPosition = Vector3.Lerp(theTransform.position, leverTransform.position + leverOffset, currentLerp);
+		if (Vector3.Angle(targetTransform.position - lookFromPosition, targetTransform.position - nextPosition) < 1f || Vector3.Angle(targetTransform.position - lookFromPosition, targetTransform.position - nextPosition) > 179f)
 		{
 			tempPosition = theTransform.position;
-			tempTransform.position = vector4;
-			tempTransform.LookAt(targetTransform.position + vector + vector2);
-			tempTransform.position = vector5;
+			tempTransform.position = lookFromPosition;
+			tempTransform.LookAt(targetTransform.position + accurateOffset + recoilOffset);
+			tempTransform.position = nextPosition;
 		}
 		else
 		{
-			tempTransform.position = vector5;
+			tempTransform.position = nextPosition;
 			tempTransform.LookAt(tempTarget);
 		}
 		if (shakeTime > 0f)

@@ -74,7 +74,7 @@ public class StrafeAction : AbsCameraAction
 
 	public override void Recoil(float value)
 	{
-		recoilTime = ((!(recoilTime + recoilTimeStep >= 1f)) ? (recoilTime + recoilTimeStep) : (recoilTime - recoilTimeStep));
+		recoilTime = ((recoilTime + recoilTimeStep >= 1f) ? (recoilTime - recoilTimeStep) : (recoilTime + recoilTimeStep));
 	}
 
 	public override void Refresh()
@@ -92,7 +92,7 @@ public class StrafeAction : AbsCameraAction
 		ftTransform.position = theTransform.position;
 		ftTransform.rotation = theTransform.rotation;
 		entered = true;
-		base.enabled = true;
+		enabled = true;
 	}
 
 	public void Awake()
@@ -107,7 +107,7 @@ public class StrafeAction : AbsCameraAction
 			inited = true;
 			if (ikTransform == null)
 			{
-				ikTransform = base.transform;
+				ikTransform = transform;
 			}
 			if (ikTempChildTrans == null)
 			{
@@ -147,11 +147,11 @@ public class StrafeAction : AbsCameraAction
 
 	public void Calc()
 	{
-		float num = ((!(enterTime > 0f) || !(enterTime - currentTime > 0f)) ? 1f : (Jalrinor.Cs.SingletonScript<GameManager>.Instance.DeltaTime / (enterTime - currentTime)));
+		float t = ((enterTime > 0f && enterTime - currentTime > 0f) ? (Jalrinor.Cs.SingletonScript<GameManager>.Instance.DeltaTime / (enterTime - currentTime)) : 1f);
 		currentTime += Jalrinor.Cs.SingletonScript<GameManager>.Instance.DeltaTime;
 		if (currentTime > enterTime)
 		{
-			num = ((!(followTime > 0f)) ? 1f : (Jalrinor.Cs.SingletonScript<GameManager>.Instance.DeltaTime / followTime));
+			t = ((followTime > 0f) ? (Jalrinor.Cs.SingletonScript<GameManager>.Instance.DeltaTime / followTime) : 1f);
 		}
 		else
 		{
@@ -159,8 +159,8 @@ public class StrafeAction : AbsCameraAction
 		}
 		LerpFov(targetCamera.fieldOfView, cameraFov, 0.1f);
 		recoilTime = Mathf.Max(0f, recoilTime);
-		tempEuler.x = Mathf.Min(Mathf.Max(eulerXRange.x, euler.x), eulerXRange.y) - ((!withRecoil || !(recoilTime > 0f)) ? 0f : (recoilCurveX.Evaluate(recoilTime) * recoil)) + ((!(shakeTime > 0f)) ? 0f : (UnityEngine.Random.Range(0.5f, 1f) * shake * shakeTime));
-		tempEuler.y = Mathf.Min(Mathf.Max(eulerYRange.x, euler.y), eulerYRange.y) + (((!withRecoil || !(recoilTime > 0f)) ? 0f : (recoilCurveY.Evaluate(recoilTime) * recoil)) + ((!(shakeTime > 0f)) ? 0f : (UnityEngine.Random.Range(0.5f, 1f) * shake * shakeTime)));
+		tempEuler.x = Mathf.Min(Mathf.Max(eulerXRange.x, euler.x), eulerXRange.y) - ((withRecoil && recoilTime > 0f) ? (recoilCurveX.Evaluate(recoilTime) * recoil) : 0f) + ((shakeTime > 0f) ? (UnityEngine.Random.Range(0.5f, 1f) * shake * shakeTime) : 0f);
+		tempEuler.y = Mathf.Min(Mathf.Max(eulerYRange.x, euler.y), eulerYRange.y) + (((withRecoil && recoilTime > 0f) ? (recoilCurveY.Evaluate(recoilTime) * recoil) : 0f) + ((shakeTime > 0f) ? (UnityEngine.Random.Range(0.5f, 1f) * shake * shakeTime) : 0f));
 		tempEuler.z = Mathf.Min(Mathf.Max(eulerZRange.x, euler.z), eulerZRange.y);
 		recoilTime -= Jalrinor.Cs.SingletonScript<GameManager>.Instance.DeltaTime * recoilTime * recoilTimeScale;
 		recoilTime = Mathf.Max(0f, recoilTime);
@@ -189,7 +189,7 @@ public class StrafeAction : AbsCameraAction
 	public Vector3 CalcEuler(Vector3 target)
 	{
 		ikTempTargetTrans.position = target;
-		Vector3 zero = Vector3.zero;
+		Vector3 euler = Vector3.zero;
 		ikTempChildTrans.position = ikChildTrans.position;
 		ikTempChildTrans.rotation = ikChildTrans.rotation;
 		ikTempParentTrans.position = ikParentTrans.position;
@@ -197,12 +197,12 @@ public class StrafeAction : AbsCameraAction
 		ikTempChildTrans.parent = ikTempParentTrans;
 		ikTempChildTrans.LookAt(ikTempTargetTrans);
 		ikTempChildTrans.parent = ikRefrenceTrans;
-		zero = ikTempChildTrans.localEulerAngles;
+		euler = ikTempChildTrans.localEulerAngles;
 		ikTempParentTrans.parent = ikTransform;
 		ikTempChildTrans.parent = ikTransform;
-		zero.x = ((!(zero.x > 180f)) ? zero.x : (zero.x - 360f));
-		zero.y = ((!(zero.y > 180f)) ? zero.y : (zero.y - 360f));
-		zero.z = ((!(zero.z > 180f)) ? zero.z : (zero.z - 360f));
-		return zero;
+		euler.x = ((euler.x > 180f) ? (euler.x - 360f) : euler.x);
+		euler.y = ((euler.y > 180f) ? (euler.y - 360f) : euler.y);
+		euler.z = ((euler.z > 180f) ? (euler.z - 360f) : euler.z);
+		return euler;
 	}
 }
