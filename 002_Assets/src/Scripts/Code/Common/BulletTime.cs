@@ -150,9 +150,9 @@ public class BulletTime : MonoBehaviour
             followCamera.fov = Mathf.Lerp(startFov, cameraFov, time / fovTime);
             bulletTrans.position = bulletStartPosition + bulletStartRotation * new Vector3(0f, 0f, time / fovTime * startPositionOffset);
 
-            var angularVelocity = bulletTrans.localEulerAngles;
-            angularVelocity.z += time * fovTmpScale;
-            bulletTrans.localEulerAngles = angularVelocity;
+            var localEuler = bulletTrans.localEulerAngles;
+            localEuler.z += time * fovTmpScale;
+            bulletTrans.localEulerAngles = localEuler;
 
             cameraTrans.position = Vector3.Lerp(cameraStartPosition, tempTrans.position, time / fovTime);
             cameraTrans.rotation = Quaternion.Lerp(cameraStartRotation, tempTrans.rotation, time / fovTime);
@@ -173,9 +173,9 @@ public class BulletTime : MonoBehaviour
             float time = currentTime - fovTime - startTime;
             bulletTrans.position = Vector3.Lerp(startHitPosition, endHitPosition, time / toEndTime);
 
-            var angularVelocity = bulletTrans.localEulerAngles;
-            angularVelocity.z += time * xTmpScale;
-            bulletTrans.localEulerAngles = angularVelocity;
+            var localEuler = bulletTrans.localEulerAngles;
+            localEuler.z += time * xTmpScale;
+            bulletTrans.localEulerAngles = localEuler;
 
             cameraTrans.position = Vector3.Lerp(cameraPosition, tempTrans1Position, time / toEndTime);
 
@@ -203,9 +203,9 @@ public class BulletTime : MonoBehaviour
             float time = currentTime - fovTime - toEndTime - startTime - hitMarkerTime;
             bulletTrans.position = Vector3.Lerp(endHitPosition, bulletEndPosition, time / endTime);
 
-            var angularVelocity = bulletTrans.localEulerAngles;
-            angularVelocity.z += time * rotateScale;
-            bulletTrans.localEulerAngles = angularVelocity;
+            var localEuler = bulletTrans.localEulerAngles;
+            localEuler.z += time * rotateScale;
+            bulletTrans.localEulerAngles = localEuler;
 
             cameraTrans.rotation = Quaternion.Lerp(cameraRotation, tempTrans.rotation, time / endTime);
 

@@ -8,7 +8,7 @@ public class Up2Camera : MonoBehaviour
 
 	public virtual void Start()
 	{
-		selfTransform = base.transform;
+		selfTransform = transform;
 	}
 
 	public virtual void Update()

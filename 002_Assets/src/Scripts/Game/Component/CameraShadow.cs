@@ -18,7 +18,7 @@ public class CameraShadow : MonoBehaviour
 
 	private void Awake()
 	{
-		if (!(targetTransform != null))
+		if (targetTransform == null)
 		{
 			return;
 		}
@@ -38,7 +38,7 @@ public class CameraShadow : MonoBehaviour
 		shadowCamera.targetTexture = shadowTexture;
 		projector.material.SetTexture("_ShadowTex", shadowTexture);
 		projector.material.color = Color.red;
-		selfTransform = base.transform;
+		selfTransform = transform;
 	}
 
 	private void OnDestroy()

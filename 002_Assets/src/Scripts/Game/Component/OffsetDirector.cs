@@ -24,16 +24,16 @@ public class OffsetDirector : MonoBehaviour
 
 	private void Awake()
 	{
-		selfTransform = base.transform;
+		selfTransform = transform;
 	}
 
 	private void LateUpdate()
 	{
-		Vector3 vector = selfTransform.position - targetTransform.position;
-		vector.x = Mathf.Min(Mathf.Max(vector.x, positionXRange.x), positionXRange.y);
-		vector.y = Mathf.Min(Mathf.Max(vector.y, positionYRange.x), positionYRange.y);
-		vector.z = Mathf.Min(Mathf.Max(vector.z, positionZRange.x), positionZRange.y);
-		selfTransform.position = Vector3.Lerp(selfTransform.position, targetTransform.position + vector, tPosition);
+		Vector3 offset = selfTransform.position - targetTransform.position;
+		offset.x = Mathf.Min(Mathf.Max(offset.x, positionXRange.x), positionXRange.y);
+		offset.y = Mathf.Min(Mathf.Max(offset.y, positionYRange.x), positionYRange.y);
+		offset.z = Mathf.Min(Mathf.Max(offset.z, positionZRange.x), positionZRange.y);
+		selfTransform.position = Vector3.Lerp(selfTransform.position, targetTransform.position + offset, tPosition);
 		Vector3 eulerAngles = (Quaternion.Inverse(targetTransform.rotation) * selfTransform.rotation).eulerAngles;
 		eulerAngles.x = Mathf.Min(Mathf.Max(eulerAngles.x, rotationXRange.x), rotationXRange.y);
 		eulerAngles.y = Mathf.Min(Mathf.Max(eulerAngles.y, rotationYRange.x), rotationYRange.y);
