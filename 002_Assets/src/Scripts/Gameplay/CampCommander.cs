@@ -72,7 +72,7 @@ public class CampCommander : MonoBehaviour, IMessageHandler
 		{
 			return null;
 		}
-		return combatants[(int)Random.Range(0f, (float)combatants.Count - 0.01f)];
+		return combatants[(int)Random.Range(0f, combatants.Count - 0.01f)];
 	}
 
 	public virtual void OnCombatantEvent(AbsItemController<CombatantStateType> combatant, CombatantStateType itemStateType)

@@ -106,7 +106,7 @@ public class DailyChallengeManager : Jalrinor.Cs.Singleton<DailyChallengeManager
         int count = 0;
         HashSet<int> groupIds = new HashSet<int>();
         List<DailyChallengeInfo> dc_infos = ShooterData.Instance.SelectAll<DailyChallengeInfo>();
-        List<DailyChallengeInfo> chanllenges = new List<DailyChallengeInfo>();
+        List<DailyChallengeInfo> challenges = new List<DailyChallengeInfo>();
         while (count < CHALLENGE_COUNT)
         {
             for (int i = 0; i < dc_infos.Count; i++)
@@ -120,7 +120,7 @@ public class DailyChallengeManager : Jalrinor.Cs.Singleton<DailyChallengeManager
                         groupIds.Add(info.group_id);
                         count++;
                         info.Reset(); info.Register();
-                        chanllenges.Add(info);
+                        challenges.Add(info);
                     }
 
                 }
@@ -130,7 +130,7 @@ public class DailyChallengeManager : Jalrinor.Cs.Singleton<DailyChallengeManager
         {
             return d1.group_id - d2.group_id;
         };
-        chanllenges.Sort(comparison);
-        return chanllenges;
+        challenges.Sort(comparison);
+        return challenges;
     }
 }
